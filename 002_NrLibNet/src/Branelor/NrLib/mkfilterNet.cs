@@ -5,7 +5,7 @@ namespace Branelor.NrLib
   /// <summary>
   /// Static wrapper exposing native filter helpers to managed code.
   /// </summary>
-  public class mkFilterNet
+  public partial class mkFilterNet
   {
     /// <summary>
     /// Calculate pole position frequency ("coefficient") for a high pass filter with pole at 1/2 sampling frequency.
