@@ -1,5 +1,5 @@
 using RoboPropDll;
-using RoboPropDll.PropRobo;
+using static RoboPropDll.PropRobo;
 using Nini.Config;
 
 namespace RoboCtl

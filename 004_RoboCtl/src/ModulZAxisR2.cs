@@ -1,6 +1,6 @@
 using System.Diagnostics;
 using Nini.Config;
-using RoboPropDll.PropRobo;
+using static RoboPropDll.PropRobo;
 
 namespace RoboCtl
 {

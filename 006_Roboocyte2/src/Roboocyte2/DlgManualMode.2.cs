@@ -7,7 +7,7 @@ namespace Roboocyte2
     using Robo2DataDisplay;
     using RoboCtl;
     using RoboPropDll;
-    using RoboPropDll.PropRobo;
+    using static RoboPropDll.PropRobo;
     using RoboScript;
 
     using Roboocyte2Tools.LiquidSetup;
