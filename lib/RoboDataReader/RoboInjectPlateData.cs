@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using RoboPropDll;
 
 namespace RoboDataReader
 {
@@ -26,6 +28,22 @@ namespace RoboDataReader
 			DataTable t = RoboInjectPlateDS.Tables.Add(name);
 			for (int i = 0; i < columns.Length; i += 2)
 				t.Columns.Add((string)columns[i], (Type)columns[i + 1]);
+		}
+
+		/// <summary>Fills the tables from plate, which was loaded from plateFile; the GUID is written as a string.</summary>
+		public void Load(string plateFile, PlateSettings plate)
+		{
+			foreach (DataTable t in RoboInjectPlateDS.Tables)
+				t.Clear();
+			PropPlateInfo info = plate.PlateInfo;
+			RoboInjectPlateDS.Tables["PlateInfo"].Rows.Add(info.PlateID, info.guid.ToString(), info.PlateType, info.Comment, info.Date);
+			List<string> names = plate.Config.GetWellNames();
+			for (int i = 0; i < names.Count; i++)
+				RoboInjectPlateDS.Tables["Wells"].Rows.Add(i, names[i]);
+			foreach (int id in plate.SampleList.SampleList.Keys)
+				RoboInjectPlateDS.Tables["Sample"].Rows.Add(id);
+			foreach (PropWellSampleInfo s in plate.WellSampleInfos.WellSampleInfos.Values)
+				RoboInjectPlateDS.Tables["SampleInfos"].Rows.Add(s.WellID, s.SampleID);
 		}
 	}
 }
