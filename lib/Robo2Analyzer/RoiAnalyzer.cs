@@ -101,7 +101,7 @@ namespace Robo2Analyzer
 		/// <summary>
 		/// Analyses the channel of the recording: the baseline is the average of the baseline ROI,
 		/// and the drift is the line from it to the average between the drift cursors (each placed
-		/// at the middle of its window). Minimum, maximum, average and area of the analysis ROI and
+		/// at the mean time of its samples). Minimum, maximum, average and area of the analysis ROI and
 		/// of each applied additional ROI are taken after subtracting that line.
 		/// </summary>
 		public void Analyze(int recordingID, int chID, int sampleRate, ROI analysis, ROI baseline, LineCursor driftLeft, LineCursor driftRight, AnalyzerResult result)
@@ -112,10 +112,9 @@ namespace Robo2Analyzer
 				List<int> list;
 				y = recordingID == dataRecordingID && data.TryGetValue(chID, out list) ? list.ToArray() : new int[0];
 			}
-			double baseAvg = Mean(y, sampleRate, baseline.Left, baseline.Right);
-			double driftAvg = Mean(y, sampleRate, driftLeft.Position, driftRight.Position);
-			double baseCenter = (baseline.Left + baseline.Right) / 2.0;
-			double driftCenter = (driftLeft.Position + driftRight.Position) / 2.0;
+			double baseCenter, driftCenter;
+			double baseAvg = Mean(y, sampleRate, baseline.Left, baseline.Right, out baseCenter);
+			double driftAvg = Mean(y, sampleRate, driftLeft.Position, driftRight.Position, out driftCenter);
 			double slope = 0;
 			if (double.IsNaN(baseAvg))
 				baseAvg = 0;
@@ -158,11 +157,12 @@ namespace Robo2Analyzer
 			end = (int)Math.Max(first, Math.Min(length, right * sampleRate / 1000000));
 		}
 
-		/// <summary>Average of the window, NaN when it holds no samples.</summary>
-		private static double Mean(int[] y, int sampleRate, long left, long right)
+		/// <summary>Average of the window (NaN when it holds no samples) and the mean time of its samples.</summary>
+		private static double Mean(int[] y, int sampleRate, long left, long right, out double center)
 		{
 			int first, end;
 			Window(y.Length, sampleRate, left, right, out first, out end);
+			center = (first + end - 1) / 2.0 * 1e6 / sampleRate;
 			double sum = 0;
 			for (int k = first; k < end; k++)
 				sum += y[k];

@@ -50,9 +50,9 @@ namespace RoboPropDll
 
 	/// <summary>
 	/// The plate document: identity, geometry, wells, samples and recordings. Plate files are XML
-	/// with root Plate and attribute Version (2; old files have 1). The injection format
-	/// (RoboinjectV2) holds header, plate info, wells and samples; the Roboocyte2 format adds the
-	/// Roboocyte2 header and the recording infos.
+	/// with root Plate. The injection format (RoboinjectV2) holds header, plate info, wells and
+	/// samples; the Roboocyte2 format adds the Roboocyte2 header and the recording infos. Files of
+	/// program version 1 (Roboocyte2Header/ProductVersion 1.x) kept no recordings.
 	/// </summary>
 	public class PlateSettings
 	{
@@ -60,8 +60,6 @@ namespace RoboPropDll
 		[XmlRoot("Plate")]
 		public class PlateFile
 		{
-			[XmlAttribute]
-			public int Version = 2;
 			public XmlFileHeader XmlHeader;
 			public PropPlateInfo PlateInfo;
 			public PropWellList Wells;
@@ -127,7 +125,7 @@ namespace RoboPropDll
 			return Load(plateFile, plateIniFile, false);
 		}
 
-		/// <summary>Loads a Version 1 plate file; its recordings are not taken over.</summary>
+		/// <summary>Loads a plate file of program version 1; the plate starts without recordings.</summary>
 		public Tuple<bool, string> LoadForRoboocyte2V1(string plateFile, string plateIniFile)
 		{
 			return Load(plateFile, plateIniFile, true);
