@@ -70,7 +70,7 @@ namespace Robo2DB.Roboocyte2DataSetTableAdapters
 	public class ValveLogTableAdapter : DBTableAdapter { public ValveLogTableAdapter() : base("ValveLog") { } }
 	public class VersionHistoryTableAdapter : DBTableAdapter { public VersionHistoryTableAdapter() : base("VersionHistory") { } }
 
-	/// <summary>The old Results table; the database has no such table any more, so the form sets this adapter to null.</summary>
+	/// <summary>Results has no table in this database; the form sets this adapter to null.</summary>
 	public class ResultsTableAdapter : DBTableAdapter { public ResultsTableAdapter() : base("Results") { } }
 
 	/// <summary>Holds the form's table adapters.</summary>
