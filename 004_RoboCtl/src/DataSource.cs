@@ -173,7 +173,7 @@ namespace RoboCtl
 
                 lock (this.dataQueue)
                 {
-                    if (packetType == EnDataPacketType.RecData)
+                    if (packetType == EnDataPacketType.Data)
                     {
                         DownSampleRest[dataInfo.chID].AddRange(data);
                         downSampleData = Downsample(dataInfo.chID);  // after this the local downsampling buffer does not contain the data anymore(only the remainder)
@@ -309,7 +309,7 @@ namespace RoboCtl
                         // updates below still run.
                         if (this.runDispatch)
                         {
-                            if (oneElement.packetType == EnDataPacketType.RecData)
+                            if (oneElement.packetType == EnDataPacketType.Data)
                             {
                                 if (this.EvtData != null)
                                 {
@@ -379,7 +379,7 @@ namespace RoboCtl
                             this.ResetTimestamps();
                         }
                         // update time info
-                        if (oneElement.packetType == EnDataPacketType.RecData)
+                        if (oneElement.packetType == EnDataPacketType.Data)
                         {
                             // correct time stamp
 
@@ -399,11 +399,11 @@ namespace RoboCtl
                     DispatchQueueFinishedReason reason;
                     if(stopForTimeElapsed)
                     {
-                        reason = DispatchQueueFinishedReason.TimeElapsed;
+                        reason = DispatchQueueFinishedReason.StopPacket;
                     }
                     else
                     {// user abort
-                        reason = DispatchQueueFinishedReason.Abort;
+                        reason = DispatchQueueFinishedReason.Cancelled;
                     }
                     this.EvtDispatchQueueFinished(this, new DispatchQueueFinishedEventArgs(reason));
                 }

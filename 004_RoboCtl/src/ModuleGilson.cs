@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Roboocyte2Tools.GilsonAutomaticLiquidHandler;
-using RoboTools.System;
 using Branelor.Usb;
 using Nini.Config;
 

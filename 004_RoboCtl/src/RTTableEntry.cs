@@ -46,6 +46,9 @@ namespace RoboCtl
         ///switch valve on/off command with valve number (0-16 where 0 means all are closed)
         ///</summary>
         Valve, 
+
+        /// <summary>clamp mode and holding value of the script's RT tables; the amplifiers skip them.</summary>
+        ClampMode, HoldingValue,
     }
 
     /// <summary>

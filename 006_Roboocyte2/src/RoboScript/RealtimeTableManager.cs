@@ -213,7 +213,7 @@ namespace RoboScript
                         tableEntry.commandType = RoboCtl.RTCommandType.HoldingValue;
                         pulseToExpand.Add(tableEntry);
                     }
-                    else if (entry.commandType == RoboCtl.RTCommandType.Wait || entry.commandType == RoboCtl.RTCommandType.SolenoidValveDriver)
+                    else if (entry.commandType == RoboCtl.RTCommandType.Wait || entry.commandType == RoboCtl.RTCommandType.Valve)
                     {
                         RoboCtl.RTTableEntry waitEntry = entry.Copy();
                         pulseToExpand.Add(waitEntry);

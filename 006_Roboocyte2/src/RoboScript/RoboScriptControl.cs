@@ -586,7 +586,7 @@ namespace RoboScript
 			rtRecordingUserCanceled = false;
 
 			// selection through UI disabled
-            ((ControlR2)roboControl).SetRoboDisplayMode(ControlR2.RoboDisplayMode.RDM_SCRIPT);
+            ((ControlR2)roboControl).SetRoboDisplayMode(ControlR2.RoboDisplayMode.MeasurementOnline);
 			roboDisplayValues.SetAllInvalid();
 			roboDisplayActualValuesValid = false;
 			roboDisplayTimer.Change(2000, 2000);

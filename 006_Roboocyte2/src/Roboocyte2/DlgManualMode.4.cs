@@ -58,17 +58,17 @@ namespace Roboocyte2
 		
 		private void OnRadioButtonWelcomeScreenCheckedChanged(object sender, System.EventArgs e)
 		{
-            roboControl.SetRoboDisplayMode(ControlR2.RoboDisplayMode.DISPLAY_WELCOME);
+            roboControl.SetRoboDisplayMode(ControlR2.RoboDisplayMode.WelcomeScreen);
 		}
 		
 		private void OnRadioButtonDisplayGenericScreenCheckedChanged(object sender, System.EventArgs e)
 		{
-			roboControl.SetRoboDisplayMode(ControlR2.RoboDisplayMode.DISPLAY_GENERIC_SCREEN);
+			roboControl.SetRoboDisplayMode(ControlR2.RoboDisplayMode.GenericScreen);
 		}
 		
 		private void OnRadioButtonDisplayMeasurementScreenCheckedChanged(object sender, System.EventArgs e)
 		{
-            roboControl.SetRoboDisplayMode(ControlR2.RoboDisplayMode.DISPLAY_MEASUREMENT_WINDOW);
+            roboControl.SetRoboDisplayMode(ControlR2.RoboDisplayMode.MeasurementOnline);
 		}
 		
 		private void buttonGilsonSolenoidValve1_Click(object sender, System.EventArgs e)

@@ -1061,11 +1061,11 @@ namespace Roboocyte2
         {
             try
             {
-                if (e.DeviceState == RoboCtl.Control.enDeviceState.Connected)
+                if (e.DeviceState == RoboCtl.Control.enDeviceState.DeviceArrived)
                 {
                     UpdateConnectionStateUI(true, e.SerialNumber);
                 }
-                else if (e.DeviceState == RoboCtl.Control.enDeviceState.Disconnected)
+                else if (e.DeviceState == RoboCtl.Control.enDeviceState.DeviceRemoved)
                 {
                     UpdateConnectionStateUI(false, e.SerialNumber);
                 }

@@ -231,7 +231,7 @@ namespace Roboocyte2
             // wait pair per protocol step.
             for (int i = 0; i < prot.LeakSubtraction.LeakSweeps; i++)
             {
-                AddCommand(table, RoboCtl.RTCommandType.eStartLeakRecording);
+                AddCommand(table, RoboCtl.RTCommandType.StartLeakSub);
                 
                 foreach (VoltageStepProtocol.VoltageStep vs in prot.VoltageSteps)
                 {
@@ -272,7 +272,7 @@ namespace Roboocyte2
                     AddStepInmicroV(table, inmicroV, vs.Wait);
                 }
                 
-                AddCommand(table, RoboCtl.RTCommandType.eEndLeakRecording);
+                AddCommand(table, RoboCtl.RTCommandType.StopLeakSub);
             }
         }
 
@@ -281,11 +281,11 @@ namespace Roboocyte2
         {
             if (leakEnabled)
             {
-                AddCommand(table, RoboCtl.RTCommandType.eRealTimeStartIVNoUpload);
+                AddCommand(table, RoboCtl.RTCommandType.StartLeakMain);
             }
             else
             {
-                AddCommand(table, RoboCtl.RTCommandType.eStartIVRecording);
+                AddCommand(table, RoboCtl.RTCommandType.Start);
             }
 
             foreach (VoltageStepProtocol.VoltageStep vs in prot.VoltageSteps)
@@ -302,11 +302,11 @@ namespace Roboocyte2
             }
             if (leakEnabled)
             {
-                AddCommand(table, RoboCtl.RTCommandType.eRealTimeStopIVNoUpload);
+                AddCommand(table, RoboCtl.RTCommandType.StopLeakMain);
             }
             else
             {
-                AddCommand(table, RoboCtl.RTCommandType.eStopIVRecording);
+                AddCommand(table, RoboCtl.RTCommandType.Stop);
             }
         }
 
@@ -324,12 +324,12 @@ namespace Roboocyte2
         private static void AddStep(RealtimeTableManager table, int voltage, int wait)
         {
             RoboCtl.RTTableEntry rtEntry = new RoboCtl.RTTableEntry();
-            rtEntry.commandType = RoboCtl.RTCommandType.eRealTimeSetVoltage;
+            rtEntry.commandType = RoboCtl.RTCommandType.Voltage;
             rtEntry.SetVoltageValueInmV(voltage);
             table.AddEntry(rtEntry);
 
             rtEntry = new RoboCtl.RTTableEntry();
-            rtEntry.commandType = RoboCtl.RTCommandType.eRealTimeWait;
+            rtEntry.commandType = RoboCtl.RTCommandType.Wait;
             rtEntry.SetWaitValueInmS(wait);
             table.AddEntry(rtEntry);
         }
@@ -341,12 +341,12 @@ namespace Roboocyte2
         private static void AddStepInmicroV(RealtimeTableManager table, int voltage, int wait)
         {
             RoboCtl.RTTableEntry rtEntry = new RoboCtl.RTTableEntry();
-            rtEntry.commandType = RoboCtl.RTCommandType.eRealTimeSetVoltage;
+            rtEntry.commandType = RoboCtl.RTCommandType.Voltage;
             rtEntry.SetVoltageValueInmicroV(voltage);
             table.AddEntry(rtEntry);
 
             rtEntry = new RoboCtl.RTTableEntry();
-            rtEntry.commandType = RoboCtl.RTCommandType.eRealTimeWait;
+            rtEntry.commandType = RoboCtl.RTCommandType.Wait;
             rtEntry.SetWaitValueInmS(wait);
             table.AddEntry(rtEntry);
         }
