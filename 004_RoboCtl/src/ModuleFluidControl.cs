@@ -78,6 +78,7 @@ namespace RoboCtl
         {
             if (Simulation)
             {
+                CloseAllValves();
                 ValveStates[valve] = true;
                 return;
             }
@@ -137,17 +138,10 @@ namespace RoboCtl
         /// </returns>
         public int GetOpenValve()
         {
-            if (Simulation)
-            {
-                // In simulation this always reports no open valve, even after OpenValve set a
-                // simulated state.
-                return -1;
-            }
-
             // Returns the first open valve found, scanning from index 0.
             for (int i = 0; i < GetNumberOfValves(); i++)
             {
-                if (device.GetSingleValve(i))
+                if (IsValveOpen(i))
                 {
                     return i;
                 }
