@@ -3,7 +3,6 @@ using Branelor.Usb;
 
 using System.ComponentModel;     // BackgroundWork/ReportProgress
 using System.Threading;          // member: class Thread
-using Nini.Util;
 
 namespace RoboCtl
 {
