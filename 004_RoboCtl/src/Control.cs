@@ -124,9 +124,7 @@ namespace RoboCtl
                         UsbLogger.LogInformation(1000, "Robo device removal:" + listEntry.ProductId);
                         deviceUSB.Disconnect();
                         DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceRemoved, listEntry.SerialNumber);
-                        // This raises the event without a null check, so it throws if
-                        // EvtDeviceState has no subscriber.
-                        this.EvtDeviceState(this, e);
+                        EvtDeviceState?.Invoke(this, e);
                     }
                 }
             }
@@ -159,7 +157,7 @@ namespace RoboCtl
                             if (ConnectDevice(true))
                             {
                                 DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceArrived, usbList.GetUsbListEntry(0).SerialNumber);
-                                this.EvtDeviceState(this, e);
+                                EvtDeviceState?.Invoke(this, e);
                             }
                         }
                         catch (ExcRoboControl excRobo)
@@ -167,7 +165,7 @@ namespace RoboCtl
                             // The error is reported with DeviceState DeviceArrived and IsError
                             // true. The serial number comes from entry 0 again.
                             DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceArrived, usbList.GetUsbListEntry(0).SerialNumber, true, excRobo.Message);
-                            this.EvtDeviceState(this, e);
+                            EvtDeviceState?.Invoke(this, e);
                         }
                     }
                 }
@@ -182,13 +180,13 @@ namespace RoboCtl
                             if (ConnectDevice(false))
                             {
                                 DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceArrived, usbList.GetUsbListEntry(0).SerialNumber);
-                                this.EvtDeviceState(this, e);
+                                EvtDeviceState?.Invoke(this, e);
                             }
                         }
                         catch (ExcRoboControl excRobo)
                         {
                             DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceArrived, usbList.GetUsbListEntry(0).SerialNumber, true, excRobo.Message);
-                            this.EvtDeviceState(this, e);
+                            EvtDeviceState?.Invoke(this, e);
                         }
                     }
                 }

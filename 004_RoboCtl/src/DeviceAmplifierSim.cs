@@ -192,8 +192,8 @@ namespace RoboCtl
                         case RTCommandType.Start:
                             SegmentCount = 0;
                             // Sample count per recording is the IC channel rate times table
-                            // duration in microseconds, divided by 1000000.
-                            numSamples = (int)(PropAmplifier.ChannelInfo[PropAmplifier.CHID_IC].SampleRate * recTable.Duration / 1000000);
+                            // duration in milliseconds, divided by 1000.
+                            numSamples = (int)(PropAmplifier.ChannelInfo[PropAmplifier.CHID_IC].SampleRate * recTable.Duration / 1000);
                             curRecType = enRecordingType.IVProtocol;
                             rt = new AmpRecordingEventArgs(enRecordingType.IVProtocol,
                                                            recTable.RecMode,
@@ -240,7 +240,7 @@ namespace RoboCtl
                             SegmentCount = 0;
                             // Leak recordings take the rate of channel index 1 rather than
                             // CHID_IC.
-                            numSamples = (int)(PropAmplifier.ChannelInfo[1].SampleRate * recTable.Duration / 1000000);
+                            numSamples = (int)(PropAmplifier.ChannelInfo[1].SampleRate * recTable.Duration / 1000);
                             curRecType = enRecordingType.LeakSub;
                             rt = new AmpRecordingEventArgs(curRecType,
                                                            recTable.RecMode,
@@ -284,7 +284,7 @@ namespace RoboCtl
                             break;
                         case RTCommandType.StartLeakMain:
                             SegmentCount = 0;
-                            numSamples = (int)(PropAmplifier.ChannelInfo[1].SampleRate * recTable.Duration / 1000000);
+                            numSamples = (int)(PropAmplifier.ChannelInfo[1].SampleRate * recTable.Duration / 1000);
                             curRecType = enRecordingType.LeakMain;
                             rt = new AmpRecordingEventArgs(curRecType,
                                                            recTable.RecMode,
@@ -326,10 +326,10 @@ namespace RoboCtl
                             dataSource.AddToDataQueue(rt, null, EnDataPacketType.RecStop);
                             break;
                         case RTCommandType.Wait:
-                            // The Wait value is a duration in microseconds taken through the
-                            // voltage accessor; it is emitted in chunks of at most one segment
+                            // The Wait value is a duration in milliseconds, played in
+                            // microseconds; it is emitted in chunks of at most one segment
                             // until nothing remains.
-                            Int64 wait = entry.GetVoltageValueInmicroV();
+                            Int64 wait = entry.GetWaitValueInmS() * 1000;
                             do
                             {
                                 wait = DataForWait(wait, curRecType, rtRecNumer - 1 + recTable.FirstRecordingID, rtRecNumer - 1 + recTable.WellRecordingID);

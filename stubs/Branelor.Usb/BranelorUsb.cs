@@ -1,8 +1,8 @@
 // Stand-in for the robot's USB driver library (Branelor.Usb) and its firmware updater
 // (BranelorUsbUpdateNetDll). No robot is attached here: this is a plain in-memory device. Every call
 // answers, set values read back, moves arrive at once, Connect returns 0, the USB list holds one
-// Roboocyte2 device and no firmware update is needed. It produces no amplifier data: the program's own
-// amplifier simulation (DeviceAmplifierSim) does that.
+// Roboocyte2 device (PlugDevice plugs it out and in) and no firmware update is needed. It produces
+// no amplifier data: the program's own amplifier simulation (DeviceAmplifierSim) does that.
 using System;
 using System.Collections.Generic;
 
@@ -39,14 +39,35 @@ namespace Branelor.Usb
 	}
 
 	/// <summary>
-	/// The attached devices: one device of the class asked for.
+	/// The attached devices: one device of the class asked for while the stand-in device is plugged in.
 	/// </summary>
 	public class CBranelorUsbListNet
 	{
+		private static event Action<bool> plugged;
+		private static bool attached = true;
 		private CBranelorUsbListEntryNet entry;
+
+		public CBranelorUsbListNet()
+		{
+			plugged += on => (on ? DeviceArrival : DeviceRemoval)?.Invoke(new CBranelorUsbListEntryNet
+			{
+				VendorId = UsbDeviceIdsNet.Branelor_New_Vendor_Id,
+				ProductId = UsbDeviceIdsNet.Branelor_Product_Id_Robooycte2,
+				SerialNumber = CBranelorUsbNet.StandInSerialNumber
+			});
+		}
 
 		public event OnDeviceArrivalRemoval DeviceArrival;
 		public event OnDeviceArrivalRemoval DeviceRemoval;
+
+		/// <summary>
+		/// Plugs the stand-in Roboocyte2 in or out: every list raises DeviceArrival or DeviceRemoval.
+		/// </summary>
+		public static void PlugDevice(bool on)
+		{
+			attached = on;
+			plugged?.Invoke(on);
+		}
 
 		public void Initialize(DeviceEnumNet deviceClass)
 		{
@@ -60,7 +81,7 @@ namespace Branelor.Usb
 
 		public int GetNumberOfDevices()
 		{
-			return entry == null ? 0 : 1;
+			return entry == null || !attached ? 0 : 1;
 		}
 
 		public CBranelorUsbListEntryNet GetUsbListEntry(int index)
