@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using PropRobo2Analyzer;
 using Robo2DB;
 using Robo2DB.Roboocyte2DataSetTableAdapters;
+using RoboGUI;
 using RoboDataReader;
 using RoboPropDll;
 using Roboocyte2Tools.LiquidSetup;
@@ -103,6 +105,30 @@ namespace Roboocyte2.Tests
 			guid = data.RoboInjectPlateDS.Tables["PlateInfo"].Rows[0]["PlateGUID"] as string;
 			added = dbMan.AddPlateToDBIfNecessary(data, guid, plateID, "P-7.rpf", "2.1.0");
 			return data;
+		}
+
+		[Fact]
+		public void DbPlatesDialogFindsPlateFileOfListedPlate()
+		{
+			Robo2DBManager dbMan = Open(out _);
+			PlateSettings plate = NewPlate();
+			AddPlate(dbMan, plate, out _, out _, out _);
+			string platesDir = Directory.CreateDirectory(Path.Combine(dir, "Plates")).FullName;
+			string file = Path.Combine(platesDir, "P-7." + PlateSettings.FileExtension);
+			Assert.True(plate.SaveForRoboocyte2(file).IsOK());
+			Open(out Roboocyte2DataSet ds);
+
+			using (DlgDBPlates dlg = new DlgDBPlates(ds, dbFile, Path.Combine(dir, "none"), platesDir))
+			{
+				ListView list = Ui.Find<ListView>(dlg, "listViewDBPlates");
+				Button load = Ui.Find<Button>(dlg, "buttonLoad");
+				int boxes = Ui.ShowDialog(dlg,
+					() => load.PerformClick(),
+					() => { Assert.Equal("P-7", list.Items[0].Text); list.Items[0].Selected = true; load.PerformClick(); });
+				Assert.Equal(1, boxes);
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+				Assert.Equal(file, dlg.SelectedPlate);
+			}
 		}
 
 		[Fact]
