@@ -8,13 +8,13 @@ using Branelor.Usb;
 
 using RoboPropDll;
 using RoboCtl;
-using RoboCtl.RuntimeCheck;
+using static RoboCtl.RuntimeCheck;
 using Roboocyte2;
 using PropRobo2Analyzer;
 using RoboScriptControlBase = RoboScript.RoboScriptControlBase;
 
 using ScriptEngine;
-using ScriptEngine.PriteNex;
+using static ScriptEngine.PriteNex;
 
 
 namespace RoboScript

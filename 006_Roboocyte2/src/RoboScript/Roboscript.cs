@@ -3,13 +3,10 @@ namespace RoboScript
 	using System.Collections.Generic;
 	using Nini.Config;
 	using ScriptEngine;
-	using RoboDataDisplay;
-	using EntropyAnalysis;
 	using RoboGUI;
 	using Robo2FileIO;
 	using Robo2Analyzer;
 	using RoboTools;
-	using Robo2GUI;
 
 
 	#region StandardDialogVariableHandler

@@ -540,7 +540,7 @@ namespace Roboocyte2
         /// </summary>
         /// <param name="openValve"></param>
         /// <param name="container"></param>
-        private void UpdateValveLEDs(int openValve, Control container)
+        private void UpdateValveLEDs(int openValve, System.Windows.Forms.Control container)
         {
             // -1 means no valve is open. Only buttons whose text parses as an integer are treated
             // as valve LEDs; other controls in the container are left untouched.

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Roboocyte2.Procedures;
-using Roboocyte2.Utilities;
 using RoboCtl;
 using Robo2DB;
 using Roboocyte2Tools.LiquidSetup;

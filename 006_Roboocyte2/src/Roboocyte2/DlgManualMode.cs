@@ -4,20 +4,12 @@ using System.IO.Ports;
 using System.Linq;
 using System.ComponentModel.Design;
 
-using Iocomp;
 using Nini.Config;
 
 using Roboocyte2Tools;
 using Roboocyte2Tools.LiquidSetup;
 
-using RoboDataIO;
-using RoboHardwareLib;
-using RoboPropertyControl;
-using RoboDataDisplay;
-using RoboDataAnalyzer;
 
-using DataReader;
-using Robo2DB.DBStructure;
 
 using Roboocyte2.Properties;
 

@@ -19,7 +19,7 @@ using RoboPropDll;
 using RoboTools;
 using Robo2DB;
 using Robo2FileIO;
-using ScriptEngine.PriteNex;
+using static ScriptEngine.PriteNex;
 
 namespace Roboocyte2
 {

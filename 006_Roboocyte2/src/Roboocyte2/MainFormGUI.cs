@@ -6,7 +6,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Nini.Ini;
 
 using RoboCtl;
 using RoboDataReader;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using Robo2RecDevice;
 using Robo2FileIO;
 using RoboPropDll;
 
