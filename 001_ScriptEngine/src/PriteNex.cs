@@ -32,7 +32,9 @@ namespace ScriptEngine
 			USBError = 2,
 			AmpError = 3,
 			ApplicationClosed = 4,
-			DBError = 5
+			DBError = 5,
+			Error = 6,
+			None = 7
 		};
 
 		/// <summary>

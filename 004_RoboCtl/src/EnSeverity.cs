@@ -8,6 +8,7 @@ namespace RoboCtl
         Unknown,
         Info,
         Warning,
-        Error
+        Error,
+        Trace
     }
 }

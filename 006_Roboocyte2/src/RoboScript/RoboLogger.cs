@@ -21,7 +21,7 @@ namespace RoboScript
             Logger = logger;
         }
 
-        public void LogLine(enLogSource logSource, string msg, EnSeverity severity)
+        public void LogLine(enLogSource logSource, string msg, EnSeverity severity = EnSeverity.Info)
         {
             Logger.LogMsg(logSource, msg, severity);
         }

@@ -26,6 +26,11 @@ namespace RoboScript
     /// </summary>
     class RoboScriptControl : RoboScriptControlBase, IDataEvents
     {
+        /// <summary>
+        /// Well or line number that is not set.
+        /// </summary>
+        public const int NotInitialized = -1;
+
 		public override void DisplayCommand(RoboScriptControlBase.DisplayEventArgs args)
 		{
             if (EvtDisplay != null) { EvtDisplay.Invoke(this, args); }
@@ -275,12 +280,12 @@ namespace RoboScript
 					switch (e.State)
 					{
 						// script ran to end or stepped out
-						case (ScriptFinishedState.End):
-						case (ScriptFinishedState.ExecutionCancelled):
+						case (ScriptFinishedState.sftNoError):
+						case (ScriptFinishedState.sftBreak):
 							roboControl.StopRecordingNoCheck();
 							break;
-						case (ScriptFinishedState.CompilingError):
-						case (ScriptFinishedState.RuntimeError):
+						case (ScriptFinishedState.sftSyntaxError):
+						case (ScriptFinishedState.sftScriptError):
 							roboControl.StopRecordingOnError();
 							break;
 					}
@@ -395,7 +400,7 @@ namespace RoboScript
 				// throws exception when sth. is wrong with the table
 				catch (CUsbExceptionNet ex)
 				{
-					actualReason = EnScriptStopReason.Exception;
+					actualReason = EnScriptStopReason.USBError;
 					text = "Exception: " + ex.Message;
 					isNormalRecording = false;
 					// need this to stop analysis later
@@ -417,7 +422,7 @@ namespace RoboScript
 				// throws exception when sth. is wrong with the table
 				catch (CUsbExceptionNet ex)
 				{
-					actualReason = EnScriptStopReason.Exception;
+					actualReason = EnScriptStopReason.USBError;
 					text = "Exception: " + ex.Message;
 				}
 			}
@@ -435,7 +440,7 @@ namespace RoboScript
 				// throws exception when sth. is wrong with the table
 				catch (CUsbExceptionNet ex)
 				{
-					actualReason = EnScriptStopReason.Exception;
+					actualReason = EnScriptStopReason.USBError;
 					text = "Exception: " + ex.Message;
 				}
 			}

@@ -55,7 +55,7 @@ namespace RoboScript
         {   
             // Only a normal finish is checked for a recording left on; aborted or failed scripts
             // skip this report.
-            if (e.State == PriteNex.ScriptFinishedState.FinishedNormally)
+            if (e.State == PriteNex.ScriptFinishedState.sftNoError)
             {
                 try
                 {
@@ -67,7 +67,7 @@ namespace RoboScript
                 catch (RuntimeException)
                 {
                     Logger.LogLine(enLogSource.RuntimeCheck, "Recording is not off at end of script", 
-                        EnSeverity.ERR);
+                        EnSeverity.Error);
                 }
             }
         }
@@ -357,7 +357,7 @@ namespace RoboScript
             foreach (var table in tablist)
             {
                 logline = table.MakeLogString();
-                Logger.LogLine(enLogSource.RuntimeCheck, logline, EnSeverity.OK);
+                Logger.LogLine(enLogSource.RuntimeCheck, logline, EnSeverity.Info);
             }
 
             int maxTableIndex = 0; 
@@ -432,13 +432,13 @@ namespace RoboScript
             // GeneralAmp values should be positive
 
             if (proportionalCoefficient < 0)
-                Logger.LogLine(enLogSource.RuntimeCheck, "Proportional coefficient is < 0", EnSeverity.ERR);
+                Logger.LogLine(enLogSource.RuntimeCheck, "Proportional coefficient is < 0", EnSeverity.Error);
 
             if (integralCoefficient < 0)
-                Logger.LogLine(enLogSource.RuntimeCheck, "Integral coefficient is < 0", EnSeverity.ERR);
+                Logger.LogLine(enLogSource.RuntimeCheck, "Integral coefficient is < 0", EnSeverity.Error);
 
             if (proportionalCoefficient == 0 && integralCoefficient == 0)
-                Logger.LogLine(enLogSource.RuntimeCheck, "Both coefficients are 0", EnSeverity.ERR);
+                Logger.LogLine(enLogSource.RuntimeCheck, "Both coefficients are 0", EnSeverity.Error);
         }
 
         public override void SetAmplifierAutoCrossTalkCompensation(bool on)
@@ -617,7 +617,7 @@ namespace RoboScript
             // Valve uses the same offset check as TransmitCompoundValve.
             runtimeCheck.AssureValueInLimits(valve + LiquidHandlingInfos.VALVE_OFF_BY_ONE, LiquidHandlingInfos.VALVE_OFF_BY_ONE, GetMaxNumValves(), "valve");
 
-            Logger.LogLine(enLogSource.Script, "washing all oocytes", EnSeverity.OK);
+            Logger.LogLine(enLogSource.Script, "washing all oocytes", EnSeverity.Info);
         }
 
         public override void WashCycleNotRecorded(int startTime, int wait, int valve, int pumpSpeed)
@@ -626,11 +626,11 @@ namespace RoboScript
             runtimeCheck.AssureLTRecordingOff();
             runtimeCheck.AssureValueInLimits(valve + LiquidHandlingInfos.VALVE_OFF_BY_ONE, LiquidHandlingInfos.VALVE_OFF_BY_ONE, GetMaxNumValves(), "valve");
 
-            Logger.LogLine(enLogSource.Script, "washing oocytes not recorded", EnSeverity.OK);
+            Logger.LogLine(enLogSource.Script, "washing oocytes not recorded", EnSeverity.Info);
             foreach (int i in Robo2.SelectedWells)
             {
                 // Wells are logged 1-based, e.g. internal index 0 is shown as 1.
-                Logger.LogLine(enLogSource.Script, (i + 1).ToString(), EnSeverity.OK);
+                Logger.LogLine(enLogSource.Script, (i + 1).ToString(), EnSeverity.Info);
             }
         }
 
@@ -639,7 +639,7 @@ namespace RoboScript
             runtimeCheck.AssureRecordingOff();
             runtimeCheck.AssureLTRecordingOff();
 
-            Logger.LogLine(enLogSource.Script, "washing all oocytes", EnSeverity.OK);
+            Logger.LogLine(enLogSource.Script, "washing all oocytes", EnSeverity.Info);
         }
 
         public override void WashCycleGilsonPortNotRecorded(int startTime, int wait, int port, int pumpSpeed)
@@ -647,10 +647,10 @@ namespace RoboScript
             runtimeCheck.AssureRecordingOff();
             runtimeCheck.AssureLTRecordingOff();
 
-            Logger.LogLine(enLogSource.Script, "washing oocytes not recorded", EnSeverity.OK);
+            Logger.LogLine(enLogSource.Script, "washing oocytes not recorded", EnSeverity.Info);
             foreach (int i in Robo2.SelectedWells)
             {
-                Logger.LogLine(enLogSource.Script, (i + 1).ToString(), EnSeverity.OK);
+                Logger.LogLine(enLogSource.Script, (i + 1).ToString(), EnSeverity.Info);
             }
         }
 
@@ -662,7 +662,7 @@ namespace RoboScript
             runtimeCheck.AssureValueInLimits(slot + LiquidHandlingInfos.VALVE_OFF_BY_ONE, 1, 5, "slot");
             if (slot < 0 || slot > 4) return;
 
-            Logger.LogLine(enLogSource.Script, "washing all oocytes", EnSeverity.OK);
+            Logger.LogLine(enLogSource.Script, "washing all oocytes", EnSeverity.Info);
         }
 
         public override void WashCycleGilsonRackNotRecorded(int startTime, int wait, int slot, int tube, int pumpSpeed)
@@ -673,11 +673,11 @@ namespace RoboScript
             runtimeCheck.AssureValueInLimits(slot + LiquidHandlingInfos.VALVE_OFF_BY_ONE, 1, 5, "slot");
             if (slot < 0 || slot > 4) return;
 
-            Logger.LogLine(enLogSource.Script, "washing oocytes not recorded", EnSeverity.OK);
+            Logger.LogLine(enLogSource.Script, "washing oocytes not recorded", EnSeverity.Info);
 
             foreach (int i in Robo2.SelectedWells)
             {
-                Logger.LogLine(enLogSource.Script, (i + 1).ToString(), EnSeverity.OK);
+                Logger.LogLine(enLogSource.Script, (i + 1).ToString(), EnSeverity.Info);
             }
         }
 
@@ -870,12 +870,12 @@ namespace RoboScript
 
         public override void Wait(int sec)
         {
-            Logger.LogLine(enLogSource.Script, "Log: Wait "+sec.ToString(), EnSeverity.OK);
+            Logger.LogLine(enLogSource.Script, "Log: Wait "+sec.ToString(), EnSeverity.Info);
         }
 
         public override void WaitMilliSec(int ms)
         {
-            Logger.LogLine(enLogSource.Script, "Log: WaitMilliSec " + ms.ToString(), EnSeverity.OK);
+            Logger.LogLine(enLogSource.Script, "Log: WaitMilliSec " + ms.ToString(), EnSeverity.Info);
         }
 
         public override void StartTimer()
@@ -890,7 +890,7 @@ namespace RoboScript
         {
             Robo2.TIME = 0;
             Robo2.TIME_S = seconds;
-            Logger.LogLine(enLogSource.Script, "WaitForTimer: "+seconds.ToString(), EnSeverity.OK);
+            Logger.LogLine(enLogSource.Script, "WaitForTimer: "+seconds.ToString(), EnSeverity.Info);
 
         }
 

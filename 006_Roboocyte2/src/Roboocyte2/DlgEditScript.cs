@@ -58,7 +58,7 @@ namespace Roboocyte2
             Button buttonOK = new Button { Text = "OK", DialogResult = DialogResult.OK };
             buttonOK.Click += (sender, e) => Save();
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
-            buttons.Controls.AddRange(new Control[] { buttonSave, buttonCheck, buttonInsertProtocol, buttonOK, new Button { Text = "Cancel", DialogResult = DialogResult.Cancel } });
+            buttons.Controls.AddRange(new System.Windows.Forms.Control[] { buttonSave, buttonCheck, buttonInsertProtocol, buttonOK, new Button { Text = "Cancel", DialogResult = DialogResult.Cancel } });
             split.Panel1.Controls.Add(syntaxEditScript);
             split.Panel2.Controls.Add(textBoxLog);
             Controls.Add(split);
@@ -91,7 +91,7 @@ namespace Roboocyte2
             lastStepLine = 0;
             string errors;
             if (!checker.StartScript(new FileInfo(ScriptFileName), syntaxEditScript.Text, out errors))
-                LogMsg(enLogSource.Script, "Syntax error: " + errors, EnSeverity.err);
+                LogMsg(enLogSource.Script, "Syntax error: " + errors, EnSeverity.Error);
         }
 
         private void OnCheckFinished(PriteNex.ScriptFinishedEventArgs e)

@@ -91,11 +91,11 @@ namespace Roboocyte2
 
         /// <summary>
         /// Logs a finished continuous manual recording. Nothing happens unless someone subscribes
-        /// to RecFinish, and then the database rows are skipped as well.
+        /// to EvtRecordingFinished, and then the database rows are skipped as well.
         /// </summary>
         private void FinishRecording()
         {
-            if (RecFinish != null)
+            if (EvtRecordingFinished != null)
             {
                 PropRecordingInfo info = new PropRecordingInfo();
 
@@ -117,7 +117,7 @@ namespace Roboocyte2
                 info.IVCurveID = -1;
                 PropAmplifier amp = roboControl.PropAmplifier;
                 RecordingEventArgs arg = new RecordingEventArgs(info, amp);
-                RecFinish(this, arg);
+                EvtRecordingFinished(this, arg);
 
                 // The analyzer result is empty here. The ROI rows below are built from this
                 // default object.
@@ -128,7 +128,7 @@ namespace Roboocyte2
                 if (dbManager != null)
                 {
                     // Only OleDbException is caught. The recording has already been added to
-                    // RecordingInfos and RecFinish has already fired, so a database failure leaves
+                    // RecordingInfos and EvtRecordingFinished has already fired, so a database failure leaves
                     // those in place.
                     try
                     {
@@ -227,10 +227,10 @@ namespace Roboocyte2
 
         private void StartRecording()
         {
-            if (RecStart != null)
+            if (EvtStartNewRecording != null)
             {
                 RecordingEventArgs arg = PrepareRecEventArgs();
-                RecStart(this, arg);
+                EvtStartNewRecording(this, arg);
             }
         }
 
@@ -261,10 +261,10 @@ namespace Roboocyte2
 
         private void StartRtRecordingEvt(int recID, int wellRecID, enRecordingType recType)
         {
-            if (RecStart != null)
+            if (EvtStartNewRecording != null)
             {
                 RecordingEventArgs arg = PrepareRtRecEventArgs(recID, wellRecID, recType);
-                RecStart(this, arg);
+                EvtStartNewRecording(this, arg);
             }
         }
 
@@ -304,13 +304,13 @@ namespace Roboocyte2
 
         private void FinishRtRecording(AmpRecordingEventArgs e)
         {
-            if (RtRecFinish != null)
+            if (EvtRtRecordingFinished != null)
             {
                 PropRecordingInfo recInfo = MakePropRecordingInfo(e.RecordingID, e.WellRecordingID, e.recType,e.IsIVCurve, e.IVCurveID);
 
                 PropAmplifier amp = roboControl.PropAmplifier;
                 RecordingEventArgs arg = new RecordingEventArgs(recInfo, amp);
-                RtRecFinish(this, arg);
+                EvtRtRecordingFinished(this, arg);
             }
         }
 

@@ -65,14 +65,17 @@ namespace Roboocyte2
         /// </summary>
         public static void Build(Form form, Button accept, Button cancel, params object[] rows)
         {
-            TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoSize = true };
+            TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, AutoSize = true };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             for (int i = 0; i < rows.Length; i += 2)
             {
                 table.Controls.Add(new Label { Text = (string)rows[i], AutoSize = true, Anchor = AnchorStyles.Left });
                 Control control = (Control)rows[i + 1];
-                control.Dock = DockStyle.Fill;
+                if (control is ButtonBase)
+                    control.Anchor = AnchorStyles.Left;
+                else
+                    control.Dock = DockStyle.Fill;
                 table.Controls.Add(control);
             }
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };

@@ -12,7 +12,7 @@ namespace Roboocyte2
         public static Tuple<int, int> InitSyntaxEdit(EnScriptLang ScriptLanguage, SyntaxEdit sEdit, JavaScriptParser javaScriptParser, LanguageParser languageParserPython, string[] fileNames)
         {
             // Any language other than JavaScript falls back to the Python parser.
-            if (ScriptLanguage == EnScriptLang.SCRIPT_LANG_JAVASCRIPT)
+            if (ScriptLanguage == EnScriptLang.JavaScript)
             {
                 sEdit.Lexer = javaScriptParser;
             }

@@ -14,6 +14,7 @@ using RoboPropDll;
 using RoboTools;
 using Roboocyte2Tools;
 using Robo2DB;
+using RoboScript;
 
 namespace Roboocyte2
 {
@@ -397,11 +398,11 @@ namespace Roboocyte2
                 return;
             }
 
-            if (severity == EnSeverity.err)
+            if (severity == EnSeverity.Error)
             {
                 syntaxEditLog.Text += "Error: ";
             }
-            if (severity == EnSeverity.warning)
+            if (severity == EnSeverity.Warning)
                 syntaxEditLog.Text += "Warning: ";
 
             // perform main log message output
@@ -595,7 +596,7 @@ namespace Roboocyte2
                 catch (Branelor.Usb.CUsbExceptionNet exc)
                 {
                     // A USB error goes through the regular finish path and ends any batch.
-                    var synAnalResult = new ScriptEngine.PriteNex.ScriptFinishedEventArgs("USB error: " + exc.Message, ScriptEngine.PriteNex.ScriptFinishedState.Exception);
+                    var synAnalResult = new ScriptEngine.PriteNex.ScriptFinishedEventArgs("USB error: " + exc.Message, ScriptEngine.PriteNex.ScriptFinishedState.sftUsbError);
                     batchTestInProgress = false;
                     HandleScriptFinished(synAnalResult);
                 }
@@ -683,7 +684,7 @@ namespace Roboocyte2
 
         private void OnToolStripButtonStop_Click(object sender, EventArgs e)
         {
-            ScriptControl.StopScript(ScriptEngine.PriteNex.EnScriptStopReason.ByUser);
+            ScriptControl.StopScript(ScriptEngine.PriteNex.EnScriptStopReason.ScriptCanceled);
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)

@@ -40,7 +40,7 @@ namespace Roboocyte2
                 return;
             }
 
-            if (e.Command == RoboScriptControlBase.enDisplayCommand.Overwrite)
+            if (e.Command == RoboScriptControlBase.enDisplayCommand.Single)
             {
                 displayRecording.DisplayMode = Robo2DataDisplay.PanelIOCMode.enDisplayMode.Overwrite;
             }
@@ -336,7 +336,7 @@ namespace Roboocyte2
 
         private void OnAmpErrorSynch(RoboScriptControl.AmpErrorArgs e)
         {
-            LogMsg(enLogSource.Script, e.Msg, RoboCtl.EnSeverity.err);
+            LogMsg(enLogSource.Script, e.Msg, RoboCtl.EnSeverity.Error);
         }
 
 
@@ -475,7 +475,7 @@ namespace Roboocyte2
         {
             // A recorder error runs the same finish path as a runtime error, so the file is closed
             // and the controls are re-enabled.
-            var eventArgs = new ScriptEngine.PriteNex.ScriptFinishedEventArgs("Recorder error: " + msg, ScriptEngine.PriteNex.ScriptFinishedState.RuntimeError);
+            var eventArgs = new ScriptEngine.PriteNex.ScriptFinishedEventArgs("Recorder error: " + msg, ScriptEngine.PriteNex.ScriptFinishedState.sftScriptError);
             OnScriptFinished(eventArgs);
         }
 
@@ -515,13 +515,13 @@ namespace Roboocyte2
             SetEnableLoadTab(true);
             SetEnableAlignmentWizard(true);
 
-            if (e.State == ScriptEngine.PriteNex.ScriptFinishedState.OK)
+            if (e.State == ScriptEngine.PriteNex.ScriptFinishedState.sftNoError)
             {
                 syntaxEditScript.Source.LineStyles.RemoveLineStyle(lastLine);
                 pictureBoxScriptResult.Image = Properties.Resources.LEDgreen;
                 labelScriptResult.Text = "OK";
 
-                LogMsg(enLogSource.Form, "Script finished: " + e.Msg, RoboCtl.EnSeverity.info);
+                LogMsg(enLogSource.Form, "Script finished: " + e.Msg, RoboCtl.EnSeverity.Info);
                 lastErrorLine = RoboScriptControl.NotInitialized;
             }
             else
@@ -538,7 +538,7 @@ namespace Roboocyte2
                 syntaxEditScript.Source.LineStyles.SetLineStyle(syntaxEditScript.Position.Y, styleError);
                 lastErrorLine = syntaxEditScript.Position.Y;
 
-                LogMsg(enLogSource.Form, "Script aborted: " + e.Msg, RoboCtl.EnSeverity.info);
+                LogMsg(enLogSource.Form, "Script aborted: " + e.Msg, RoboCtl.EnSeverity.Info);
                 try
                 {
                     // Controller errors during shutdown are swallowed so the rest of the teardown
