@@ -55,6 +55,9 @@ namespace Roboocyte2Tools.GilsonAutomaticLiquidHandler
 			TPorts = ports.ToArray();
 		}
 
+		/// <summary>The names of the rack types, in file order.</summary>
+		public IList<string> RackTypeNames { get { return new List<string>(racks.Keys); } }
+
 		/// <summary>The rack type of that name, or null if the description has none.</summary>
 		public RackType GetRackDescription(string rackTypeName)
 		{
