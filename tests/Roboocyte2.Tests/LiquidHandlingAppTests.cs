@@ -85,7 +85,17 @@ namespace Roboocyte2.Tests
 		public void MissingIniOrLiquidFolderIsNamedAndEnds()
 		{
 			Form shown = null;
-			Assert.Equal(new[] { "Could not find Roboocyte2 ini file" }, RunProgram(f => { shown = f; f.Close(); }));
+			// Without Roboocyte2's default ini next to the program no user copy can be made.
+			string shippedIni = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Roboocyte2.ini");
+			File.Move(shippedIni, shippedIni + ".away");
+			try
+			{
+				Assert.Equal(new[] { "Could not find Roboocyte2 ini file" }, RunProgram(f => { shown = f; f.Close(); }));
+			}
+			finally
+			{
+				File.Move(shippedIni + ".away", shippedIni);
+			}
 			string missing = Path.Combine(dir, "missing");
 			WriteRobo2Ini(missing, "GilsonUsed=false");
 			Assert.Equal(new[] { "Path to liquid file does not exist: " + missing }, RunProgram(f => { shown = f; f.Close(); }));
