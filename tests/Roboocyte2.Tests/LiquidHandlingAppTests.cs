@@ -38,47 +38,9 @@ namespace Roboocyte2.Tests
 			File.WriteAllText(Path.Combine(userDir, "Roboocyte2.ini"), "[Path]\nPathLiquidFiles=" + liquidPath + "\n[LiquidHandling]\n" + liquidHandling + "\n");
 		}
 
-		/// <summary>
-		/// Runs the program's Main. Each step runs on the window on top once that is another window
-		/// than the previous step's. Message boxes are closed; their texts are returned.
-		/// </summary>
 		private static List<string> RunProgram(params Action<Form>[] steps)
 		{
-			List<string> messages = new List<string>();
-			Queue<Action<Form>> pending = new Queue<Action<Form>>(steps);
-			Form last = null;
-			Exception error = null;
-			Stopwatch watch = Stopwatch.StartNew();
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += (s, e) =>
-			{
-				List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
-				Form top = open.LastOrDefault();
-				if (watch.Elapsed > TimeSpan.FromSeconds(60))
-					open.ForEach(f => f.Close());
-				else if (top != null && top.GetType().Name.Contains("MessageBox"))
-				{
-					messages.Add((string)top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(top));
-					top.Close();
-				}
-				else if (top != null && top != last && pending.Count > 0)
-				{
-					last = top;
-					Action<Form> step = pending.Dequeue();
-					top.BeginInvoke(new Action(() =>
-					{
-						try { step(top); }
-						catch (Exception x) { error = x; pending.Clear(); top.Close(); }
-					}));
-				}
-			};
-			timer.Start();
-			LiquidSetup.Program.Main();
-			timer.Stop();
-			timer.Dispose();
-			if (error != null)
-				throw new Exception("step failed", error);
-			return messages;
+			return Ui.Run(LiquidSetup.Program.Main, steps);
 		}
 
 		[Fact]

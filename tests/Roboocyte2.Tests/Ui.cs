@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -26,6 +27,49 @@ namespace Roboocyte2.Tests
 		private static void Invoke(Control control, string method, EventArgs e)
 		{
 			control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+		}
+
+		/// <summary>
+		/// Runs a program's main loop (main). Each step runs on the window on top once that is another window
+		/// than the previous step's. Message boxes are closed; their texts are returned.
+		/// </summary>
+		public static List<string> Run(Action main, params Action<Form>[] steps)
+		{
+			List<string> messages = new List<string>();
+			Queue<Action<Form>> pending = new Queue<Action<Form>>(steps);
+			Form last = null;
+			Exception error = null;
+			Stopwatch watch = Stopwatch.StartNew();
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+				Form top = open.LastOrDefault();
+				if (watch.Elapsed > TimeSpan.FromSeconds(60))
+					open.ForEach(f => f.Close());
+				else if (top != null && top.GetType().Name.Contains("MessageBox"))
+				{
+					messages.Add((string)top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(top));
+					top.Close();
+				}
+				else if (top != null && top != last && pending.Count > 0)
+				{
+					last = top;
+					Action<Form> step = pending.Dequeue();
+					top.BeginInvoke(new Action(() =>
+					{
+						try { step(top); }
+						catch (Exception x) { error = x; pending.Clear(); top.Close(); }
+					}));
+				}
+			};
+			timer.Start();
+			main();
+			timer.Stop();
+			timer.Dispose();
+			if (error != null)
+				throw new Exception("step failed", error);
+			return messages;
 		}
 
 		public static T Find<T>(Control parent, string name) where T : Control
