@@ -124,7 +124,9 @@ namespace RoboCtl
                         UsbLogger.LogInformation(1000, "Robo device removal:" + listEntry.ProductId);
                         deviceUSB.Disconnect();
                         DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceRemoved, listEntry.SerialNumber);
-                        EvtDeviceState?.Invoke(this, e);
+                        // This raises the event without a null check, so it throws if
+                        // EvtDeviceState has no subscriber.
+                        this.EvtDeviceState(this, e);
                     }
                 }
             }
@@ -157,7 +159,7 @@ namespace RoboCtl
                             if (ConnectDevice(true))
                             {
                                 DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceArrived, usbList.GetUsbListEntry(0).SerialNumber);
-                                EvtDeviceState?.Invoke(this, e);
+                                this.EvtDeviceState(this, e);
                             }
                         }
                         catch (ExcRoboControl excRobo)
@@ -165,7 +167,7 @@ namespace RoboCtl
                             // The error is reported with DeviceState DeviceArrived and IsError
                             // true. The serial number comes from entry 0 again.
                             DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceArrived, usbList.GetUsbListEntry(0).SerialNumber, true, excRobo.Message);
-                            EvtDeviceState?.Invoke(this, e);
+                            this.EvtDeviceState(this, e);
                         }
                     }
                 }
@@ -180,13 +182,13 @@ namespace RoboCtl
                             if (ConnectDevice(false))
                             {
                                 DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceArrived, usbList.GetUsbListEntry(0).SerialNumber);
-                                EvtDeviceState?.Invoke(this, e);
+                                this.EvtDeviceState(this, e);
                             }
                         }
                         catch (ExcRoboControl excRobo)
                         {
                             DeviceStateEventArgs e = new DeviceStateEventArgs(enDeviceState.DeviceArrived, usbList.GetUsbListEntry(0).SerialNumber, true, excRobo.Message);
-                            EvtDeviceState?.Invoke(this, e);
+                            this.EvtDeviceState(this, e);
                         }
                     }
                 }

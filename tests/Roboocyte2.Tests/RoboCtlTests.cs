@@ -30,7 +30,7 @@ namespace Roboocyte2.Tests
 			{
 				Directory.CreateDirectory(Dir);
 				foreach (string name in new[] { "Roboocyte2.cfg", "Gilson_GX-271.cfg", "Plate.ini" })
-					File.Copy(Shipped(name), Path.Combine(Dir, name));
+					File.Copy(ToolsTests.Shipped(name), Path.Combine(Dir, name));
 				// The user ini, with the alignment the alignment wizard would have stored.
 				File.WriteAllText(Path.Combine(Dir, "Roboocyte2.ini"), "[Carrier]\nAdjustmentPositionX = 10000\nAdjustmentPositionY = 130000\n[ZAxis]\nAdjustmentPosition = 20000\n[Amplifier]\n[Options]\n");
 			}
@@ -50,18 +50,13 @@ namespace Roboocyte2.Tests
 			Assert.True(plate.ReadFromIni("Nunc Standard 12x8", Path.Combine(dir, "Plate.ini")));
 		}
 
-		private static string Shipped(string name)
-		{
-			string d = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(d, "006_Roboocyte2")))
-				d = Path.GetDirectoryName(d);
-			return Path.Combine(d, "006_Roboocyte2", name);
-		}
-
 		private ControlR2 NewControl()
 		{
 			string gilsonCfg = GilsonALH.GetCfgFileName("GX-271", dir);
-			return new ControlR2(Path.Combine(dir, "Roboocyte2.cfg"), gilsonCfg, Path.Combine(dir, "Roboocyte2.ini"), propRobo, plate, Path.Combine(dir, "Firmware"));
+			ControlR2 ctl = new ControlR2(Path.Combine(dir, "Roboocyte2.cfg"), gilsonCfg, Path.Combine(dir, "Roboocyte2.ini"), propRobo, plate, Path.Combine(dir, "Firmware"));
+			// The program always listens to the device state (MainForm).
+			ctl.EvtDeviceState += delegate { };
+			return ctl;
 		}
 
 		private static void WaitFor(Func<bool> done)
@@ -194,6 +189,7 @@ namespace Roboocyte2.Tests
 			string cfg = Path.Combine(dir, "RoboInject.cfg");
 			File.WriteAllText(cfg, File.ReadAllText(Path.Combine(dir, "Roboocyte2.cfg")) + "[Injector]\n[ZAxisRI]\n");
 			ControlRI ri = new ControlRI(cfg, propRobo, plate, new PropRoboinjectDefaults(), Path.Combine(dir, "Firmware"));
+			ri.EvtDeviceState += delegate { };
 			Assert.True(ri.ConnectDevice(true));
 
 			var wells = new PropWellSampleInfos();
