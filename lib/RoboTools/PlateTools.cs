@@ -14,7 +14,7 @@ namespace RoboTools
 		{
 			if (!File.Exists(plateIniFile))
 				return new List<string>();
-			return IniText.Read(plateIniFile).Select(s => s.Key).ToList();
+			return new Nini.Config.IniConfigSource(plateIniFile).Configs.Select(c => c.Name).ToList();
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using RoboTools;
+using Nini.Config;
 
 namespace Roboocyte2Tools.GilsonAutomaticLiquidHandler
 {
@@ -30,26 +30,24 @@ namespace Roboocyte2Tools.GilsonAutomaticLiquidHandler
 
 		public GilsonALH(string cfgFileName)
 		{
-			var sections = IniText.Read(cfgFileName);
 			var ports = new List<PortType>();
-			foreach (var s in sections)
+			foreach (IConfig k in new IniConfigSource(cfgFileName).Configs)
 			{
-				Dictionary<string, string> k = s.Value;
-				if (s.Key == "Device")
+				if (k.Name == "Device")
 				{
 					LiquidHandlerID = Int(k, "LiquidHandlerID");
 					PeristalticPumpID = Int(k, "PeristalticPumpID");
 					MaxPumpSpeed = Int(k, "MaxPumpSpeed");
 				}
-				else if (s.Key == "Tray")
+				else if (k.Name == "Tray")
 					Tray = new TrayType { Width = Int(k, "Width"), XOffset = Int(k, "XOffset"), YOffset = Int(k, "YOffset"), ZUp = Int(k, "ZUp") };
-				else if (s.Key == "RinseStation")
+				else if (k.Name == "RinseStation")
 					RinseStation = new RinseStationType { XPos = Int(k, "XPos"), YPos = Int(k, "YPos"), ZPos = Int(k, "ZPos"),
 						DrainXPos = Int(k, "DrainXPos"), DrainYPos = Int(k, "DrainYPos"), DrainZPos = Int(k, "DrainZPos") };
-				else if (s.Key.StartsWith("Port "))
+				else if (k.Name.StartsWith("Port "))
 					ports.Add(new PortType { XPos = Int(k, "XPos"), YPos = Int(k, "YPos"), ZPos = Int(k, "ZPos") });
-				else if (s.Key.StartsWith("Rack "))
-					racks[s.Key.Substring(5).Trim()] = new RackType { Columns = Int(k, "Columns"), RowDistance = Int(k, "RowDistance"), RowOffset = Int(k, "RowOffset"),
+				else if (k.Name.StartsWith("Rack "))
+					racks[k.Name.Substring(5).Trim()] = new RackType { Columns = Int(k, "Columns"), RowDistance = Int(k, "RowDistance"), RowOffset = Int(k, "RowOffset"),
 						ColumnDistance = Int(k, "ColumnDistance"), ColumnOffset = Int(k, "ColumnOffset"), DownPos = Int(k, "DownPos") };
 			}
 			TPorts = ports.ToArray();
@@ -65,10 +63,10 @@ namespace Roboocyte2Tools.GilsonAutomaticLiquidHandler
 			return rackTypeName != null && racks.TryGetValue(rackTypeName, out r) ? r : null;
 		}
 
-		private static int Int(Dictionary<string, string> keys, string key)
+		private static int Int(IConfig keys, string key)
 		{
-			string value;
-			if (!keys.TryGetValue(key, out value))
+			string value = keys.GetString(key, null);
+			if (value == null)
 				throw new InvalidDataException("Gilson description: missing key " + key);
 			return int.Parse(value, CultureInfo.InvariantCulture);
 		}
