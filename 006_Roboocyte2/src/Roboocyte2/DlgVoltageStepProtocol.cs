@@ -761,6 +761,8 @@ namespace Roboocyte2
             }
             // Close always ends the dialog, whether or not the save succeeds.
             this.canClose = true;
+            // Mono raises FormClosing as the button sets DialogResult, before this handler: set it again.
+            this.DialogResult = DialogResult.Cancel;
         }
         private void OnButtonAcceptClick(object sender, EventArgs e)
         {
@@ -769,6 +771,7 @@ namespace Roboocyte2
             if (SaveProtocolFile(false))
             {
                 this.canClose = true;
+                this.DialogResult = DialogResult.Yes;
             }
             else
             {

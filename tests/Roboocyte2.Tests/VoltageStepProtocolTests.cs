@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Robo2DataDisplay;
+using RoboPropDll;
+using Xunit;
+using ZedGraph;
+
+namespace Roboocyte2.Tests
+{
+	/// <summary>
+	/// Voltage-step (IV) protocols: the editor saves and loads them, and they become real-time tables.
+	/// </summary>
+	public class VoltageStepProtocolTests
+	{
+		private static readonly List<int> rates = PropAmplifier.GetListOfAvailableSampleRates();
+
+		private static T Get<T>(Form dlg, string name) where T : Control => Ui.Find<T>(dlg, name);
+
+		/// <summary>Types text into a grid cell as the user does.</summary>
+		private static void Type(DataGridView grid, int col, int row, string text)
+		{
+			grid.CurrentCell = grid[col, row];
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = text;
+			grid.EndEdit();
+		}
+
+		private static string NewFolder()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "vsp" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		/// <summary>Raises what a click on a grid cell's content raises.</summary>
+		private static void ClickContent(DataGridView grid, int col, int row)
+		{
+			typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(col, row) });
+		}
+
+		/// <summary>Presses, moves and releases the left mouse button on the plot at the given times (ms).</summary>
+		private static void Drag(ZedGraphControl zg, double fromMs, double toMs)
+		{
+			foreach (var step in new[] { Tuple.Create("Down", fromMs), Tuple.Create("Move", toMs), Tuple.Create("Up", toMs) })
+				typeof(Control).GetMethod("OnMouse" + step.Item1, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(zg, new object[] {
+					new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(zg.GraphPane.GeneralTransform(step.Item2, 0, CoordType.AxisXYScale).X), 150, 0) });
+		}
+
+		[Fact]
+		public void EditorSavesNewProtocolLoadsItBackAndAsksToSaveChanges()
+		{
+			string dir = NewFolder();
+			string file = Path.Combine(dir, "IV test.r2sf");
+			var dlg = new DlgVoltageStepProtocol(dir, "1.2.3", rates, false);
+			ZedGraphControl zg = null;
+			int boxes = Ui.ShowDialog(dlg, () =>
+			{
+				DataGridView grid = Get<DataGridView>(dlg, "dataGridViewSteps");
+				Type(grid, 1, 0, "-80");
+				Type(grid, 1, 1, "1000");
+				Type(grid, 2, 0, "-20");
+				Type(grid, 2, 1, "2000");
+				Type(grid, 2, 2, "10");
+				Type(grid, 3, 0, "-80");
+				Type(grid, 3, 1, "500");
+				ClickContent(grid, 2, 3);
+				Get<NumericUpDown>(dlg, "numericUpDownRepeat").Value = 3;
+				Get<TextBox>(dlg, "textBoxProtocolName").Text = "IV test";
+				Get<CheckBox>(dlg, "checkBoxLeakSubtraction").Checked = true;
+				Get<ComboBox>(dlg, "comboBoxLeakSweeps").SelectedItem = 2;
+				Get<ComboBox>(dlg, "comboBoxLeakType").SelectedItem = "Alternating";
+				Get<NumericUpDown>(dlg, "numericUpDownLeakHolding").Value = -90;
+				Get<ComboBox>(dlg, "comboBoxSampleRate").SelectedItem = rates.Last();
+				Get<NumericUpDown>(dlg, "nudWaitTimeBetweenSweeps").Value = 5;
+				Get<NumericUpDown>(dlg, "nudPotentialForWaitTime").Value = -70;
+			}, () =>
+			{
+				// The outline: one trace per repeat, step 2 raised by its increment each time; step 2's middle half is the ROI.
+				zg = Get<Panel>(dlg, "panelPlotSteps").Controls.OfType<PanelIOCSimple>().Single().Controls.OfType<ZedGraphControl>().Single();
+				Assert.Equal(new[] { -20.0, -10, 0 }, zg.GraphPane.CurveList.Select(c => c.Points[4].Y));
+				Assert.Equal(new[] { 0.0, 0, 1000, 1000, 1000, 3000, 3000, 3000, 3500 }, Enumerable.Range(0, 9).Select(i => zg.GraphPane.CurveList[0].Points[i].X));
+				Assert.Equal(new decimal[] { 1500, 2500, 250, 750 }, new[] { "nudRoiLeft", "nudRoiRight", "nudBaselineRoiLeft", "nudBaselineRoiRight" }.Select(n => Get<NumericUpDown>(dlg, n).Value));
+				Drag(zg, 2500, 2800);
+				Assert.InRange(Get<NumericUpDown>(dlg, "nudRoiRight").Value, 2780, 2820);
+				Get<NumericUpDown>(dlg, "nudRoiRight").Value = 2800;
+			}, () =>
+			{
+				Get<Button>(dlg, "buttonSave").PerformClick();
+				Get<Button>(dlg, "buttonCancel").PerformClick();
+			});
+			Assert.Equal(0, boxes);
+			Assert.False(dlg.Visible);
+			var found = VoltageStepProtocolManager.LoadIVProtocols(dir);
+			Assert.Equal(Tuple.Create("IV test", file), found.Item1.Single());
+
+			dlg = new DlgVoltageStepProtocol(dir, "1.2.3", rates, false);
+			boxes = Ui.ShowDialog(dlg, () =>
+			{
+				Get<Button>(dlg, "buttonLoad").PerformClick();
+				VoltageStepProtocol p = dlg.Protocol;
+				Assert.Equal("IV test|1.2.3|3|2|Alternating|-90|True|" + rates.Last() + "|1500|2800|250|750|5|-70",
+					string.Join("|", p.ProtocolName, p.ProductVersion, p.Repeat, p.LeakSubtraction.LeakSweeps, p.LeakSubtraction.Type, p.LeakSubtraction.HoldingVoltage, p.LeakSubtraction.Enabled,
+						p.SampleRate, p.ROIs.Single().Left, p.ROIs[0].Right, p.BaselineROI.Left, p.BaselineROI.Right, p.WaitTimeBetweenSweeps, p.PotentialForWaitTime));
+				Assert.Equal("-80,1000,0,False|-20,2000,10,True|-80,500,0,False", string.Join("|", p.VoltageSteps.Select(v => v.Voltage + "," + v.Wait + "," + v.Increment + "," + v.RelevantVoltage)));
+				DataGridView grid = Get<DataGridView>(dlg, "dataGridViewSteps");
+				Assert.Equal("-20 2000 10 True", string.Join(" ", Enumerable.Range(0, 4).Select(r => grid[2, r].Value)));
+				Assert.Equal(new object[] { "IV test", 2, "Alternating", -90m, true, rates.Last(), 1500m, 2800m, 250m, 750m, 5m, -70m }, new object[] {
+					Get<TextBox>(dlg, "textBoxProtocolName").Text, Get<ComboBox>(dlg, "comboBoxLeakSweeps").SelectedItem, Get<ComboBox>(dlg, "comboBoxLeakType").SelectedItem,
+					Get<NumericUpDown>(dlg, "numericUpDownLeakHolding").Value, Get<CheckBox>(dlg, "checkBoxLeakSubtraction").Checked, Get<ComboBox>(dlg, "comboBoxSampleRate").SelectedItem,
+					Get<NumericUpDown>(dlg, "nudRoiLeft").Value, Get<NumericUpDown>(dlg, "nudRoiRight").Value, Get<NumericUpDown>(dlg, "nudBaselineRoiLeft").Value,
+					Get<NumericUpDown>(dlg, "nudBaselineRoiRight").Value, Get<NumericUpDown>(dlg, "nudWaitTimeBetweenSweeps").Value, Get<NumericUpDown>(dlg, "nudPotentialForWaitTime").Value });
+				Get<TextBox>(dlg, "textBoxProtocolName").Text = "IV changed";
+			}, () => Get<Button>(dlg, "buttonCancel").PerformClick());
+			// The changed protocol asks to be saved (answered No).
+			Assert.Equal(1, boxes);
+			Assert.False(dlg.Visible);
+			Assert.Single(Directory.GetFiles(dir));
+		}
+
+		[Fact]
+		public void LoaderFillsMissingOptionalElementsAndRefusesBrokenFiles()
+		{
+			string dir = NewFolder();
+			string Write(string name, string xml)
+			{
+				string f = Path.Combine(dir, name + ".r2sf");
+				File.WriteAllText(f, "<VoltageStepProtocol>" + xml + "</VoltageStepProtocol>");
+				return f;
+			}
+			const string Required = "<FileVersion>1</FileVersion><ProtocolName>Old</ProtocolName><Date>2020-01-02T00:00:00</Date>"
+				+ "<VoltageSteps Count=\"1\"><VoltageStepInfoItem><Voltage>-60</Voltage><Wait>100</Wait><Increment>0</Increment><RelevantVoltage>False</RelevantVoltage><Valid>True</Valid></VoltageStepInfoItem></VoltageSteps>"
+				+ "<Repeat>1</Repeat><LeakSubtraction><Enabled>False</Enabled><HoldingVoltage>0</HoldingVoltage><LeakSweeps>4</LeakSweeps><Type>Standard</Type></LeakSubtraction>"
+				+ "<PCoefficient>1</PCoefficient><ICoefficient>2</ICoefficient><SampleRate>1000</SampleRate><ROIs Count=\"1\"><ROI><Left>10</Left><Right>90</Right></ROI></ROIs>";
+			VoltageStepProtocol p = null;
+			// A file of the first version lacks the four optional elements (four warnings), a later one two of them.
+			foreach (string xml in new[] { Required, Required + "<WaitTimeBetweenSweeps>3</WaitTimeBetweenSweeps><PotentialForWaitTime>-50</PotentialForWaitTime>" })
+			{
+				Assert.Equal(Tuple.Create(true, "OK"), VoltageStepProtocolManager.LoadFromFile(Write("old", xml), "2.0", out p));
+				Assert.Equal("2.0|0|0|Old|-60|10", string.Join("|", p.ProductVersion, p.BaselineROI.Left, p.BaselineROI.Right, p.ProtocolName, p.VoltageSteps.Single().Voltage, p.ROIs.Single().Left));
+			}
+			Assert.Equal(3, p.WaitTimeBetweenSweeps);
+
+			// A missing required element or a bad value refuses the file with its message.
+			Assert.Equal(Tuple.Create(false, "Element 'SampleRate' of VoltageStepProtocol is missing"),
+				VoltageStepProtocolManager.LoadFromFile(Write("nosamplerate", Required.Replace("<SampleRate>1000</SampleRate>", "")), "2.0", out p));
+			Assert.Null(p);
+			Assert.Equal(Tuple.Create(false, "Value 'x' is not a Int32"), VoltageStepProtocolManager.LoadFromFile(Write("bad", Required.Replace(">-60<", ">x<")), "2.0", out p));
+			// The list names the files that have a protocol name; an unreadable file is reported with its message.
+			File.WriteAllText(Path.Combine(dir, "broken.r2sf"), "<VoltageStepProtocol><ProtocolName>B");
+			var found = VoltageStepProtocolManager.LoadIVProtocols(dir);
+			Assert.Equal(new[] { "Old", "Old", "Old" }, found.Item1.Select(t => t.Item1));
+			Assert.Equal(Path.Combine(dir, "broken.r2sf"), found.Item2.Single().Item1);
+		}
+	}
+}
