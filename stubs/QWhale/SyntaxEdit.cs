@@ -129,7 +129,7 @@ namespace QWhale.Editor
 	{
 		public SyntaxEdit(IContainer container)
 		{
-			container.Add(this);
+			container?.Add(this);
 			WordWrap = false;
 			DetectUrls = false;
 			LineStyles = new LineStyles(this);

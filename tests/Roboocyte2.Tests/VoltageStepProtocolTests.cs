@@ -155,5 +155,42 @@ namespace Roboocyte2.Tests
 			Assert.Equal(new[] { "Old", "Old", "Old" }, found.Item1.Select(t => t.Item1));
 			Assert.Equal(Path.Combine(dir, "broken.r2sf"), found.Item2.Single().Item1);
 		}
+
+		[Fact]
+		public void ScriptEditorSavesAndInsertsProtocol()
+		{
+			new Roboocyte2AppTests();
+			string scripts = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Roboocyte2", "Scripts");
+			string text = null, accept = null;
+			Roboocyte2AppTests.RunRoboocyte2(
+				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
+				main => ((ToolStripMenuItem)main.MainMenuStrip.Items["debugToolStripMenuItem"]).DropDownItems["MenuItemDebugIVProtocol"].PerformClick(),
+				iv => Ui.Find<Button>(iv, "buttonCancel").PerformClick(),
+				main =>
+				{
+					File.WriteAllText(Path.Combine(scripts, "Test.js"), "Robo2.Log('x');");
+					typeof(MainForm).GetMethod("LoadScript", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { Path.Combine(scripts, "Test.js") });
+					Ui.Find<Button>(main, "buttonScriptTabEditScript").PerformClick();
+				},
+				edit =>
+				{
+					((DlgEditScript)edit).buttonInsertProtocol.PerformClick();
+					text = ((DlgEditScript)edit).syntaxEditScript.Text;
+					edit.Close();
+				},
+				iv =>
+				{
+					accept = Ui.Find<Button>(iv, "buttonAccept").Text;
+					DataGridView grid = Ui.Find<DataGridView>(iv, "dataGridViewSteps");
+					Type(grid, 1, 0, "-60");
+					Type(grid, 1, 1, "100");
+					Ui.Find<TextBox>(iv, "textBoxProtocolName").Text = "IV ins";
+					Ui.Find<Button>(iv, "buttonAccept").PerformClick();
+				},
+				main => main.Close());
+			Assert.Equal("Save and Insert", accept);
+			Assert.Equal("Robo2.Log('x');" + Environment.NewLine + "Robo2.RecordIVProtocol(\"IV ins\");", text);
+			Assert.True(File.Exists(Path.Combine(scripts, "IV ins.r2sf")));
+		}
 	}
 }
