@@ -192,5 +192,34 @@ namespace Roboocyte2.Tests
 			Assert.Equal("Robo2.Log('x');" + Environment.NewLine + "Robo2.RecordIVProtocol(\"IV ins\");", text);
 			Assert.True(File.Exists(Path.Combine(scripts, "IV ins.r2sf")));
 		}
+
+		[Fact]
+		public void TablesHoldLeakSweepsOfEachTypeBeforeTheSteps()
+		{
+			var p = new VoltageStepProtocol { Repeat = 2 };
+			p.VoltageSteps.Add(new VoltageStepProtocol.VoltageStep { Voltage = -80, Wait = 100 });
+			p.VoltageSteps.Add(new VoltageStepProtocol.VoltageStep { Voltage = -20, Wait = 200, Increment = 10, RelevantVoltage = true });
+			p.LeakSubtraction = new LeakSubtractionInfo { Enabled = true, HoldingVoltage = -90, LeakSweeps = 2 };
+			string Entries(RoboScript.RealtimeTableManager t) => string.Join(" ", t.Cast<RoboCtl.RTTableEntry>().Select(e => e.commandType == RoboCtl.RTCommandType.Voltage ? e.GetVoltageValueInmicroV().ToString()
+				: e.commandType == RoboCtl.RTCommandType.Wait ? "w" : e.commandType.ToString()));
+			// Sweep pulses are the steps above the first, divided by the sweeps, around the leak holding voltage (µV).
+			var expected = new Dictionary<enLeakType, string> {
+				{ enLeakType.Standard, "-90000 w -55000 w StopLeakSub StartLeakSub -90000 w -55000 w" },
+				{ enLeakType.Alternating, "-90000 w -125000 w StopLeakSub StartLeakSub -90000 w -55000 w" },
+				{ enLeakType.Perfect, "-90000 w -125000 w StopLeakSub StartLeakSub -90000 w -125000 w" } };
+			foreach (var leak in expected)
+			{
+				p.LeakSubtraction.Type = leak.Key;
+				var tables = VoltageStepProtocolManager.CreateTablesFromVoltageStepProtocol(p);
+				Assert.Equal(new[] { 0, 1 }, tables.Select(t => t.GetIVRecordingIndex()));
+				Assert.Equal("StartLeakSub " + leak.Value + " StopLeakSub StartLeakMain -80000 w -10000 w StopLeakMain", Entries(tables[1]));
+				Assert.Equal(-10, tables[1].GetRtTable().RelevantVoltage);
+				// One table for all repeats holds only the leak sweeps.
+				Assert.Equal(2 * ("StartLeakSub " + leak.Value + " StopLeakSub").Split(' ').Length, VoltageStepProtocolManager.CreateOneTableFromVoltageStepProtocol(p).Cast<object>().Count());
+			}
+			p.LeakSubtraction.Enabled = false;
+			Assert.Equal("Start -80000 w -20000 w Stop Start -80000 w -10000 w Stop", Entries(VoltageStepProtocolManager.CreateOneTableFromVoltageStepProtocol(p)));
+			Assert.Equal("Start -80000 w -10000 w Stop", Entries(VoltageStepProtocolManager.CreateTablesFromVoltageStepProtocol(p)[1]));
+		}
 	}
 }
