@@ -179,7 +179,8 @@ namespace RoboCtl
             {
                 int numSamples = 0;
                 AmpRecordingEventArgs rt;
-                int IVrecID = 0;
+                // Counts on from the table's IV recording index, as the device reports it.
+                int IVrecID = recTable.IVRecordingIndex;
                 // Start entries increase rtRecNumer and the matching Stop uses rtRecNumer - 1, so
                 // a Stop refers to the recording opened last.
                 foreach (RTTableEntry entry in recTable.RTEntryTable)

@@ -20,14 +20,14 @@ namespace RoboPropDll
 		IVProtocol = Signal,
 		RecTypeVoltageClampProtocol = Signal,
 		RecTypeVoltageJumpProtocol,
-		/// <summary>Scaled leak pulses used only for subtraction.</summary>
+		/// <summary>Scaled leak pulses used only for subtraction (the analyzer skips them).</summary>
 		LeakSubtractionOnly,
 		LeakSub = LeakSubtractionOnly,
 		NormalizedLeak = LeakSubtractionOnly,
-		/// <summary>Leak reference recording.</summary>
+		ReferenceLeak = LeakSubtractionOnly,
+		/// <summary>Main sweep of a protocol with leak subtraction.</summary>
 		LeakRecording,
 		LeakMain = LeakRecording,
-		ReferenceLeak = LeakRecording,
 		/// <summary>Continuous streaming for the long-term display.</summary>
 		LongTerm,
 		recContinous = LongTerm,

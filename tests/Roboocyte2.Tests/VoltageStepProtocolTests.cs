@@ -18,6 +18,12 @@ namespace Roboocyte2.Tests
 	{
 		private static readonly List<int> rates = PropAmplifier.GetListOfAvailableSampleRates();
 
+		/// <summary>The elements a protocol file of the first version holds (no optional ones).</summary>
+		private const string Required = "<FileVersion>1</FileVersion><ProtocolName>Old</ProtocolName><Date>2020-01-02T00:00:00</Date>"
+			+ "<VoltageSteps Count=\"1\"><VoltageStepInfoItem><Voltage>-60</Voltage><Wait>100</Wait><Increment>0</Increment><RelevantVoltage>False</RelevantVoltage><Valid>True</Valid></VoltageStepInfoItem></VoltageSteps>"
+			+ "<Repeat>1</Repeat><LeakSubtraction><Enabled>False</Enabled><HoldingVoltage>0</HoldingVoltage><LeakSweeps>4</LeakSweeps><Type>Standard</Type></LeakSubtraction>"
+			+ "<PCoefficient>1</PCoefficient><ICoefficient>2</ICoefficient><SampleRate>1000</SampleRate><ROIs Count=\"1\"><ROI><Left>10</Left><Right>90</Right></ROI></ROIs>";
+
 		private static T Get<T>(Form dlg, string name) where T : Control => Ui.Find<T>(dlg, name);
 
 		/// <summary>Types text into a grid cell as the user does.</summary>
@@ -131,10 +137,6 @@ namespace Roboocyte2.Tests
 				File.WriteAllText(f, "<VoltageStepProtocol>" + xml + "</VoltageStepProtocol>");
 				return f;
 			}
-			const string Required = "<FileVersion>1</FileVersion><ProtocolName>Old</ProtocolName><Date>2020-01-02T00:00:00</Date>"
-				+ "<VoltageSteps Count=\"1\"><VoltageStepInfoItem><Voltage>-60</Voltage><Wait>100</Wait><Increment>0</Increment><RelevantVoltage>False</RelevantVoltage><Valid>True</Valid></VoltageStepInfoItem></VoltageSteps>"
-				+ "<Repeat>1</Repeat><LeakSubtraction><Enabled>False</Enabled><HoldingVoltage>0</HoldingVoltage><LeakSweeps>4</LeakSweeps><Type>Standard</Type></LeakSubtraction>"
-				+ "<PCoefficient>1</PCoefficient><ICoefficient>2</ICoefficient><SampleRate>1000</SampleRate><ROIs Count=\"1\"><ROI><Left>10</Left><Right>90</Right></ROI></ROIs>";
 			VoltageStepProtocol p = null;
 			// A file of the first version lacks the four optional elements (four warnings), a later one two of them.
 			foreach (string xml in new[] { Required, Required + "<WaitTimeBetweenSweeps>3</WaitTimeBetweenSweeps><PotentialForWaitTime>-50</PotentialForWaitTime>" })
@@ -220,6 +222,47 @@ namespace Roboocyte2.Tests
 			p.LeakSubtraction.Enabled = false;
 			Assert.Equal("Start -80000 w -20000 w Stop Start -80000 w -10000 w Stop", Entries(VoltageStepProtocolManager.CreateOneTableFromVoltageStepProtocol(p)));
 			Assert.Equal("Start -80000 w -10000 w Stop", Entries(VoltageStepProtocolManager.CreateTablesFromVoltageStepProtocol(p)[1]));
+		}
+
+		private static object Field(Form main, string name) => typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+
+		private static IEnumerable<RoboGUI.WellControl> Wells(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => c is RoboGUI.WellControl w ? new[] { w } : Wells(c));
+
+		[Fact]
+		public void ScriptRecordsIVProtocolOnSimulatedAmplifier()
+		{
+			new Roboocyte2AppTests();
+			string scripts = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Roboocyte2", "Scripts");
+			string log = null, recordings = null;
+			int[] results = null;
+			Roboocyte2AppTests.RunRoboocyte2(
+				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
+				main =>
+				{
+					File.WriteAllText(Path.Combine(scripts, "Old.r2sf"), "<VoltageStepProtocol>" + Required.Replace("<Repeat>1", "<Repeat>2").Replace("<Enabled>False", "<Enabled>True") + "</VoltageStepProtocol>");
+					File.WriteAllText(Path.Combine(scripts, "IV.js"), "Robo2.MoveToWell(Robo2.SelectedWells[0]);\nRobo2.ZMoveToOocyte();\nRobo2.SetVoltageClamp();\nRobo2.RecordIVProtocol('Old');\n");
+					typeof(MainForm).GetMethod("LoadScript", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { Path.Combine(scripts, "IV.js") });
+					((ToolStripItem)Field(main, "menuFileNewEmptyPlate")).PerformClick();
+				},
+				plate => { ((RoboGUI.DlgPlateInfo)plate).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plate, "btnOK").PerformClick(); },
+				main =>
+				{
+					Ui.MouseClick(Wells(main).Single(c => c.Well.Index == 0).Controls[0]);
+					((ToolStripItem)Field(main, "menuRoboocyteStart")).PerformClick();
+					var watch = System.Diagnostics.Stopwatch.StartNew();
+					while ((bool)Field(main, "isScriptInProgress") && watch.Elapsed < TimeSpan.FromSeconds(30))
+						Application.DoEvents();
+					log = Ui.Find<Control>(main, "syntaxEditLog").Text;
+					var ds = (Robo2DB.Roboocyte2DataSet)Field(main, "roboocyte2DataSet");
+					recordings = string.Join(" ", ds.Tables["PlateRecordings"].Rows.Cast<System.Data.DataRow>().Select(r => r["IVProtocolName"] + ":" + r["RecType"] + ":" + r["IVRecordingIndex"]));
+					results = ds.Tables["AnalysisROIs"].Rows.Cast<System.Data.DataRow>().Where(r => Convert.ToInt32(r["Average"]) != 0).Select(r => Convert.ToInt32(r["RecordingID"])).ToArray();
+					main.Close();
+				});
+			Assert.Contains("Script finished: OK", log);
+			// Each repeat is one table: four leak pulses, then the sweep (analysed in the protocol's ROI).
+			string leak = string.Concat(Enumerable.Repeat("Old:LeakSubtractionOnly:{0} ", 4)) + "Old:LeakRecording:{0}";
+			Assert.Equal(string.Format(leak, 0) + " " + string.Format(leak, 1), recordings);
+			Assert.Equal(new[] { 4, 9 }, results);
 		}
 	}
 }
