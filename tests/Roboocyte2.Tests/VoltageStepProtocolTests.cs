@@ -62,7 +62,6 @@ namespace Roboocyte2.Tests
 			string dir = NewFolder();
 			string file = Path.Combine(dir, "IV test.r2sf");
 			var dlg = new DlgVoltageStepProtocol(dir, "1.2.3", rates, false);
-			ZedGraphControl zg = null;
 			int boxes = Ui.ShowDialog(dlg, () =>
 			{
 				DataGridView grid = Get<DataGridView>(dlg, "dataGridViewSteps");
@@ -86,7 +85,7 @@ namespace Roboocyte2.Tests
 			}, () =>
 			{
 				// The outline: one trace per repeat, step 2 raised by its increment each time; step 2's middle half is the ROI.
-				zg = Get<Panel>(dlg, "panelPlotSteps").Controls.OfType<PanelIOCSimple>().Single().Controls.OfType<ZedGraphControl>().Single();
+				ZedGraphControl zg = Get<Panel>(dlg, "panelPlotSteps").Controls.OfType<PanelIOCSimple>().Single().Controls.OfType<ZedGraphControl>().Single();
 				Assert.Equal(new[] { -20.0, -10, 0 }, zg.GraphPane.CurveList.Select(c => c.Points[4].Y));
 				Assert.Equal(new[] { 0.0, 0, 1000, 1000, 1000, 3000, 3000, 3000, 3500 }, Enumerable.Range(0, 9).Select(i => zg.GraphPane.CurveList[0].Points[i].X));
 				Assert.Equal(new decimal[] { 1500, 2500, 250, 750 }, new[] { "nudRoiLeft", "nudRoiRight", "nudBaselineRoiLeft", "nudBaselineRoiRight" }.Select(n => Get<NumericUpDown>(dlg, n).Value));
