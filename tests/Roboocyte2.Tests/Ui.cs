@@ -86,9 +86,15 @@ namespace Roboocyte2.Tests
 			int messageBoxes = 0;
 			Queue<Action> pending = new Queue<Action>(steps);
 			bool running = false;
+			Stopwatch watch = Stopwatch.StartNew();
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += (s, e) =>
 			{
+				if (watch.Elapsed > TimeSpan.FromSeconds(60))
+				{
+					Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+					return;
+				}
 				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
 				if (box != null)
 				{
