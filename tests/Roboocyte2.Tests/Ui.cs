@@ -38,6 +38,7 @@ namespace Roboocyte2.Tests
 			List<string> messages = new List<string>();
 			Queue<Action<Form>> pending = new Queue<Action<Form>>(steps);
 			Form last = null;
+			HashSet<Form> busy = new HashSet<Form>();
 			Exception error = null;
 			Stopwatch watch = Stopwatch.StartNew();
 			Timer timer = new Timer { Interval = 50 };
@@ -52,14 +53,17 @@ namespace Roboocyte2.Tests
 					messages.Add((string)top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(top));
 					top.Close();
 				}
-				else if (top != null && top != last && pending.Count > 0)
+				// A window whose step still waits in a dialog it opened gets its next step after that one returns.
+				else if (top != null && top != last && !busy.Contains(top) && pending.Count > 0)
 				{
 					last = top;
+					busy.Add(top);
 					Action<Form> step = pending.Dequeue();
 					top.BeginInvoke(new Action(() =>
 					{
 						try { step(top); }
 						catch (Exception x) { error = x; pending.Clear(); top.Close(); }
+						finally { busy.Remove(top); }
 					}));
 				}
 			};
