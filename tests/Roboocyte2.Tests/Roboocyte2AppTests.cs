@@ -12,13 +12,18 @@ namespace Roboocyte2.Tests
 	public class Roboocyte2AppTests
 	{
 		/// <summary>The home folder of the test run (test.runsettings).</summary>
-		private static readonly string home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+		internal static readonly string home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
 		/// <summary>
 		/// A new user: empty home and settings folders. The program copies its database from next to its executable,
 		/// which in a test run is the test host: the user's copy is placed here instead.
 		/// </summary>
 		public Roboocyte2AppTests()
+		{
+			NewUser();
+		}
+
+		internal static void NewUser()
 		{
 			if (Directory.Exists(home))
 				Directory.Delete(home, true);

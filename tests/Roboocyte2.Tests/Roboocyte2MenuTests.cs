@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Robo2DB;
+using RoboGUI;
+using RoboPropDll;
+using Roboocyte2Tools.LiquidSetup;
+using Xunit;
+
+namespace Roboocyte2.Tests
+{
+	/// <summary>
+	/// Roboocyte2's menus as a new user clicks them after the first start.
+	/// </summary>
+	public class Roboocyte2MenuTests
+	{
+		private static readonly string user = Path.Combine(Roboocyte2AppTests.home, "Roboocyte2");
+
+		/// <summary>The first start asks for the folders: the defaults are taken.</summary>
+		private static readonly Action<Form> firstStart = dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick();
+
+		public Roboocyte2MenuTests()
+		{
+			Roboocyte2AppTests.NewUser();
+		}
+
+		private static void Menu(Form main, string name)
+		{
+			Item(main.MainMenuStrip.Items, name).PerformClick();
+		}
+
+		private static ToolStripMenuItem Item(ToolStripItemCollection items, string name)
+		{
+			return items.OfType<ToolStripMenuItem>().Select(i => i.Name == name ? i : Item(i.DropDownItems, name)).FirstOrDefault(i => i != null);
+		}
+
+		private static T Field<T>(Type type, object o, string name)
+		{
+			return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		/// <summary>Types the file name into Mono's file dialog (the form on top) and accepts it.</summary>
+		private static void ChooseFile(Form form, string file)
+		{
+			FileDialog dialog = Field<FileDialog>(form.GetType(), form, "owner");
+			Field<ComboBox>(typeof(FileDialog), dialog, "fileNameComboBox").Text = file;
+			Field<Button>(typeof(FileDialog), dialog, "openSaveButton").PerformClick();
+		}
+
+		private static string UserIni()
+		{
+			return File.ReadAllText(Path.Combine(Roboocyte2AppTests.home, ".config", "Roboocyte2", "Roboocyte2.ini"));
+		}
+
+		[Fact]
+		public void NewPlateIsWrittenWellSelectionSavedOnCloseAndPlateLoadedFromFileAndDatabase()
+		{
+			string plate = Path.Combine(user, "Plates", "P1." + PlateSettings.FileExtension);
+			Func<Form, PropWell> firstWell = main => Field<PlateSettings>(typeof(MainForm), main, "plateSettings").Wells.WellList[0];
+			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+				main => Menu(main, "menuFileNewEmptyPlate"),
+				info => { ((DlgPlateInfo)info).textBoxPlateID.Text = "P1"; Ui.Find<Button>(info, "btnOK").PerformClick(); },
+				main =>
+				{
+					Assert.True(File.Exists(plate));
+					Ui.MouseClick(Ui.Find<PlateControl>(main, "plateControl").Controls.OfType<WellControl>().First().WellPanel);
+					Assert.True(firstWell(main).SelectedForRecording);
+					Menu(main, "menuFileClosePlate");
+					Assert.EndsWith(" - unknown", main.Text);
+					Menu(main, "menuFileLoadPlate");
+				},
+				open => ChooseFile(open, plate),
+				main =>
+				{
+					Assert.EndsWith(" - P1", main.Text);
+					Assert.True(firstWell(main).SelectedForRecording);
+					Menu(main, "menuFileClosePlate");
+					Menu(main, "menuFileLoadPlateFromDatabase");
+				},
+				db =>
+				{
+					ListView list = Ui.Find<ListView>(db, "listViewDBPlates");
+					Assert.Equal("P1", list.Items.Cast<ListViewItem>().Single().Text);
+					list.Items[0].Selected = true;
+					Ui.Find<Button>(db, "buttonLoad").PerformClick();
+				},
+				main => { Assert.EndsWith(" - P1", main.Text); main.Close(); });
+		}
+
+		[Fact]
+		public void LoadedScriptIsShownAndSavedUnderAnotherName()
+		{
+			string script = Path.Combine(user, "Scripts", "Record.js"), copy = Path.Combine(user, "Scripts", "Copy.js");
+			Directory.CreateDirectory(Path.GetDirectoryName(script));
+			File.Copy(ToolsTests.Shipped(Path.Combine("BRANELORExampleScripts", "RecordSelectedWells.js")), script);
+			string shown = null;
+			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+				main => Menu(main, "LoadScriptMenuItem"),
+				open => ChooseFile(open, script),
+				main =>
+				{
+					shown = Ui.Find<TextBox>(main, "textBoxScriptFileName").Text + "|" + Ui.Find<Control>(main, "syntaxEditScript").Text;
+					Menu(main, "SaveScriptAsMenuItem");
+				},
+				save => ChooseFile(save, copy),
+				main => { Assert.Equal(copy, Ui.Find<TextBox>(main, "textBoxScriptFileName").Text); main.Close(); });
+			Assert.Equal(script + "|" + File.ReadAllText(script), shown);
+			Assert.Equal(File.ReadAllText(script), File.ReadAllText(copy));
+		}
+
+		[Fact]
+		public void DirectoriesAndOptionsAreChangedAndSaved()
+		{
+			string plates = Path.Combine(user, "OtherPlates");
+			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+				main => Menu(main, "menuSettingsDirectories"),
+				dirs => { ((DlgSetDirectories)dirs).textBoxPlates.Text = plates; ((DlgSetDirectories)dirs).buttonOK.PerformClick(); },
+				main => Menu(main, "menuSettingsOptions"),
+				options =>
+				{
+					DlgOptions dlg = (DlgOptions)options;
+					dlg.numericLiquidPosition.Value = 2500;
+					dlg.numericOocytePosition.Value = 900;
+					dlg.checkBoxGilsonUsed.Checked = true;
+					dlg.buttonOK.PerformClick();
+				},
+				main => main.Close());
+			Assert.True(Directory.Exists(plates));
+			string ini = UserIni();
+			foreach (string entry in new[] { "PathPlateFiles = " + plates, "ZAxisLiquidPosition = 2500", "ZAxisOocytePosition = 900", "GilsonUsed = True" })
+				Assert.Contains(entry, ini);
+		}
+
+		[Fact]
+		public void LiquidConfigurationIsChosenAndDatabaseSwitchedToANewOneAndBack()
+		{
+			string liquids = Path.Combine(user, "Liquids"), oldDb = Path.Combine(user, "Roboocyte2.accdb"), newDb = Path.Combine(user, "New.accdb");
+			Directory.CreateDirectory(liquids);
+			var writer = new LiquidConfigurationManager<ValveCompoundConfiguration>("R2LiquidHandling", "1.0", ValveCompoundConfiguration.DefinedFileExtension) { CompoundConfigurationFilePath = liquids };
+			writer.Save(new ValveCompoundConfiguration { Name = "Ringer" });
+			writer.Save(new ValveCompoundConfiguration { Name = "KCl series" });
+			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+				main => Menu(main, "menuToolsLiquidHandling"),
+				select =>
+				{
+					ComboBox configs = Ui.Find<ComboBox>(select, "comboBoxLiquidConfigs");
+					Assert.Equal(new[] { "KCl series", "Ringer" }, configs.Items.Cast<string>());
+					configs.SelectedIndex = 1;
+					Ui.Find<Button>(select, "buttonOK").PerformClick();
+				},
+				main =>
+				{
+					Assert.Equal("Liquid config.: Ringer", Ui.Find<Label>(main, "labelLiquidInfo").Text);
+					Menu(main, "menuToolsDatabaseTool");
+				},
+				tool => { ((DlgDatabaseTool)tool).textBoxDatabase.Text = newDb; ((DlgDatabaseTool)tool).buttonNew.PerformClick(); },
+				main =>
+				{
+					Assert.Equal(newDb, Robo2DBManager.CurrentDatabase);
+					Assert.Contains("DatabaseFile = " + newDb, UserIni());
+					Menu(main, "menuToolsDatabaseTool");
+				},
+				tool => { ((DlgDatabaseTool)tool).textBoxDatabase.Text = oldDb; ((DlgDatabaseTool)tool).buttonSwitch.PerformClick(); },
+				main => { Assert.Equal(oldDb, Robo2DBManager.CurrentDatabase); main.Close(); });
+			Assert.True(File.Exists(newDb));
+			Assert.Contains("LiquidValveCompoundConfiguration = Ringer", UserIni());
+			Assert.Contains("DatabaseFile = " + oldDb, UserIni());
+		}
+
+		[Fact]
+		public void AboutShowsVersionsAndDiagnosticsAndExitSavesPlacementAndDisplays()
+		{
+			string about = null, diagnostics = null;
+			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+				main =>
+				{
+					main.Width = 1000;
+					Control display = Field<Control>(typeof(MainForm), main, "displayRecording");
+					display.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(b => b.Text == "Track Y max").PerformClick();
+					Menu(main, "aboutToolStripMenuItem");
+				},
+				dlg =>
+				{
+					about = Ui.Find<Label>(dlg, "labelSWVersion1").Text + "|" + Ui.Find<Label>(dlg, "labelDBVersionInfo").Text + "|" + string.Join(" ", Ui.Find<GroupBox>(dlg, "groupBoxHWInfo").Controls.OfType<Label>().Select(l => l.Text));
+					Ui.Find<Button>(dlg, "buttonHWDiagnostics").PerformClick();
+				},
+				hw => { diagnostics = ((DlgHWDiagnostics)hw).textBoxDiagnostics.Text; hw.Close(); },
+				dlg => dlg.Close(),
+				main => Menu(main, "exitMenuItem"));
+			Assert.Equal("Roboocyte2 Version 2.0.0.0|R2 V2.0|SIM0001 Serial Number: connected Status: USB: 1.0.0.0 Firmware: 1.0.0.0", about);
+			Assert.StartsWith("Serial number: ", diagnostics);
+			Assert.Contains("WindowWidth = 1000", UserIni());
+			Assert.Contains("RecordingDisplayTrackYMax = True", UserIni());
+		}
+	}
+}
