@@ -18,8 +18,15 @@ namespace Roboocyte2.Tests
 	{
 		private static readonly string user = Path.Combine(Roboocyte2AppTests.home, "Roboocyte2");
 
-		/// <summary>The first start asks for the folders: the defaults are taken.</summary>
-		private static readonly Action<Form> firstStart = dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick();
+		/// <summary>
+		/// Runs the main window after the first start's folder dialog (defaults taken); no message box but the
+		/// start's warning about the example scripts (they lie next to the program, not the test host) may come up.
+		/// </summary>
+		private static void Run(params Action<Form>[] steps)
+		{
+			var messages = Roboocyte2AppTests.RunRoboocyte2(new Action<Form>[] { dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick() }.Concat(steps).ToArray());
+			Assert.Equal(new[] { "Could not find example script files" }, messages);
+		}
 
 		public Roboocyte2MenuTests()
 		{
@@ -59,7 +66,7 @@ namespace Roboocyte2.Tests
 		{
 			string plate = Path.Combine(user, "Plates", "P1." + PlateSettings.FileExtension);
 			Func<Form, PropWell> firstWell = main => Field<PlateSettings>(typeof(MainForm), main, "plateSettings").Wells.WellList[0];
-			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+			Run(
 				main => Menu(main, "menuFileNewEmptyPlate"),
 				info => { ((DlgPlateInfo)info).textBoxPlateID.Text = "P1"; Ui.Find<Button>(info, "btnOK").PerformClick(); },
 				main =>
@@ -96,7 +103,7 @@ namespace Roboocyte2.Tests
 			Directory.CreateDirectory(Path.GetDirectoryName(script));
 			File.Copy(ToolsTests.Shipped(Path.Combine("BRANELORExampleScripts", "RecordSelectedWells.js")), script);
 			string shown = null;
-			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+			Run(
 				main => Menu(main, "LoadScriptMenuItem"),
 				open => ChooseFile(open, script),
 				main =>
@@ -114,7 +121,7 @@ namespace Roboocyte2.Tests
 		public void DirectoriesAndOptionsAreChangedAndSaved()
 		{
 			string plates = Path.Combine(user, "OtherPlates");
-			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+			Run(
 				main => Menu(main, "menuSettingsDirectories"),
 				dirs => { ((DlgSetDirectories)dirs).textBoxPlates.Text = plates; ((DlgSetDirectories)dirs).buttonOK.PerformClick(); },
 				main => Menu(main, "menuSettingsOptions"),
@@ -141,7 +148,7 @@ namespace Roboocyte2.Tests
 			var writer = new LiquidConfigurationManager<ValveCompoundConfiguration>("R2LiquidHandling", "1.0", ValveCompoundConfiguration.DefinedFileExtension) { CompoundConfigurationFilePath = liquids };
 			writer.Save(new ValveCompoundConfiguration { Name = "Ringer" });
 			writer.Save(new ValveCompoundConfiguration { Name = "KCl series" });
-			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+			Run(
 				main => Menu(main, "menuToolsLiquidHandling"),
 				select =>
 				{
@@ -173,7 +180,7 @@ namespace Roboocyte2.Tests
 		public void AboutShowsVersionsAndDiagnosticsAndExitSavesPlacementAndDisplays()
 		{
 			string about = null, diagnostics = null;
-			Roboocyte2AppTests.RunRoboocyte2(firstStart,
+			Run(
 				main =>
 				{
 					main.Width = 1000;
