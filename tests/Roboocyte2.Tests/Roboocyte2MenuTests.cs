@@ -19,8 +19,8 @@ namespace Roboocyte2.Tests
 		private static readonly string user = Path.Combine(Roboocyte2AppTests.home, "Roboocyte2");
 
 		/// <summary>
-		/// Runs the main window after the first start's folder dialog (defaults taken); no message box but the
-		/// start's warning about the example scripts (they lie next to the program, not the test host) may come up.
+		/// Runs the main window after the first start's folder dialog (defaults taken); the only message box is the
+		/// start's warning about the example scripts (they lie next to the program, not the test host).
 		/// </summary>
 		private static void Run(params Action<Form>[] steps)
 		{
