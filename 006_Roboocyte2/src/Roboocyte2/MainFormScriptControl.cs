@@ -297,7 +297,7 @@ namespace Roboocyte2
                     }
                 }
             }
-            catch (System.Data.OleDb.OleDbException exc)
+            catch (System.Data.Common.DbException exc)
             {
                 RoboGUI.GeneralGUITools.DisplayStandardErrorMessage("Error writing recording info to database: " + exc.Message + "\n\nPlease use a new database.");
                 ScriptControl.StopScript(ScriptEngine.PriteNex.EnScriptStopReason.Error);
@@ -424,7 +424,7 @@ namespace Roboocyte2
                     }
                 }
             }
-            catch (System.Data.OleDb.OleDbException exc)
+            catch (System.Data.Common.DbException exc)
             {
                 RoboGUI.GeneralGUITools.DisplayStandardErrorMessage("Error writing result to database: " + exc.Message + "\n\nPlease use a new database.");
                 ScriptControl.StopScript(ScriptEngine.PriteNex.EnScriptStopReason.Error);

@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Robo2DataDisplay;
+using Robo2DB.Roboocyte2DataSetTableAdapters;
+using Robo2FileIO;
+using RoboGUI;
+using RoboPropDll;
+using Roboocyte2Tools.LiquidSetup;
+using ZedGraph;
+using Xunit;
+
+namespace Roboocyte2.Tests
+{
+	/// <summary>
+	/// Runs scripts on the simulated robot from Roboocyte2's main window, on a new plate with selected wells.
+	/// </summary>
+	public class ScriptRunTests
+	{
+		private static readonly string user = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Roboocyte2");
+		private static readonly string scripts = Path.Combine(user, "Scripts");
+
+		public ScriptRunTests()
+		{
+			new Roboocyte2AppTests();
+		}
+
+		/// <summary>
+		/// Starts Roboocyte2 for a new user, writes the script into the script folder and loads it, opens a new
+		/// plate "P1" with the given wells selected, then runs act on the main window and closes it.
+		/// Returns the texts of the message boxes.
+		/// </summary>
+		private static List<string> RunOnPlate(string script, int[] wells, Action<Form> act)
+		{
+			return Roboocyte2AppTests.RunRoboocyte2(
+				dirs => { Assert.True(dirs is DlgSetDirectories, dirs.GetType().Name + " " + dirs.Text); ((DlgSetDirectories)dirs).buttonOK.PerformClick(); },
+				main =>
+				{
+					string file = Path.Combine(scripts, "Test.js");
+					File.WriteAllText(file, script);
+					Call(main, "LoadScript", file);
+					Menu(main, "menuFileNewEmptyPlate");
+				},
+				plate => { ((DlgPlateInfo)plate).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plate, "btnOK").PerformClick(); },
+				main =>
+				{
+					PlateControl plateControl = Ui.Find<PlateControl>(main, "plateControl");
+					foreach (int w in wells)
+						Ui.MouseClick(Wells(plateControl).Single(c => c.Well.Index == w).Controls[0]);
+					act(main);
+					main.Close();
+				});
+		}
+
+		private static IEnumerable<WellControl> Wells(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(c => c is WellControl ? new[] { (WellControl)c } : Wells(c));
+		}
+
+		private static object Call(Form main, string method, params object[] args)
+		{
+			return typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, args);
+		}
+
+		private static T Field<T>(Form main, string name)
+		{
+			return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+		}
+
+		private static void Menu(Form main, string name)
+		{
+			Field<ToolStripItem>(main, name).PerformClick();
+		}
+
+		/// <summary>Pumps messages until the running script has finished (at most 30 s).</summary>
+		private static void WaitForScript(Form main, Action poll = null)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (Field<bool>(main, "isScriptInProgress") && watch.Elapsed < TimeSpan.FromSeconds(30))
+			{
+				Application.DoEvents();
+				poll?.Invoke();
+				Thread.Sleep(10);
+			}
+		}
+
+		private static string Log(Form main)
+		{
+			return Ui.Find<Control>(main, "syntaxEditLog").Text;
+		}
+
+		[Fact]
+		public void ExampleScriptRecordsSelectedWell()
+		{
+			string log = null;
+			List<string> messages = RunOnPlate(File.ReadAllText(ToolsTests.Shipped("BRANELORExampleScripts/RecordSelectedWells.js")), new[] { 13 }, main =>
+			{
+				Menu(main, "menuRoboocyteStart");
+				WaitForScript(main);
+				log = Log(main);
+			});
+			Assert.True(log.Contains("Script finished: OK"), log);
+			// The shipped example records well B2 and ends at the park position.
+			Assert.Equal(new object[] { "B2" }, Rows("PlateRecordings").Select(r => r["WellName"]));
+		}
+
+		[Fact]
+		public void RecordingScriptFillsPlotsRawFileAndDatabase()
+		{
+			string script = @"RecDisplay.SetMode(DISP_OVERLAY);
+ControlDisplay.SetXAxis(0, 60);
+for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
+	Robo2.MoveToWell(Robo2.SelectedWells[i]);
+	Robo2.ZMoveToOocyte();
+	Robo2.StartControlRecording();
+	if (!(i == 0 ? Robo2.Impalement(5, 3, 3, 10, 0) : Robo2.Impale(5, 3, 10, 0)))
+		Robo2.Log('not impaled');
+	Robo2.StopControlRecording();
+	Robo2.SetHoldingVoltage(-60);
+	Robo2.SetBaselineROIMilliSec(0, 200);
+	Robo2.SetAnalysisROIMilliSec(400, 800);
+	Robo2.SetDriftCorrectionROIMilliSec(1000, 1100);
+	var roi = Robo2.AddROI(0, 1);
+	Robo2.SetROI(roi, 0, 1);
+	Robo2.StartRecording();
+	Robo2.TransmitVoltage(-60);
+	Robo2.TransmitCompoundValve(3);
+	Robo2.TransmitCompoundValve(3, roi);
+	Robo2.OpenValve(3);
+	Robo2.WaitMilliSec(1200);
+	Robo2.CloseAllValves();
+	Robo2.StopRecording();
+	Robo2.RemoveROI();
+	Robo2.SetWellInfo('Batch', 'B' + i);
+	Robo2.Log('MIN ' + Robo2.MINIMUM + ' AVG ' + Robo2.AVERAGE);
+	Robo2.ZMoveToLiquid();
+}
+";
+			string log = null;
+			HashSet<int> highlighted = new HashSet<int>();
+			List<string> messages = RunOnPlate(script, new[] { 0, 1 }, main =>
+			{
+				LiquidConfigurationManager<ValveCompoundConfiguration> valves = new LiquidConfigurationManager<ValveCompoundConfiguration>("Roboocyte2", "2", ValveCompoundConfiguration.DefinedFileExtension);
+				valves.CompoundConfigurationFilePath = Path.Combine(user, "Liquids");
+				ValveCompoundConfiguration ringer = new ValveCompoundConfiguration { Name = "Ringer" };
+				ringer.Valves[2] = new ValveCompoundInfo { Compound = "KCl", Concentration = 2, Unit = ConcentrationUnit.mM };
+				valves.Save(ringer);
+				((ApplicationSettings)typeof(MainForm).GetProperty("AppSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main)).LiquidValveCompoundConfiguration = "Ringer";
+				Call(main, "LoadLiquidConfig");
+
+				Menu(main, "toolStripButtonStart");
+				QWhale.Editor.SyntaxEdit editor = Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript");
+				WaitForScript(main, () => highlighted.UnionWith(LineStyles(editor).Keys));
+				log = Log(main);
+				Assert.Equal(PanelIOCMode.enDisplayMode.Overlay, Field<PanelIOCModeRecording>(main, "displayRecording").DisplayMode);
+				Assert.Equal(2, Pane(Field<Control>(main, "displayRecording")).CurveList.Count(c => c.NPts > 1000));
+				Assert.Contains(Pane(Field<Control>(main, "displayLongTerm")).CurveList, c => c.NPts > 100);
+				Assert.True(Field<PlateSettings>(main, "plateSettings").Wells.WellList[1].Recorded);
+			});
+			Assert.True(log.Contains("Script finished: OK"), log);
+			Assert.Equal(new[] { "Could not find example script files" }, messages);
+			// Line 21 (0-based 20) waits 1.2 s in each well.
+			Assert.Contains(20, highlighted);
+			Assert.Contains("MIN 0 AVG 0", log);
+			string plates = Path.Combine(user, "Plates");
+			Assert.Contains("Robo2.SetWellInfo('Batch', 'B' + i);", File.ReadAllText(Path.Combine(plates, "P1.log")));
+			Assert.Contains("<Recorded>true</Recorded>", File.ReadAllText(Path.Combine(plates, "P1.rpf")));
+			string raw = Path.Combine(plates, "P1.r2raw");
+			Assert.Equal("P1", new RawDataReader().GetFileHeader(raw).PlateID);
+			Assert.Contains("<RecordingID>1</RecordingID>", File.ReadAllText(raw));
+
+			Assert.Equal(new object[] { 0, 1 }, Rows("PlateRecordings").Select(r => r["WellID"]));
+			Assert.Equal(2, Rows("CorrectionROIs").Count);
+			Assert.Equal(new object[] { 3, 3, 3, 3 }, Rows("AnalysisROIs").Select(r => r["Valve"]));
+			Assert.Equal(new object[] { "KCl", "KCl" }, Rows("AppliedCompounds").Select(r => r["Compound"]));
+			Assert.Equal(new object[] { 0, 1, 0, 1 }, Rows("ROICompounds").Select(r => r["RoiIndex"]));
+			Assert.Equal(new object[] { "B0", "B1" }, Rows("WellInfos").Select(r => r["Value"]));
+		}
+
+		/// <summary>The rows of a table of the user's database file.</summary>
+		private static List<DataRow> Rows(string table)
+		{
+			DBTableAdapter adapter = (DBTableAdapter)Activator.CreateInstance(typeof(DBTableAdapter).Assembly.GetType(typeof(DBTableAdapter).Namespace + "." + table + "TableAdapter"));
+			adapter.ConnectionString = "Data Source=" + Path.Combine(user, "Roboocyte2.accdb");
+			DataTable rows = new DataTable();
+			adapter.Fill(rows);
+			return rows.Rows.Cast<DataRow>().ToList();
+		}
+
+		private static GraphPane Pane(Control panel)
+		{
+			return panel.Controls.OfType<ZedGraphControl>().Single().GraphPane;
+		}
+
+		private static Dictionary<int, int> LineStyles(QWhale.Editor.SyntaxEdit editor)
+		{
+			return (Dictionary<int, int>)typeof(QWhale.Editor.LineStyles).GetField("LineStyle", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor.Source.LineStyles);
+		}
+	}
+}
