@@ -183,6 +183,54 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 			Assert.Equal(new object[] { "B0", "B1" }, Rows("WellInfos").Select(r => r["Value"]));
 		}
 
+		[Fact]
+		public void StopEndsRunningScriptAndTurnsRobotOff()
+		{
+			string log = null;
+			Position carrier = null;
+			RunOnPlate("Robo2.MoveToWell(Robo2.SelectedWells[0]);\nRobo2.ZMoveToOocyte();\nRobo2.StartRecording();\nRobo2.Wait(20);\nRobo2.StopRecording();\nRobo2.Log('not reached');\n", new[] { 5 }, main =>
+			{
+				Menu(main, "toolStripButtonStart");
+				QWhale.Editor.SyntaxEdit editor = Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript");
+				bool stopped = false;
+				WaitForScript(main, () =>
+				{
+					if (!stopped && LineStyles(editor).ContainsKey(3))
+					{
+						stopped = true;
+						Menu(main, "toolStripButtonStop");
+					}
+				});
+				log = Log(main);
+				carrier = Field<RoboCtl.ControlR2>(main, "ctlR2").PlateCarrier.CurrentPosition;
+			});
+			Assert.Contains("Script aborted", log);
+			Assert.DoesNotContain("not reached", log);
+			Assert.Equal(new[] { 0, 0 }, new[] { carrier.X, carrier.Y });
+		}
+
+		[Fact]
+		public void RuntimeErrorMarksLineAndSyntaxErrorIsRefused()
+		{
+			string log = null;
+			Dictionary<int, int> styles = null;
+			List<string> messages = RunOnPlate("Robo2.MoveToWell(Robo2.SelectedWells[0]);\nRobo2.Log('moved');\nRobo2.MoveToWell(200);\nRobo2.Log('not reached');\n", new[] { 5 }, main =>
+			{
+				Menu(main, "menuRoboocyteStart");
+				WaitForScript(main);
+				log = Log(main);
+				styles = new Dictionary<int, int>(LineStyles(Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript")));
+				Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript").Text = "Robo2.MoveToWell(;";
+				Menu(main, "menuRoboocyteStart");
+				Assert.False(Field<bool>(main, "isScriptInProgress"));
+			});
+			Assert.Contains("moved", log);
+			Assert.Contains("Script aborted: Error: ", log);
+			Assert.DoesNotContain("not reached", log);
+			Assert.Equal(new[] { 2 }, styles.Keys);
+			Assert.StartsWith("Syntax error: ", messages.Last());
+		}
+
 		/// <summary>The rows of a table of the user's database file.</summary>
 		private static List<DataRow> Rows(string table)
 		{

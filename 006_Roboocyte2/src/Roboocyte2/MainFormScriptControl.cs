@@ -489,7 +489,7 @@ namespace Roboocyte2
 
         private void OnEditorStep(int lineNo)
         {
-            syntaxEditScript.MoveToLine(lineNo);
+            syntaxEditScript.MoveToLine(lineNo - 1);
             SetCurrentLineVisual(lineNo);
         }
 
