@@ -231,6 +231,26 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 			Assert.StartsWith("Syntax error: ", messages.Last());
 		}
 
+		[Fact]
+		public void ParkAndHomeFromMenuAndToolbar()
+		{
+			List<string> positions = new List<string>();
+			Roboocyte2AppTests.RunRoboocyte2(
+				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
+				main =>
+				{
+					RoboCtl.ModulPlateCarrier carrier = Field<RoboCtl.ControlR2>(main, "ctlR2").PlateCarrier;
+					foreach (string item in new[] { "menuRoboocyteMoveToParkingPosition", "menuRoboocyteMoveToHomePosition", "toolStripButtonMoveToParkPos", "toolStripButtonMoveToHomePos" })
+					{
+						Menu(main, item);
+						positions.Add(carrier.CurrentPosition.X + "," + carrier.CurrentPosition.Y);
+					}
+					main.Close();
+				});
+			// The park position lies relative to the alignment position of the plate.
+			Assert.Equal(new[] { "107000,10850", "0,0", "107000,10850", "0,0" }, positions);
+		}
+
 		/// <summary>The rows of a table of the user's database file.</summary>
 		private static List<DataRow> Rows(string table)
 		{
