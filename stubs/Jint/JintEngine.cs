@@ -15,6 +15,7 @@ namespace Jint
 		private readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		private bool allowClr;
 		private bool debugMode;
+		private Engine running;
 
 		/// <summary>
 		/// Fires before each statement while debug mode is on; an exception thrown by a handler ends Run.
@@ -35,11 +36,12 @@ namespace Jint
 		}
 
 		/// <summary>
-		/// Exposes an object, number or string as a global of the script.
+		/// Exposes an object, number or string as a global of the script; during a run also to the running script.
 		/// </summary>
 		public JintEngine SetParameter(string name, object value)
 		{
 			values[name] = value;
+			running?.SetValue(name, value);
 			return this;
 		}
 
@@ -88,6 +90,7 @@ namespace Jint
 					engine.SetValue(value.Key, value.Value);
 			}
 			engine.Step += OnStep;
+			running = engine;
 			try
 			{
 				engine.Execute(script);

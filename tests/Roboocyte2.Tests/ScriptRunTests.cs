@@ -12,6 +12,7 @@ using Robo2DB.Roboocyte2DataSetTableAdapters;
 using Robo2FileIO;
 using RoboGUI;
 using RoboPropDll;
+using RoboScript;
 using Roboocyte2Tools.LiquidSetup;
 using ZedGraph;
 using Xunit;
@@ -249,6 +250,37 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 				});
 			// The park position lies relative to the alignment position of the plate.
 			Assert.Equal(new[] { "107000,10850", "0,0", "107000,10850", "0,0" }, positions);
+		}
+
+		[Fact]
+		public void ScriptAsksForDialogVariables()
+		{
+			string log = null;
+			Roboocyte2AppTests.RunRoboocyte2(
+				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
+				main =>
+				{
+					string file = Path.Combine(scripts, "Ask.js");
+					File.WriteAllText(file, "Robo2.SetDialogVariable('REPEATS', 1);\nRobo2.SetDialogVariable('DELAY', '5', 'ms');\nRobo2.ShowDialog();\nRobo2.Log('REPEATS ' + REPEATS + ' DELAY ' + DELAY);\n");
+					Call(main, "LoadScript", file);
+					Menu(main, "menuFileNewEmptyPlate");
+				},
+				plate => { ((DlgPlateInfo)plate).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plate, "btnOK").PerformClick(); },
+				main =>
+				{
+					Menu(main, "menuRoboocyteStart");
+					WaitForScript(main);
+					log = Log(main);
+					main.Close();
+				},
+				dialog =>
+				{
+					DataGridView grid = ((VariableDialog)dialog).gvVariables;
+					Assert.Equal("DELAY|5|ms", string.Join("|", grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
+					grid.Rows[0].Cells[1].Value = "3";
+					((Button)dialog.AcceptButton).PerformClick();
+				});
+			Assert.Contains("REPEATS 3 DELAY 5", log);
 		}
 
 		/// <summary>The rows of a table of the user's database file.</summary>
