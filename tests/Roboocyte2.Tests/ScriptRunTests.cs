@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Xml;
 using System.Windows.Forms;
 using Robo2DataDisplay;
 using Robo2DB.Roboocyte2DataSetTableAdapters;
@@ -14,6 +15,7 @@ using RoboGUI;
 using RoboPropDll;
 using RoboScript;
 using Roboocyte2Tools.LiquidSetup;
+using YAXLib;
 using ZedGraph;
 using Xunit;
 
@@ -281,6 +283,56 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 					((Button)dialog.AcceptButton).PerformClick();
 				});
 			Assert.Contains("REPEATS 3 DELAY 5", log);
+		}
+
+		[Fact]
+		public void IVProtocolWithLeakSubtractionAndGilsonCompound()
+		{
+			VoltageStepProtocol protocol = new VoltageStepProtocol { ProtocolName = "IV1", SampleRate = 1000, PCoefficient = 10, ICoefficient = 10 };
+			foreach (int v in new[] { -60, -20, -60 })
+				protocol.VoltageSteps.Add(new VoltageStepProtocol.VoltageStep { Voltage = v, Wait = 100 });
+			protocol.LeakSubtraction = new LeakSubtractionInfo { Enabled = true, HoldingVoltage = -120, LeakSweeps = 2, Type = enLeakType.Standard };
+			protocol.ROIs[0].Right = 300;
+			string log = null;
+			List<string> messages = RunOnPlate(@"Robo2.MoveToWell(Robo2.SelectedWells[0]);
+Robo2.ZMoveToOocyte();
+Robo2.SetVoltageClamp();
+Robo2.RecordIVProtocol('IV1');
+Robo2.StartRecording();
+Robo2.TransmitCompoundGilson(2, 5);
+Gilson.MoveToTube(2, 5);
+Robo2.WaitMilliSec(300);
+Robo2.StopRecording();
+Robo2.ZMoveToLiquid();
+Robo2.WashCycleGilsonPortAll(0, 1, 1);
+", new[] { 3 }, main =>
+			{
+				using (XmlWriter writer = XmlWriter.Create(Path.Combine(scripts, "IV1.r2sf")))
+					new YAXSerializer(typeof(VoltageStepProtocol)).Serialize(protocol, writer);
+				LiquidConfigurationManager<GilsonCompoundConfiguration> gilson = new LiquidConfigurationManager<GilsonCompoundConfiguration>("Roboocyte2", "2", GilsonCompoundConfiguration.DefinedFileExtension);
+				gilson.CompoundConfigurationFilePath = Path.Combine(user, "Liquids");
+				GilsonCompoundConfiguration ach = new GilsonCompoundConfiguration { Name = "ACh" };
+				ach.Slots[1] = new RackCompoundInfo("Code 20", 60);
+				ach.Slots[1].Tubes[4] = new ValveCompoundInfo { Compound = "ACh", Concentration = 10, Unit = ConcentrationUnit.uM };
+				gilson.Save(ach);
+				ApplicationSettings settings = (ApplicationSettings)typeof(MainForm).GetProperty("AppSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+				settings.GilsonUsed = true;
+				settings.GilsonCompoundConfiguration = "ACh";
+				Call(main, "LoadLiquidConfig");
+
+				Menu(main, "menuRoboocyteStart");
+				WaitForScript(main);
+				log = Log(main);
+			});
+			Assert.True(log.Contains("Script finished: OK"), log);
+			Assert.Equal(new[] { "Could not find example script files" }, messages);
+			// Two scaled leak sweeps, then the protocol sweep with leak subtraction, then the normal recording.
+			Assert.Equal(new object[] { "LeakSubtractionOnly|IV1", "LeakSubtractionOnly|IV1", "LeakRecording|IV1", "Normal|" },
+				Rows("PlateRecordings").Select(r => r["RecType"] + "|" + r["IVProtocolName"]));
+			DataRow result = Rows("AnalysisROIs").Last();
+			Assert.Equal("2|5", result["GilsonSlot"] + "|" + result["GilsonTube"]);
+			Assert.Equal(new object[] { "ACh" }, Rows("AppliedCompounds").Select(r => r["Compound"]));
+			Assert.Equal(new object[] { "ACh" }, Rows("ROICompounds").Select(r => r["Compound"]));
 		}
 
 		/// <summary>The rows of a table of the user's database file.</summary>
