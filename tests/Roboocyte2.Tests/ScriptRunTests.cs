@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using System.Windows.Forms;
@@ -81,11 +82,11 @@ namespace Roboocyte2.Tests
 			Field<ToolStripItem>(main, name).PerformClick();
 		}
 
-		/// <summary>Pumps messages until the running script has finished (at most 30 s).</summary>
+		/// <summary>Pumps messages until the running script or batch has finished (at most 30 s), calling poll meanwhile.</summary>
 		private static void WaitForScript(Form main, Action poll = null)
 		{
 			Stopwatch watch = Stopwatch.StartNew();
-			while (Field<bool>(main, "isScriptInProgress") && watch.Elapsed < TimeSpan.FromSeconds(30))
+			while ((Field<bool>(main, "isScriptInProgress") || Field<bool>(main, "batchTestInProgress")) && watch.Elapsed < TimeSpan.FromSeconds(30))
 			{
 				Application.DoEvents();
 				poll?.Invoke();
@@ -109,7 +110,7 @@ namespace Roboocyte2.Tests
 				log = Log(main);
 			});
 			Assert.True(log.Contains("Script finished: OK"), log);
-			// The shipped example records well B2 and ends at the park position.
+			// The shipped example records the selected well B2.
 			Assert.Equal(new object[] { "B2" }, Rows("PlateRecordings").Select(r => r["WellName"]));
 		}
 
@@ -333,6 +334,33 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 			Assert.Equal("2|5", result["GilsonSlot"] + "|" + result["GilsonTube"]);
 			Assert.Equal(new object[] { "ACh" }, Rows("AppliedCompounds").Select(r => r["Compound"]));
 			Assert.Equal(new object[] { "ACh" }, Rows("ROICompounds").Select(r => r["Compound"]));
+		}
+
+		[Fact]
+		public void BatchTestRunsScriptsAndStops()
+		{
+			string tests = Path.Combine(scripts, "TestScripts");
+			string plateLog = Path.Combine(user, "Plates", "P1.log");
+			List<string> counts = new List<string>();
+			RunOnPlate("", new[] { 2 }, main =>
+			{
+				Directory.CreateDirectory(tests);
+				foreach (string name in new[] { "A", "B", "C" })
+					File.WriteAllText(Path.Combine(tests, name + ".js"), "Robo2.Log('ran " + name + "');\nRobo2.Wait(1);\nRobo2.Log('end " + name + "');\n");
+				foreach (string stop in new[] { null, "batchStopAfterCurrentScriptToolStripMenuItem", "batchStopToolStripMenuItem" })
+				{
+					Menu(main, "batchTestToolStripMenuItem");
+					WaitForScript(main, () =>
+					{
+						if (stop != null && Log(main).Contains("ran "))
+							Menu(main, stop);
+					});
+					string text = File.ReadAllText(plateLog);
+					counts.Add(Regex.Matches(text, "\n(ran|end) ").Count + "/" + Regex.Matches(text, "\nend ").Count);
+				}
+			});
+			// All three scripts; then only the running one, to its end; then the running one stopped at once.
+			Assert.Equal(new[] { "6/3", "8/4", "9/4" }, counts);
 		}
 
 		/// <summary>The rows of a table of the user's database file.</summary>
