@@ -56,15 +56,15 @@ namespace Roboocyte2.Tests
 				{
 					PlateControl plateControl = Ui.Find<PlateControl>(main, "plateControl");
 					foreach (int w in wells)
-						Ui.MouseClick(Wells(plateControl).Single(c => c.Well.Index == w).Controls[0]);
+						Ui.MouseClick(All<WellControl>(plateControl).Single(c => c.Well.Index == w).Controls[0]);
 					act(main);
 					main.Close();
 				});
 		}
 
-		private static IEnumerable<WellControl> Wells(Control parent)
+		private static IEnumerable<T> All<T>(Control parent) where T : Control
 		{
-			return parent.Controls.Cast<Control>().SelectMany(c => c is WellControl ? new[] { (WellControl)c } : Wells(c));
+			return parent.Controls.Cast<Control>().SelectMany(c => c is T ? new[] { (T)c } : All<T>(c));
 		}
 
 		private static object Call(Form main, string method, params object[] args)
@@ -361,6 +361,46 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 			});
 			// All three scripts; then only the running one, to its end; then the running one stopped at once.
 			Assert.Equal(new[] { "6/3", "8/4", "9/4" }, counts);
+		}
+
+		[Fact]
+		public void EditScriptSavesAndChecksWithoutRobot()
+		{
+			string checkLog = null, shown = null, carrier = null;
+			Dictionary<int, int> styles = null;
+			Roboocyte2AppTests.RunRoboocyte2(
+				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
+				main =>
+				{
+					string file = Path.Combine(scripts, "Edit.js");
+					File.WriteAllText(file, "Robo2.MoveToWell(3);\n");
+					Call(main, "LoadScript", file);
+					Menu(main, "editScriptToolStripMenuItem");
+					shown = Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript").Text;
+					RoboCtl.ModulPlateCarrier c = Field<RoboCtl.ControlR2>(main, "ctlR2").PlateCarrier;
+					carrier = c.CurrentPosition.X + "," + c.CurrentPosition.Y;
+					main.Close();
+				},
+				edit =>
+				{
+					DlgEditScript dlg = (DlgEditScript)edit;
+					Assert.Equal("Robo2.MoveToWell(3);\n", dlg.syntaxEditScript.Text);
+					dlg.syntaxEditScript.Text += "Robo2.Log('moved');\nRobo2.MoveToWell('Z99');\nRobo2.Log('not reached');";
+					dlg.buttonSave.PerformClick();
+					dlg.buttonCheck.PerformClick();
+					Stopwatch watch = Stopwatch.StartNew();
+					while (!dlg.textBoxLog.Text.Contains("Check finished") && watch.Elapsed < TimeSpan.FromSeconds(10))
+						Application.DoEvents();
+					checkLog = dlg.textBoxLog.Text;
+					styles = new Dictionary<int, int>(LineStyles(dlg.syntaxEditScript));
+					All<Button>(dlg).Single(b => b.Text == "OK").PerformClick();
+				});
+			Assert.True(checkLog.Contains("moved") && checkLog.Contains("Check finished: Error: ") && checkLog.Contains("(line 3)"), checkLog);
+			Assert.DoesNotContain("not reached", checkLog);
+			Assert.Equal(new[] { 2 }, styles.Keys);
+			Assert.StartsWith("Robo2.MoveToWell(3);", shown);
+			Assert.Contains("Robo2.MoveToWell('Z99');", shown);
+			Assert.Equal("0,0", carrier);
 		}
 
 		/// <summary>The rows of a table of the user's database file.</summary>

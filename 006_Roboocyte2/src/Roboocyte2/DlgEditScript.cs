@@ -25,7 +25,7 @@ namespace Roboocyte2
         private readonly RoboScriptControlScriptCheck checker;
         private readonly int errorLineStyle;
         private int lastStepLine;
-        public SyntaxEdit syntaxEditScript = new SyntaxEdit(null) { Dock = DockStyle.Fill };
+        public SyntaxEdit syntaxEditScript = new SyntaxEdit(new System.ComponentModel.Container()) { Dock = DockStyle.Fill };
         public TextBox textBoxLog = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
         public Button buttonSave = new Button { Text = "Save" };
         public Button buttonCheck = new Button { Text = "Check Script", AutoSize = true };
@@ -98,12 +98,14 @@ namespace Roboocyte2
         {
             BeginInvoke(new Action(() =>
             {
+                string line = "";
                 if (e.State != PriteNex.ScriptFinishedState.sftNoError && lastStepLine > 0)
                 {
                     syntaxEditScript.Source.LineStyles.SetLineStyle(lastStepLine - 1, errorLineStyle);
                     syntaxEditScript.MoveToLine(lastStepLine - 1);
+                    line = " (line " + lastStepLine + ")";
                 }
-                LogMsg(enLogSource.Script, "Check finished: " + e.Msg, EnSeverity.Info);
+                LogMsg(enLogSource.Script, "Check finished: " + e.Msg + line, EnSeverity.Info);
             }));
         }
 
