@@ -37,13 +37,13 @@ namespace Roboocyte2.Tests
 
 		/// <summary>
 		/// Starts Roboocyte2 for a new user, writes the script into the script folder and loads it, opens a new
-		/// plate "P1" with the given wells selected, then runs act on the main window and closes it.
-		/// Returns the texts of the message boxes.
+		/// plate "P1" with the given wells selected, then runs act on the main window and closes it; dialogs
+		/// that act opens get the further steps. Returns the texts of the message boxes.
 		/// </summary>
-		private static List<string> RunOnPlate(string script, int[] wells, Action<Form> act)
+		private static List<string> RunOnPlate(string script, int[] wells, Action<Form> act, params Action<Form>[] dialogs)
 		{
-			return Roboocyte2AppTests.RunRoboocyte2(
-				dirs => { Assert.True(dirs is DlgSetDirectories, dirs.GetType().Name + " " + dirs.Text); ((DlgSetDirectories)dirs).buttonOK.PerformClick(); },
+			return Roboocyte2AppTests.RunRoboocyte2(new Action<Form>[] {
+				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
 				main =>
 				{
 					string file = Path.Combine(scripts, "Test.js");
@@ -59,7 +59,7 @@ namespace Roboocyte2.Tests
 						Ui.MouseClick(All<WellControl>(plateControl).Single(c => c.Well.Index == w).Controls[0]);
 					act(main);
 					main.Close();
-				});
+				} }.Concat(dialogs).ToArray());
 		}
 
 		private static IEnumerable<T> All<T>(Control parent) where T : Control
@@ -75,6 +75,11 @@ namespace Roboocyte2.Tests
 		private static T Field<T>(Form main, string name)
 		{
 			return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+		}
+
+		private static ApplicationSettings Settings(Form main)
+		{
+			return (ApplicationSettings)typeof(MainForm).GetProperty("AppSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
 		}
 
 		private static void Menu(Form main, string name)
@@ -103,7 +108,7 @@ namespace Roboocyte2.Tests
 		public void ExampleScriptRecordsSelectedWell()
 		{
 			string log = null;
-			List<string> messages = RunOnPlate(File.ReadAllText(ToolsTests.Shipped("BRANELORExampleScripts/RecordSelectedWells.js")), new[] { 13 }, main =>
+			RunOnPlate(File.ReadAllText(ToolsTests.Shipped("BRANELORExampleScripts/RecordSelectedWells.js")), new[] { 13 }, main =>
 			{
 				Menu(main, "menuRoboocyteStart");
 				WaitForScript(main);
@@ -155,7 +160,7 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 				ValveCompoundConfiguration ringer = new ValveCompoundConfiguration { Name = "Ringer" };
 				ringer.Valves[2] = new ValveCompoundInfo { Compound = "KCl", Concentration = 2, Unit = ConcentrationUnit.mM };
 				valves.Save(ringer);
-				((ApplicationSettings)typeof(MainForm).GetProperty("AppSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main)).LiquidValveCompoundConfiguration = "Ringer";
+				Settings(main).LiquidValveCompoundConfiguration = "Ringer";
 				Call(main, "LoadLiquidConfig");
 
 				Menu(main, "toolStripButtonStart");
@@ -259,30 +264,19 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 		public void ScriptAsksForDialogVariables()
 		{
 			string log = null;
-			Roboocyte2AppTests.RunRoboocyte2(
-				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
-				main =>
-				{
-					string file = Path.Combine(scripts, "Ask.js");
-					File.WriteAllText(file, "Robo2.SetDialogVariable('REPEATS', 1);\nRobo2.SetDialogVariable('DELAY', '5', 'ms');\nRobo2.ShowDialog();\nRobo2.Log('REPEATS ' + REPEATS + ' DELAY ' + DELAY);\n");
-					Call(main, "LoadScript", file);
-					Menu(main, "menuFileNewEmptyPlate");
-				},
-				plate => { ((DlgPlateInfo)plate).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plate, "btnOK").PerformClick(); },
-				main =>
-				{
-					Menu(main, "menuRoboocyteStart");
-					WaitForScript(main);
-					log = Log(main);
-					main.Close();
-				},
-				dialog =>
-				{
-					DataGridView grid = ((VariableDialog)dialog).gvVariables;
-					Assert.Equal("DELAY|5|ms", string.Join("|", grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
-					grid.Rows[0].Cells[1].Value = "3";
-					((Button)dialog.AcceptButton).PerformClick();
-				});
+			RunOnPlate("Robo2.SetDialogVariable('REPEATS', 1);\nRobo2.SetDialogVariable('DELAY', '5', 'ms');\nRobo2.ShowDialog();\nRobo2.Log('REPEATS ' + REPEATS + ' DELAY ' + DELAY);\n", new int[0], main =>
+			{
+				Menu(main, "menuRoboocyteStart");
+				WaitForScript(main);
+				log = Log(main);
+			},
+			dialog =>
+			{
+				DataGridView grid = ((VariableDialog)dialog).gvVariables;
+				Assert.Equal("DELAY|5|ms", string.Join("|", grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
+				grid.Rows[0].Cells[1].Value = "3";
+				((Button)dialog.AcceptButton).PerformClick();
+			});
 			Assert.Contains("REPEATS 3 DELAY 5", log);
 		}
 
@@ -316,7 +310,7 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 				ach.Slots[1] = new RackCompoundInfo("Code 20", 60);
 				ach.Slots[1].Tubes[4] = new ValveCompoundInfo { Compound = "ACh", Concentration = 10, Unit = ConcentrationUnit.uM };
 				gilson.Save(ach);
-				ApplicationSettings settings = (ApplicationSettings)typeof(MainForm).GetProperty("AppSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+				ApplicationSettings settings = Settings(main);
 				settings.GilsonUsed = true;
 				settings.GilsonCompoundConfiguration = "ACh";
 				Call(main, "LoadLiquidConfig");
