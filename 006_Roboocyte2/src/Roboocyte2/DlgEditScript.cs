@@ -25,7 +25,7 @@ namespace Roboocyte2
         private readonly RoboScriptControlScriptCheck checker;
         private readonly int errorLineStyle;
         private int lastStepLine;
-        public SyntaxEdit syntaxEditScript = new SyntaxEdit(new System.ComponentModel.Container()) { Dock = DockStyle.Fill };
+        public SyntaxEdit syntaxEditScript = new SyntaxEdit(null) { Dock = DockStyle.Fill };
         public TextBox textBoxLog = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
         public Button buttonSave = new Button { Text = "Save" };
         public Button buttonCheck = new Button { Text = "Check Script", AutoSize = true };
