@@ -113,7 +113,13 @@ namespace RoboCtl
         internal override void StopRecordingFromMainThread()
         {
             DebugWrite("Amplifier: StopRecordingFromMainThread");
-            StopRecording();
+            // As the device does: the dispatch is not joined but ends at a Stop packet, so a data
+            // handler waiting for the main thread can return first.
+            runCreate = false;
+            if (createDataThread != null)
+                createDataThread.Join();
+            dataSource.AddToDataQueue(new AmpRecordingEventArgs(enRecordingType.recNone, enRecordingMode.recManual, enRecordingTag.recTest, PropAmplifier.CHID_INVALID, 0,
+                -1, -1, -1, 0, null, -1, false, -1, -1, ""), null, EnDataPacketType.Stop);
         }
 
         /// <summary>
@@ -134,6 +140,7 @@ namespace RoboCtl
 
         internal override void HandleDispatchQueueFinished(DispatchQueueFinishedEventArgs e)
         {
+            this.OnEvtDispatchQueueFinishedAmp(e);
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace RoboCtl
 {
     /// <summary>
     /// Wraps the liquid handler and its pump and valves. In simulation every command only reports
-    /// its name and does nothing; valve queries return false.
+    /// its name and does nothing; valve queries return the state last set.
     /// </summary>
     public class ModuleGilson
     {
@@ -26,6 +26,7 @@ namespace RoboCtl
         private Boolean Simulation;
         private IList<string> RackTypes;
         private DeviceGilson device;
+        private bool[] simSolenoidValves = new bool[2];
 
         public GilsonALH GilsonConfig { get; private set; }
 
@@ -200,7 +201,7 @@ namespace RoboCtl
             if (this.Simulation)
             {
                 this.DPSim("IsSolenoidValveOn: " + index.ToString());
-                return false;
+                return this.simSolenoidValves[index];
             }
             return this.device.IsSolenoidValveOn(index);
         }
@@ -209,6 +210,7 @@ namespace RoboCtl
             if (this.Simulation)
             {
                 this.DPSim("SolenoidValveOn: " + index.ToString());
+                this.simSolenoidValves[index] = true;
                 return;
             }
             this.device.SolenoidValveOn(index);
@@ -218,6 +220,7 @@ namespace RoboCtl
             if (this.Simulation)
             {
                 this.DPSim("SolenoidValveOff: " + index.ToString());
+                this.simSolenoidValves[index] = false;
                 return;
             }
             this.device.SolenoidValveOff(index);

@@ -477,6 +477,8 @@ namespace Roboocyte2
                     // tubes as 1..NumberOfTubes.
                     this.comboBoxGilsonSlot.SelectedIndex = tmp - 1;
 
+                    // The slot's change handler has listed the tubes already; listed once here.
+                    this.comboBoxGilsonTube.Items.Clear();
                     for (int i = 0; i < this.GilsonConfig[tmp].NumberOfTubes; i++)
                     {
                         this.comboBoxGilsonTube.Items.Add(i + 1);

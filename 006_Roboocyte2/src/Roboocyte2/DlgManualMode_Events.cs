@@ -531,7 +531,7 @@ namespace Roboocyte2
 
                 if (voltageModeSelected)
                 {
-                    roboControl.SetHoldingVoltage((int)nudClampCurrent.Value);
+                    roboControl.SetHoldingVoltage((int)nudClampVoltage.Value);
                     roboControl.SetVoltageClamp();
                 }
             }
