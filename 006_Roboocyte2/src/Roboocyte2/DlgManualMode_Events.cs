@@ -127,7 +127,7 @@ namespace Roboocyte2
                 
                 if (dbManager != null)
                 {
-                    // Only OleDbException is caught. The recording has already been added to
+                    // Only database errors are caught. The recording has already been added to
                     // RecordingInfos and EvtRecordingFinished has already fired, so a database failure leaves
                     // those in place.
                     try
@@ -141,7 +141,7 @@ namespace Roboocyte2
                         AnalysisROIsTable analysisROIsTable = AnalysisROIsTable.CreateAnalysisROIData(info, analyzerResult, plateSettings, 0);
                         dbManager.AddAnalysisROIsInfoToDatabase(analysisROIsTable);
                     }
-                    catch (OleDbException exc)
+                    catch (System.Data.Common.DbException exc)
                     {
                         GeneralGUITools.DisplayStandardErrorMessage("Cannot add recording to database.\nREason: " + exc.Message);
                     }
