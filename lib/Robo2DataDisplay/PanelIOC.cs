@@ -111,13 +111,26 @@ namespace Robo2DataDisplay
 			s.Max = min + span;
 		}
 
+		/// <summary>Moves the scale to start at min, keeping its span, and redraws.</summary>
+		protected void SetMin(Scale s, double min)
+		{
+			SetRange(s, min, s.Max - s.Min);
+			Redraw(null);
+		}
+
+		/// <summary>Sets the span of the scale from its start, and redraws.</summary>
+		protected void SetSpan(Scale s, double span)
+		{
+			s.Max = s.Min + span;
+			Redraw(null);
+		}
+
 		/// <summary>Raw left end of the X axis; the span stays.</summary>
 		public long XMin
 		{
 			set
 			{
-				SetRange(pane.XAxis.Scale, value * xFactor, pane.XAxis.Scale.Max - pane.XAxis.Scale.Min);
-				Redraw(null);
+				SetMin(pane.XAxis.Scale, value * xFactor);
 			}
 		}
 
@@ -126,8 +139,7 @@ namespace Robo2DataDisplay
 		{
 			set
 			{
-				pane.XAxis.Scale.Max = pane.XAxis.Scale.Min + value * xFactor;
-				Redraw(null);
+				SetSpan(pane.XAxis.Scale, value * xFactor);
 			}
 		}
 
@@ -135,8 +147,7 @@ namespace Robo2DataDisplay
 		{
 			set
 			{
-				SetRange(pane.YAxis.Scale, value * yFactor, pane.YAxis.Scale.Max - pane.YAxis.Scale.Min);
-				Redraw(null);
+				SetMin(pane.YAxis.Scale, value * yFactor);
 			}
 		}
 
@@ -144,8 +155,7 @@ namespace Robo2DataDisplay
 		{
 			set
 			{
-				pane.YAxis.Scale.Max = pane.YAxis.Scale.Min + value * yFactor;
-				Redraw(null);
+				SetSpan(pane.YAxis.Scale, value * yFactor);
 			}
 		}
 

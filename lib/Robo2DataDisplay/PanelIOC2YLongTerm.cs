@@ -96,8 +96,7 @@ namespace Robo2DataDisplay
 		{
 			set
 			{
-				SetRange(pane.Y2Axis.Scale, value * y2Factor, pane.Y2Axis.Scale.Max - pane.Y2Axis.Scale.Min);
-				Redraw(null);
+				SetMin(pane.Y2Axis.Scale, value * y2Factor);
 			}
 		}
 
@@ -105,8 +104,7 @@ namespace Robo2DataDisplay
 		{
 			set
 			{
-				pane.Y2Axis.Scale.Max = pane.Y2Axis.Scale.Min + value * y2Factor;
-				Redraw(null);
+				SetSpan(pane.Y2Axis.Scale, value * y2Factor);
 			}
 		}
 
