@@ -242,5 +242,86 @@ namespace Roboocyte2.Tests
 			next.ReadFromIni();
 			Assert.Equal("10030 150000 20", next.PlateCarrier.AdjustmentPosition.X + " " + next.PlateCarrier.AdjustmentPosition.Y + " " + next.ZAxis.AdjustmentPosition);
 		}
+
+		/// <summary>Pumps the dialog's messages until done, for at most the given time.</summary>
+		private static void Pump(int ms, Func<bool> done)
+		{
+			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+			while (watch.ElapsedMilliseconds < ms && !done())
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
+		}
+
+		/// <summary>Opens Manual Mode on a new plate "P1" and goes to well B2 (index 13) before the steps.</summary>
+		private static List<string> OnPlateAtB2(Action<Form> main, params Action<Form>[] steps)
+		{
+			Action<Form> newPlate = plateInfo => { ((RoboGUI.DlgPlateInfo)plateInfo).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plateInfo, "btnOK").PerformClick(); };
+			Action<Form> atB2 = dlg =>
+			{
+				Ui.Find<ComboBox>(dlg, "comboBoxGoToWell").SelectedItem = "B2";
+				Click(dlg, "buttonGoToWell");
+				steps[0](dlg);
+			};
+			return InDialog("menuFileNewEmptyPlate", new[] { newPlate, m => { main(m); Menu(m, "menuToolsManualMode"); }, atB2 }.Concat(steps.Skip(1)).ToArray());
+		}
+
+		/// <summary>The recording headers of the plate's raw data file, and the plate file's text.</summary>
+		private static string[] Saved()
+		{
+			string plates = Path.Combine(home, "Roboocyte2", "Plates");
+			string raw = Path.Combine(plates, "P1.r2raw");
+			Assert.Equal("P1", new Robo2FileIO.RawDataReader().GetFileHeader(raw).PlateID);
+			return new[] { System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(raw), "<PropRecordingInfo").Count + " in raw file",
+				System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Path.Combine(plates, "P1.rpf")), "<WellID>13</WellID>").Count + " in plate" };
+		}
+
+		[Fact]
+		public void ManualModeRecordsIntoPlotsRawFileAndDatabaseAndPlateIsSaved()
+		{
+			int points = 0;
+			List<string> messages = OnPlateAtB2(main => { }, dlg =>
+			{
+				Click(dlg, "buttonManualModeRecord");
+				Ui.Find<CheckBox>(dlg, "buttonManualModeStart").Checked = true;
+				Pump(1500, () => false);
+				// DC offset is offered while data come in (the simulated amplifier has no offset to take).
+				Click(dlg, "buttonDCOffset");
+				Ui.Find<CheckBox>(dlg, "buttonManualModeStop").Checked = true;
+				Pump(10000, () => !Ui.Find<CheckBox>(dlg, "buttonManualModeStart").Checked);
+				points = ScriptRunTests.Pane(Ui.Find<Control>(dlg, "panel2").Controls[0]).CurveList.Max(c => c.NPts);
+				Click(dlg, "buttonClose");
+			});
+			Assert.Equal(new string[0], messages);
+			Assert.True(points > 10, points.ToString());
+			Assert.Equal(new[] { "1 in raw file", "1 in plate" }, Saved());
+			Assert.Equal(new object[] { "B2 Mem" }, ScriptRunTests.Rows("PlateRecordings").Select(r => r["WellName"] + " " + r["RecType"]));
+		}
+
+		[Fact]
+		public void ManualModeRunsLoadedIVProtocolAsRealTimeRecording()
+		{
+			string name = null;
+			int points = 0;
+			List<string> messages = OnPlateAtB2(main => File.WriteAllText(Path.Combine(home, "Roboocyte2", "Scripts", "Old.r2sf"),
+				"<VoltageStepProtocol>" + VoltageStepProtocolTests.Required.Replace("<Repeat>1", "<Repeat>2") + "</VoltageStepProtocol>"), dlg =>
+			{
+				Click(dlg, "buttonVoltageStepRecord");
+				Click(dlg, "buttonLoadVoltageStepProtocol");
+			}, load => ((DlgLoadVoltageStepProtocol)load).buttonOK.PerformClick(), dlg =>
+			{
+				name = Text(dlg, "lblProtocolName");
+				Click(dlg, "buttonApplyVoltageStepProtocol");
+				Pump(20000, () => Ui.Find<Button>(dlg, "buttonApplyVoltageStepProtocol").Enabled);
+				points = ScriptRunTests.Pane(Ui.Find<Control>(dlg, "panel3").Controls[0]).CurveList.Max(c => c.NPts);
+				Click(dlg, "buttonClose");
+			});
+			Assert.Equal(new string[0], messages);
+			Assert.Equal("Old", name);
+			// Two repeats of a 100 ms step at 1 kHz: one real-time recording each, in the raw file and the plate.
+			Assert.Equal(100, points);
+			Assert.Equal(new[] { "2 in raw file", "2 in plate" }, Saved());
+		}
 	}
 }

@@ -398,7 +398,7 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 		}
 
 		/// <summary>The rows of a table of the user's database file.</summary>
-		private static List<DataRow> Rows(string table)
+		internal static List<DataRow> Rows(string table)
 		{
 			DBTableAdapter adapter = (DBTableAdapter)Activator.CreateInstance(typeof(DBTableAdapter).Assembly.GetType(typeof(DBTableAdapter).Namespace + "." + table + "TableAdapter"));
 			adapter.ConnectionString = "Data Source=" + Path.Combine(user, "Roboocyte2.accdb");
@@ -407,7 +407,7 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 			return rows.Rows.Cast<DataRow>().ToList();
 		}
 
-		private static GraphPane Pane(Control panel)
+		internal static GraphPane Pane(Control panel)
 		{
 			return panel.Controls.OfType<ZedGraphControl>().Single().GraphPane;
 		}

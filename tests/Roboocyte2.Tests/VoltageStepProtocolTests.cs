@@ -19,7 +19,7 @@ namespace Roboocyte2.Tests
 		private static readonly List<int> rates = PropAmplifier.GetListOfAvailableSampleRates();
 
 		/// <summary>The elements a protocol file of the first version holds (no optional ones).</summary>
-		private const string Required = "<FileVersion>1</FileVersion><ProtocolName>Old</ProtocolName><Date>2020-01-02T00:00:00</Date>"
+		internal const string Required = "<FileVersion>1</FileVersion><ProtocolName>Old</ProtocolName><Date>2020-01-02T00:00:00</Date>"
 			+ "<VoltageSteps Count=\"1\"><VoltageStepInfoItem><Voltage>-60</Voltage><Wait>100</Wait><Increment>0</Increment><RelevantVoltage>False</RelevantVoltage><Valid>True</Valid></VoltageStepInfoItem></VoltageSteps>"
 			+ "<Repeat>1</Repeat><LeakSubtraction><Enabled>False</Enabled><HoldingVoltage>0</HoldingVoltage><LeakSweeps>4</LeakSweeps><Type>Standard</Type></LeakSubtraction>"
 			+ "<PCoefficient>1</PCoefficient><ICoefficient>2</ICoefficient><SampleRate>1000</SampleRate><ROIs Count=\"1\"><ROI><Left>10</Left><Right>90</Right></ROI></ROIs>";
