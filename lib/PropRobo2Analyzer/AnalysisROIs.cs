@@ -90,7 +90,7 @@ namespace PropRobo2Analyzer
 		}
 
 		/// <summary>The info of result index i (0: analysis ROI, i: additional ROI i).</summary>
-		private ROIRecordingInfo GetInfo(int i)
+		public ROIRecordingInfo GetInfo(int i)
 		{
 			return i == AnalyzerResult.STD_ANALYSIS_ROI ? ROIRecordingInfo : GetAdditionalROIRecordingInfo(i);
 		}

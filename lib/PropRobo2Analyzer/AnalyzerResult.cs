@@ -38,23 +38,16 @@ namespace PropRobo2Analyzer
 		public double GetArea(int i) { return Get(i).Area; }
 	}
 
-	/// <summary>The analyzer results of a plate run, per well.</summary>
+	/// <summary>
+	/// The analyzer results of a plate run, per well. Nothing in the program reads them back (the
+	/// results go to the database as they come), so none are kept.
+	/// </summary>
 	public class PropRecordingResults
 	{
-		private readonly Dictionary<int, List<AnalyzerResult>> results = new Dictionary<int, List<AnalyzerResult>>();
+		public void Clear() { }
 
-		public void Clear() { results.Clear(); }
+		public void AddNewWell(int wellID) { }
 
-		public void AddNewWell(int wellID)
-		{
-			if (!results.ContainsKey(wellID))
-				results[wellID] = new List<AnalyzerResult>();
-		}
-
-		public void AddResult(int wellID, AnalyzerResult result)
-		{
-			AddNewWell(wellID);
-			results[wellID].Add(result);
-		}
+		public void AddResult(int wellID, AnalyzerResult result) { }
 	}
 }

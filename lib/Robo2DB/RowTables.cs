@@ -113,7 +113,7 @@ namespace Robo2DB
 		/// </summary>
 		public static AnalysisROIsTable CreateAnalysisROIData(PropRecordingInfo rec, AnalyzerResult result, PlateSettings plate, int index)
 		{
-			ROIRecordingInfo info = index == AnalyzerResult.STD_ANALYSIS_ROI ? rec.ROIs.GetROIRecordingInfo() : rec.ROIs.GetAdditionalROIRecordingInfo(index);
+			ROIRecordingInfo info = rec.ROIs.GetInfo(index);
 			bool tube = rec.ROIs.IsValidGilsonTube(index);
 			AnalysisROIsTable t = new AnalysisROIsTable
 			{

@@ -140,7 +140,10 @@ namespace NrLibNet
     {
       double chi2 = 0;
       for (int i = 0; i < X.Length; ++i)
-        chi2 += (Y[i] - f(p, X[i])) * (Y[i] - f(p, X[i]));
+      {
+        double d = Y[i] - f(p, X[i]);
+        chi2 += d * d;
+      }
       return double.IsNaN(chi2) ? double.PositiveInfinity : chi2;
     }
 

@@ -16,7 +16,6 @@ namespace Roboocyte2
         private readonly IniConfigSource userIni;
         private readonly string dbFile;
         private readonly string dbTemplate;
-        private readonly Roboocyte2DataSet dataSet;
         public TextBox textBoxDatabase = new TextBox();
         public Button buttonNew = new Button { Text = "Create new database from template", AutoSize = true };
         public Button buttonSwitch = new Button { Text = "Switch to this database", AutoSize = true };
@@ -32,7 +31,6 @@ namespace Roboocyte2
             this.userIni = userIni;
             this.dbFile = dbFile;
             this.dbTemplate = dbTemplate;
-            this.dataSet = dataSet;
             Text = "Database Tool";
             textBoxDatabase.Text = dbFile;
             buttonNew.Click += OnButtonNewClick;
