@@ -49,12 +49,17 @@ namespace Branelor.Usb
 
 		public CBranelorUsbListNet()
 		{
-			plugged += on => (on ? DeviceArrival : DeviceRemoval)?.Invoke(new CBranelorUsbListEntryNet
+			plugged += on => (on ? DeviceArrival : DeviceRemoval)?.Invoke(NewEntry(UsbDeviceIdsNet.Branelor_Product_Id_Robooycte2));
+		}
+
+		private static CBranelorUsbListEntryNet NewEntry(int productId)
+		{
+			return new CBranelorUsbListEntryNet
 			{
 				VendorId = UsbDeviceIdsNet.Branelor_New_Vendor_Id,
-				ProductId = UsbDeviceIdsNet.Branelor_Product_Id_Robooycte2,
+				ProductId = productId,
 				SerialNumber = CBranelorUsbNet.StandInSerialNumber
-			});
+			};
 		}
 
 		public event OnDeviceArrivalRemoval DeviceArrival;
@@ -71,12 +76,7 @@ namespace Branelor.Usb
 
 		public void Initialize(DeviceEnumNet deviceClass)
 		{
-			entry = new CBranelorUsbListEntryNet
-			{
-				VendorId = UsbDeviceIdsNet.Branelor_New_Vendor_Id,
-				ProductId = deviceClass == DeviceEnumNet.BRANELOR_RAM_INJECT ? UsbDeviceIdsNet.Branelor_Product_Id_RoboInject : UsbDeviceIdsNet.Branelor_Product_Id_Robooycte2,
-				SerialNumber = CBranelorUsbNet.StandInSerialNumber
-			};
+			entry = NewEntry(deviceClass == DeviceEnumNet.BRANELOR_RAM_INJECT ? UsbDeviceIdsNet.Branelor_Product_Id_RoboInject : UsbDeviceIdsNet.Branelor_Product_Id_Robooycte2);
 		}
 
 		public int GetNumberOfDevices()
@@ -230,12 +230,11 @@ namespace Branelor.Usb
 	public class CRoboFluidDeviceNet
 	{
 		private readonly bool[] valves = new bool[12];
-		private readonly Dictionary<int, short> pumpSpeeds = new Dictionary<int, short>();
 
 		public void SetSingleValve(int valve, bool open) { valves[valve] = open; }
 		public void CloseAllValves() { Array.Clear(valves, 0, valves.Length); }
 		public bool GetSingleValve(int valve) { return valves[valve]; }
-		public void SetPumpSpeed(int pump, short speed) { pumpSpeeds[pump] = speed; }
+		public void SetPumpSpeed(int pump, short speed) { }
 	}
 
 	/// <summary>
@@ -315,7 +314,6 @@ namespace Branelor.Usb
 	{
 		private readonly Dictionary<string, int> values = new Dictionary<string, int>();
 		private readonly Dictionary<string, bool> bits = new Dictionary<string, bool>();
-		private readonly string[] displayTexts = new string[10];
 
 		private int Get(string name) { int v; return values.TryGetValue(name, out v) ? v : 0; }
 		private void Set(string name, int value) { values[name] = value; }
@@ -327,7 +325,7 @@ namespace Branelor.Usb
 			numChannels = 4; chIc = 0; chUv = 1; chUc = 2; chTtl = 3;
 		}
 		public void GetChannelsInBlock(out int channels) { channels = 8; }
-		public void SetSampleRate(int rate) { Set("SampleRate", rate); }
+		public void SetSampleRate(int rate) { }
 		public void SetSelectedData(int selectedChannels, int queueFrames, int callbackFrames, SampleSize size, int channelsInBlock) { }
 		public void StartDacq() { }
 		public void StopDacq() { }
@@ -353,7 +351,7 @@ namespace Branelor.Usb
 		public int GetIGain() { return Get("IGain"); }
 		public void SetXGain(int value) { Set("XGain", value); }
 		public int GetXGain() { return Get("XGain"); }
-		public void SetCrossTalkOptimum(int value) { Set("CrossTalkOptimum", value); }
+		public void SetCrossTalkOptimum(int value) { }
 		public void SetCrossTalkOffset(int value) { Set("CrossTalkOffset", value); }
 		public int GetCrossTalkOffset() { return Get("CrossTalkOffset"); }
 		/// <summary>Resistances [Ohm] of the stand-in cell: 1 MOhm current electrode, 0.5 MOhm voltage electrode.</summary>
@@ -361,12 +359,12 @@ namespace Branelor.Usb
 		public int GetResistanceV() { return 500000; }
 		public uint GetClampAmpSerialNumber() { return 1; }
 
-		public void SetSimulation(int on) { Set("Simulation", on); }
-		public void Emu_SetCellPotential(int value) { Set("CellPotential", value); }
-		public void Emu_SetCellResists(int value) { Set("CellResists", value); }
-		public void Emu_SetElectrodeResists(int value) { Set("ElectrodeResists", value); }
-		public void Emu_SetCellCapacity(int value) { Set("CellCapacity", value); }
-		public void Emu_SetNoise(int value) { Set("Noise", value); }
+		public void SetSimulation(int on) { }
+		public void Emu_SetCellPotential(int value) { }
+		public void Emu_SetCellResists(int value) { }
+		public void Emu_SetElectrodeResists(int value) { }
+		public void Emu_SetCellCapacity(int value) { }
+		public void Emu_SetNoise(int value) { }
 
 		public bool GetConfigurationBitAxc() { return Bit("Axc"); }
 		public void SetConfigurationBitAxc(bool on) { Bit("Axc", on); }
@@ -394,10 +392,10 @@ namespace Branelor.Usb
 		public bool GetConfigurationBitRed_LedToggleSlow() { return Bit("Red_LedToggleSlow"); }
 		public void SetConfigurationBitRed_LedToggleSlow(bool on) { Bit("Red_LedToggleSlow", on); }
 		public bool GetConfigurationBitRed_LedToggleFast() { return Bit("Red_LedToggleFast"); }
-		public void SetConfigurationBitRed_LedSaturation(bool on) { Bit("Red_LedSaturation", on); }
+		public void SetConfigurationBitRed_LedSaturation(bool on) { }
 
-		public void SetScreen(int screen) { Set("Screen", screen); }
-		public void SetDisplayText(int field, string text) { displayTexts[field] = text; }
+		public void SetScreen(int screen) { }
+		public void SetDisplayText(int field, string text) { }
 		public void UpdateDisplay() { }
 	}
 }

@@ -37,15 +37,10 @@ namespace QWhale.Syntax
 		void ReparseText();
 	}
 
-	/// <summary>Syntax trees offered for code completion.</summary>
+	/// <summary>Syntax trees offered for code completion (the stand-in editor offers none).</summary>
 	public class CompletionRepository
 	{
-		readonly List<SyntaxTree> trees = new List<SyntaxTree>();
-
-		public void RegisterSyntaxTree(SyntaxTree tree)
-		{
-			trees.Add(tree);
-		}
+		public void RegisterSyntaxTree(SyntaxTree tree) { }
 	}
 }
 

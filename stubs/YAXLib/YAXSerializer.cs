@@ -116,27 +116,32 @@ namespace YAXLib
 				object value = m is PropertyInfo p ? p.GetValue(obj) : ((FieldInfo)m).GetValue(obj);
 				if (value == null) continue;
 				writer.WriteStartElement(ElementName(m));
-				Type t = MemberType(m);
-				if (IsSimple(t))
-					writer.WriteString(ToText(value));
-				else if (ItemType(t) != null)
-				{
-					YAXCollectionAttribute coll = m.GetCustomAttribute<YAXCollectionAttribute>();
-					IList list = (IList)value;
-					if (coll != null && coll.SerializeSizeInAttribute)
-						writer.WriteAttributeString("Count", list.Count.ToString(CultureInfo.InvariantCulture));
-					foreach (object item in list)
-					{
-						writer.WriteStartElement(coll?.EachElementName ?? ItemType(t).Name);
-						if (IsSimple(ItemType(t)))
-							writer.WriteString(ToText(item));
-						else
-							WriteMembers(item, writer);
-						writer.WriteEndElement();
-					}
-				}
-				else
-					WriteMembers(value, writer);
+				WriteValue(MemberType(m), m, value, writer);
+				writer.WriteEndElement();
+			}
+		}
+
+		static void WriteValue(Type t, MemberInfo m, object value, XmlWriter writer)
+		{
+			if (IsSimple(t))
+			{
+				writer.WriteString(ToText(value));
+				return;
+			}
+			Type itemType = ItemType(t);
+			if (itemType == null)
+			{
+				WriteMembers(value, writer);
+				return;
+			}
+			YAXCollectionAttribute coll = m?.GetCustomAttribute<YAXCollectionAttribute>();
+			IList list = (IList)value;
+			if (coll != null && coll.SerializeSizeInAttribute)
+				writer.WriteAttributeString("Count", list.Count.ToString(CultureInfo.InvariantCulture));
+			foreach (object item in list)
+			{
+				writer.WriteStartElement(coll?.EachElementName ?? itemType.Name);
+				WriteValue(itemType, null, item, writer);
 				writer.WriteEndElement();
 			}
 		}
