@@ -150,24 +150,28 @@ namespace Roboocyte2.Tests
 			Assert.Equal("Nicotine 2 mM", config[1].Tubes[2].Compound + " " + config[1].Tubes[2].Concentration + " " + config[1].Tubes[2].Unit);
 		}
 
-		private static string AutoFill(int rows, int unit)
+		/// <summary>The dialog's series (1: 1-2-5, 2: 1-3) of the given length in the given unit, as generated on OK.</summary>
+		private static string AutoFill(int series, int rows, int unit)
 		{
 			DlgAutoFillConcentration dlg = new DlgAutoFillConcentration(rows);
 			Ui.ShowDialog(dlg, () =>
 			{
-				Ui.Find<RadioButton>(dlg, "radioConcSeries2").Checked = true;
-				Ui.Find<ComboBox>(dlg, "cb2").SelectedIndex = unit;
+				Ui.Find<RadioButton>(dlg, "radioConcSeries" + series).Checked = true;
+				Ui.Find<ComboBox>(dlg, "cb" + series).SelectedIndex = unit;
 				Ui.Click(Ui.Find<Button>(dlg, "buttonOK"));
 			});
-			Assert.Equal(2, dlg.GetSelectedSeries());
+			Assert.Equal(series, dlg.GetSelectedSeries());
 			return string.Join(" ", dlg.ConcentrationSeries.Select(c => c.Item1 + c.Item2.ToString()));
 		}
 
 		[Fact]
 		public void AutoFillGivesThe13SeriesAndZeroAbove10000M()
 		{
-			Assert.Equal("1mM 3mM 10mM 30mM 100mM 300mM", AutoFill(6, (int)ConcentrationUnit.mM));
-			Assert.Equal("1M 3M 10M 30M 100M 300M 1000M 3000M 10000M 0M 0M", AutoFill(11, (int)ConcentrationUnit.M));
+			Assert.Equal("1mM 3mM 10mM 30mM 100mM 300mM", AutoFill(2, 6, (int)ConcentrationUnit.mM));
+			// 1-3 in M: the series stops at the 10000 M cap and is padded with zeros.
+			Assert.Equal("1M 3M 10M 30M 100M 300M 1000M 3000M 10000M 0M 0M", AutoFill(2, 11, (int)ConcentrationUnit.M));
+			// 1-2-5 in µM (uM): each value moves to the next unit when it reaches 1000.
+			Assert.Equal("1uM 2uM 5uM 10uM 20uM 50uM 100uM 200uM 500uM 1mM 2mM 5mM 10mM", AutoFill(1, 13, (int)ConcentrationUnit.uM));
 		}
 	}
 }
