@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Robo2DataDisplay;
 using Xunit;
@@ -11,11 +10,6 @@ namespace Roboocyte2.Tests
 	public class DataDisplayTests
 	{
 		const int IC = 4, UV = 1, UC = 3;
-
-		static GraphPane Pane(Control panel)
-		{
-			return panel.Controls.OfType<ZedGraphControl>().Single().GraphPane;
-		}
 
 		static double[] Xs(CurveItem c)
 		{
@@ -36,7 +30,7 @@ namespace Roboocyte2.Tests
 		{
 			// As MainForm: X µs shown in ms, Y in 1e-4 nA shown in nA.
 			var p = new PanelIOCModeRecording(new PropertyGUIMode { PlotAxisXUnitFactor = 1e-3, PlotAxisXSpan = 5000000, PlotAxisYUnitFactor = 1e-4, PlotAxisYMin = -1e6, PlotAxisYSpan = 1.1e6 });
-			GraphPane g = Pane(p);
+			GraphPane g = Ui.Pane(p);
 			Assert.Equal(5000, g.XAxis.Scale.Max);
 			Assert.Equal(-100, g.YAxis.Scale.Min, 9);
 			p.AddChannel(IC);
@@ -97,28 +91,18 @@ namespace Roboocyte2.Tests
 			GraphPane g = zg.GraphPane;
 			using (Show(p))
 			{
-				// What WinForms calls for the user's press, move and release at pixel X.
-				void Mouse(string what, double ms) => typeof(Control).GetMethod("OnMouse" + what, BindingFlags.Instance | BindingFlags.NonPublic)
-					.Invoke(zg, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)System.Math.Round(g.GeneralTransform(ms, 0, CoordType.AxisXYScale).X), 150, 0) });
-
 				// Left edge dragged below zero stops at 0.
-				Mouse("Down", 1000);
-				Mouse("Move", -500);
-				Mouse("Up", -500);
+				Ui.Drag(zg, 1000, -500);
 				Assert.Equal(new long[] { 7, 0, 2000000 }, new[] { moved.ID, moved.Left, moved.Right });
 				Assert.Equal(0, g.GraphObjList[0].Location.X);
 
-				Mouse("Down", 2000);
-				Mouse("Move", 3000);
-				Mouse("Up", 3000);
+				Ui.Drag(zg, 2000, 3000);
 				Assert.InRange(moved.Right, 2990000, 3010000);
 
 				// Script cursors (as MainForm) are not dragged.
 				moved = null;
 				p.RoiCursorsUserCanMove = false;
-				Mouse("Down", 0);
-				Mouse("Move", 1000);
-				Mouse("Up", 1000);
+				Ui.Drag(zg, 0, 1000);
 				Assert.Null(moved);
 			}
 
@@ -137,7 +121,7 @@ namespace Roboocyte2.Tests
 			// As DlgManualMode: time windows with a 10 s default, X shown in s, mV/nA from 1e-4 units.
 			var prop = new PropertyGUI2Y(new[] { "1 s", "10 s", "60 s" }, "10 s") { PlotAxisXUnitFactor = 1e-6, PlotAxisXSpan = 5000000, PlotAxisYUnitFactor = 1e-4, PlotAxisY2UnitFactor = 1e-4, PlotAxisY2Min = -800000, PlotAxisY2Span = 1.2e6, PlotAxisY2Color = Color.Blue };
 			var p = new PanelIOC2YLongTerm(prop);
-			GraphPane g = Pane(p);
+			GraphPane g = Ui.Pane(p);
 			Assert.Equal(10, g.XAxis.Scale.Max - g.XAxis.Scale.Min, 9);
 			Assert.Equal(-80, g.Y2Axis.Scale.Min, 9);
 			Assert.Equal(40, g.Y2Axis.Scale.Max, 9);
@@ -172,7 +156,7 @@ namespace Roboocyte2.Tests
 		public void SimplePanelDrawsStepOutline()
 		{
 			var p = new PanelIOCSimple(new PropertyGUIMode { PlotAxisXUnitFactor = 1, PlotAxisXSpan = 5000000 });
-			GraphPane g = Pane(p);
+			GraphPane g = Ui.Pane(p);
 			int ch = p.AddChannel();
 			foreach (var xy in new[] { (0, 0), (0, -80), (100, -80), (100, -70), (300, -70) })
 				p.AddXY(ch, xy.Item1, xy.Item2);

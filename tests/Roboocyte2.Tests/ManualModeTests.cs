@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Nini.Config;
 using RoboPropDll;
@@ -16,12 +15,10 @@ namespace Roboocyte2.Tests
 	/// </summary>
 	public class ManualModeTests
 	{
-		private static readonly string home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-
 		/// <summary>A new user, as for the start test.</summary>
 		public ManualModeTests()
 		{
-			new Roboocyte2AppTests();
+			Roboocyte2AppTests.NewUser();
 		}
 
 		/// <summary>
@@ -30,21 +27,13 @@ namespace Roboocyte2.Tests
 		/// </summary>
 		private static List<string> InDialog(string menuItem, params Action<Form>[] steps)
 		{
-			List<Action<Form>> all = new List<Action<Form>> { dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick() };
-			if (File.Exists(Path.Combine(home, ".config", "Roboocyte2", "Roboocyte2.ini")))
-				all.Clear();
-			all.Add(main => Menu(main, menuItem));
+			List<Action<Form>> all = new List<Action<Form>> { main => Ui.Menu(main, menuItem) };
 			all.AddRange(steps);
 			all.Add(main => main.Close());
-			List<string> messages = Roboocyte2AppTests.RunRoboocyte2(all.ToArray());
+			List<string> messages = File.Exists(Roboocyte2AppTests.UserIniFile) ? Roboocyte2AppTests.RunRoboocyte2(all.ToArray()) : Roboocyte2AppTests.RunFirstStart(all.ToArray());
 			// The example scripts lie next to the program, not next to the test host.
 			messages.Remove("Could not find example script files");
 			return messages;
-		}
-
-		private static void Menu(Form main, string menuItem)
-		{
-			((ToolStripMenuItem)typeof(MainForm).GetField(menuItem, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main)).PerformClick();
 		}
 
 		private static string Text(Form dlg, string name)
@@ -60,10 +49,7 @@ namespace Roboocyte2.Tests
 		/// <summary>Presses and releases the left mouse button on a jog button.</summary>
 		private static void Press(Form dlg, string name)
 		{
-			Control c = Ui.Find<Control>(dlg, name);
-			MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
-			foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
-				typeof(Control).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { left });
+			Ui.Press(Ui.Find<Control>(dlg, name));
 		}
 
 		[Fact]
@@ -116,7 +102,7 @@ namespace Roboocyte2.Tests
 		public void ManualModeSwitchesValvesPumpsAndGilson()
 		{
 			// A user whose settings choose the Gilson with a rack configuration "ACh racks" (slot 1: Code 20, 3 tubes).
-			string user = Path.Combine(home, "Roboocyte2");
+			string user = Roboocyte2AppTests.user;
 			string ini = File.ReadAllText(ToolsTests.Shipped("Roboocyte2.ini")).Replace("GilsonUsed=false", "GilsonUsed=true")
 				.Replace("GilsonRackConfiguration=", "GilsonRackConfiguration=ACh racks");
 			foreach (string dir in new[] { "Plate", "Script", "Liquid" })
@@ -124,8 +110,8 @@ namespace Roboocyte2.Tests
 				Directory.CreateDirectory(Path.Combine(user, dir + "s"));
 				ini = ini.Replace("Path" + dir + "Files=", "Path" + dir + "Files=" + Path.Combine(user, dir + "s"));
 			}
-			Directory.CreateDirectory(Path.Combine(home, ".config", "Roboocyte2"));
-			File.WriteAllText(Path.Combine(home, ".config", "Roboocyte2", "Roboocyte2.ini"), ini);
+			Directory.CreateDirectory(Path.GetDirectoryName(Roboocyte2AppTests.UserIniFile));
+			File.WriteAllText(Roboocyte2AppTests.UserIniFile, ini);
 			var liquids = new LiquidConfigurationManager<GilsonCompoundConfiguration>("Roboocyte2", "2.0", GilsonCompoundConfiguration.DefinedFileExtension);
 			liquids.CompoundConfigurationFilePath = Path.Combine(user, "Liquids");
 			GilsonCompoundConfiguration racks = new GilsonCompoundConfiguration { Name = "ACh racks" };
@@ -169,19 +155,13 @@ namespace Roboocyte2.Tests
 				"1: Code 20,2: N/A,3: N/A,4: N/A,5: N/A 1: Code 20 tubes 3", "solenoid on: 1", "solenoid off: 0", "gilson pump: 1" }, shown);
 		}
 
-		/// <summary>The robot control the dialog drives.</summary>
-		private static RoboCtl.ControlR2 Robot(Form dlg)
-		{
-			return (RoboCtl.ControlR2)dlg.GetType().GetField("roboControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
-		}
-
 		[Fact]
 		public void ManualModeSetsClampGainsCrossTalkAndMeasuresResistance()
 		{
 			List<string> shown = new List<string>();
 			List<string> messages = InDialog("menuToolsManualMode", dlg =>
 			{
-				RoboCtl.ControlR2 robot = Robot(dlg);
+				RoboCtl.ControlR2 robot = Ui.Field<RoboCtl.ControlR2>(dlg.GetType(), dlg, "roboControl");
 				int p, i;
 				Ui.Find<NumericUpDown>(dlg, "nudClampVoltage").Value = -70;
 				Click(dlg, "radioButtonVoltage");
@@ -205,7 +185,7 @@ namespace Roboocyte2.Tests
 			Assert.Equal(new string[0], messages);
 			Assert.Equal(new[] { "voltage clamp True P 1200 I 300 CX 8000", "475 kOhm 123 kOhm voltage clamp True", "capacitance generator True",
 				"voltage clamp False" }, shown);
-			Assert.Contains("CXOffset = 8000", File.ReadAllText(Path.Combine(home, ".config", "Roboocyte2", "Roboocyte2.ini")));
+			Assert.Contains("CXOffset = 8000", File.ReadAllText(Roboocyte2AppTests.UserIniFile));
 		}
 
 		[Fact]
@@ -231,46 +211,33 @@ namespace Roboocyte2.Tests
 				Click(wizard, "buttonAlign3Next");
 			};
 			// The wizard needs a plate: a new empty plate first.
-			Action<Form> newPlate = plateInfo => { ((RoboGUI.DlgPlateInfo)plateInfo).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plateInfo, "btnOK").PerformClick(); };
-			Action<Form> wizardMenu = main => Menu(main, "menuRoboocyteAlignmentWizard");
-			Assert.Equal(new string[0], InDialog("menuFileNewEmptyPlate", newPlate, wizardMenu, align));
+			Action<Form> wizardMenu = main => Ui.Menu(main, "menuRoboocyteAlignmentWizard");
+			Assert.Equal(new string[0], InDialog("menuFileNewEmptyPlate", Roboocyte2AppTests.NewPlate, wizardMenu, align));
 			// Alignment step: the coarse position from the shipped ini; after jogging (slow: 30 µm left and 20 µm down;
 			// fast: forth to the table's end and up to 0; slow: 20 µm down) the positions set are kept in the user ini,
 			// where the next start reads them (MainForm.InitRoboControl).
 			Assert.Equal(new[] { "X = 10000 µm Y = 130000 µm Z = 22000 µm", "X = 10030 µm Y = 150000 µm Z = 20 µm" }, shown);
-			PropRobo next = new PropRobo { IniFile = new IniConfigSource(Path.Combine(home, ".config", "Roboocyte2", "Roboocyte2.ini")) };
+			PropRobo next = new PropRobo { IniFile = new IniConfigSource(Roboocyte2AppTests.UserIniFile) };
 			next.ReadFromIni();
 			Assert.Equal("10030 150000 20", next.PlateCarrier.AdjustmentPosition.X + " " + next.PlateCarrier.AdjustmentPosition.Y + " " + next.ZAxis.AdjustmentPosition);
 		}
 
-		/// <summary>Pumps the dialog's messages until done, for at most the given time.</summary>
-		private static void Pump(int ms, Func<bool> done)
-		{
-			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-			while (watch.ElapsedMilliseconds < ms && !done())
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(10);
-			}
-		}
-
 		/// <summary>Opens Manual Mode on a new plate "P1" and goes to well B2 (index 13) before the steps.</summary>
-		private static List<string> OnPlateAtB2(Action<Form> main, params Action<Form>[] steps)
+		private static List<string> OnPlateAtB2(params Action<Form>[] steps)
 		{
-			Action<Form> newPlate = plateInfo => { ((RoboGUI.DlgPlateInfo)plateInfo).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plateInfo, "btnOK").PerformClick(); };
 			Action<Form> atB2 = dlg =>
 			{
 				Ui.Find<ComboBox>(dlg, "comboBoxGoToWell").SelectedItem = "B2";
 				Click(dlg, "buttonGoToWell");
 				steps[0](dlg);
 			};
-			return InDialog("menuFileNewEmptyPlate", new[] { newPlate, m => { main(m); Menu(m, "menuToolsManualMode"); }, atB2 }.Concat(steps.Skip(1)).ToArray());
+			return InDialog("menuFileNewEmptyPlate", new[] { Roboocyte2AppTests.NewPlate, m => Ui.Menu(m, "menuToolsManualMode"), atB2 }.Concat(steps.Skip(1)).ToArray());
 		}
 
 		/// <summary>The recording headers of the plate's raw data file, and the plate file's text.</summary>
 		private static string[] Saved()
 		{
-			string plates = Path.Combine(home, "Roboocyte2", "Plates");
+			string plates = Path.Combine(Roboocyte2AppTests.user, "Plates");
 			string raw = Path.Combine(plates, "P1.r2raw");
 			Assert.Equal("P1", new Robo2FileIO.RawDataReader().GetFileHeader(raw).PlateID);
 			return new[] { System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(raw), "<PropRecordingInfo").Count + " in raw file",
@@ -281,16 +248,16 @@ namespace Roboocyte2.Tests
 		public void ManualModeRecordsIntoPlotsRawFileAndDatabaseAndPlateIsSaved()
 		{
 			int points = 0;
-			List<string> messages = OnPlateAtB2(main => { }, dlg =>
+			List<string> messages = OnPlateAtB2(dlg =>
 			{
 				Click(dlg, "buttonManualModeRecord");
 				Ui.Find<CheckBox>(dlg, "buttonManualModeStart").Checked = true;
-				Pump(1500, () => false);
+				Ui.Pump(1500, () => false);
 				// DC offset is offered while data come in (the simulated amplifier has no offset to take).
 				Click(dlg, "buttonDCOffset");
 				Ui.Find<CheckBox>(dlg, "buttonManualModeStop").Checked = true;
-				Pump(10000, () => !Ui.Find<CheckBox>(dlg, "buttonManualModeStart").Checked);
-				points = ScriptRunTests.Pane(Ui.Find<Control>(dlg, "panel2").Controls[0]).CurveList.Max(c => c.NPts);
+				Ui.Pump(10000, () => !Ui.Find<CheckBox>(dlg, "buttonManualModeStart").Checked);
+				points = Ui.Pane(Ui.Find<Control>(dlg, "panel2").Controls[0]).CurveList.Max(c => c.NPts);
 				Click(dlg, "buttonClose");
 			});
 			Assert.Equal(new string[0], messages);
@@ -304,8 +271,11 @@ namespace Roboocyte2.Tests
 		{
 			string name = null;
 			int points = 0;
-			List<string> messages = OnPlateAtB2(main => File.WriteAllText(Path.Combine(home, "Roboocyte2", "Scripts", "Old.r2sf"),
-				"<VoltageStepProtocol>" + VoltageStepProtocolTests.Required.Replace("<Repeat>1", "<Repeat>2") + "</VoltageStepProtocol>"), dlg =>
+			// The protocol lies in the script folder, which the first start keeps.
+			Directory.CreateDirectory(Roboocyte2AppTests.scripts);
+			File.WriteAllText(Path.Combine(Roboocyte2AppTests.scripts, "Old.r2sf"),
+				"<VoltageStepProtocol>" + VoltageStepProtocolTests.Required.Replace("<Repeat>1", "<Repeat>2") + "</VoltageStepProtocol>");
+			List<string> messages = OnPlateAtB2(dlg =>
 			{
 				Click(dlg, "buttonVoltageStepRecord");
 				Click(dlg, "buttonLoadVoltageStepProtocol");
@@ -313,8 +283,8 @@ namespace Roboocyte2.Tests
 			{
 				name = Text(dlg, "lblProtocolName");
 				Click(dlg, "buttonApplyVoltageStepProtocol");
-				Pump(20000, () => Ui.Find<Button>(dlg, "buttonApplyVoltageStepProtocol").Enabled);
-				points = ScriptRunTests.Pane(Ui.Find<Control>(dlg, "panel3").Controls[0]).CurveList.Max(c => c.NPts);
+				Ui.Pump(20000, () => Ui.Find<Button>(dlg, "buttonApplyVoltageStepProtocol").Enabled);
+				points = Ui.Pane(Ui.Find<Control>(dlg, "panel3").Controls[0]).CurveList.Max(c => c.NPts);
 				Click(dlg, "buttonClose");
 			});
 			Assert.Equal(new string[0], messages);

@@ -33,9 +33,9 @@ namespace Roboocyte2.Tests
 				form.Controls.Add(control);
 				form.Show();
 				control.Initialize(plate);
-				List<WellControl> wells = All<WellControl>(control);
+				List<WellControl> wells = Ui.All<WellControl>(control);
 				Assert.Equal(96, wells.Count);
-				List<Label> labels = All<Label>(control);
+				List<Label> labels = Ui.All<Label>(control);
 				Assert.Contains(labels, l => l.Text == "H");
 				Assert.Contains(labels, l => l.Text == "12");
 
@@ -50,7 +50,7 @@ namespace Roboocyte2.Tests
 				Ui.MouseClick(labels.Single(l => l.Text == "3"));
 				Assert.Equal(Enumerable.Range(0, 8).Select(r => r * 12 + 2), got.WellIndices);
 				Assert.Equal(PlateControl.EvtWellsSelectedEventArgs.enSelectionMode.smColumn, got.SelectionMode);
-				Ui.MouseClick(All<PictureBox>(control).Single());
+				Ui.MouseClick(Ui.All<PictureBox>(control).Single());
 				Assert.Equal(96, got.WellIndices.Count);
 				Assert.Equal(PlateControl.EvtWellsSelectedEventArgs.enSelectionMode.smAll, got.SelectionMode);
 
@@ -69,18 +69,6 @@ namespace Roboocyte2.Tests
 				control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
 				return bitmap.GetPixel(control.Width / 2, control.Height / 2);
 			}
-		}
-
-		private static List<T> All<T>(Control parent) where T : Control
-		{
-			List<T> found = new List<T>();
-			foreach (Control c in parent.Controls)
-			{
-				if (c is T)
-					found.Add((T)c);
-				found.AddRange(All<T>(c));
-			}
-			return found;
 		}
 
 		[Fact]
@@ -109,7 +97,7 @@ namespace Roboocyte2.Tests
 			samples.SampleCount = 8;
 			SampleControl.SelectSampleEventArgs got = null;
 			samples.EvtSelectSample += (s, e) => got = e;
-			List<CheckBox> tubes = All<CheckBox>(samples);
+			List<CheckBox> tubes = Ui.All<CheckBox>(samples);
 			Assert.Equal(8, tubes.Count);
 
 			Ui.Click(tubes[2]);

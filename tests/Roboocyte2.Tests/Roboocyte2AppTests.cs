@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -13,6 +14,15 @@ namespace Roboocyte2.Tests
 	{
 		/// <summary>The home folder of the test run (test.runsettings).</summary>
 		internal static readonly string home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+		/// <summary>The user's Roboocyte2 folder (database, and at the first start the plate, script and liquid folders).</summary>
+		internal static readonly string user = Path.Combine(home, "Roboocyte2");
+		/// <summary>The user's script folder that the first start sets up.</summary>
+		internal static readonly string scripts = Path.Combine(user, "Scripts");
+		/// <summary>The user's settings file.</summary>
+		internal static readonly string UserIniFile = Path.Combine(home, ".config", "Roboocyte2", "Roboocyte2.ini");
+
+		/// <summary>A new plate's dialog: plate "P1" accepted.</summary>
+		internal static readonly Action<Form> NewPlate = plate => { ((RoboGUI.DlgPlateInfo)plate).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plate, "btnOK").PerformClick(); };
 
 		/// <summary>
 		/// A new user: empty home and settings folders. The program copies its database from next to its executable,
@@ -27,8 +37,8 @@ namespace Roboocyte2.Tests
 		{
 			if (Directory.Exists(home))
 				Directory.Delete(home, true);
-			Directory.CreateDirectory(Path.Combine(home, "Roboocyte2"));
-			File.Copy(ToolsTests.Shipped("Roboocyte2.accdb"), Path.Combine(home, "Roboocyte2", "Roboocyte2.accdb"));
+			Directory.CreateDirectory(user);
+			File.Copy(ToolsTests.Shipped("Roboocyte2.accdb"), Path.Combine(user, "Roboocyte2.accdb"));
 		}
 
 		/// <summary>
@@ -38,6 +48,12 @@ namespace Roboocyte2.Tests
 		public static List<string> RunRoboocyte2(params Action<Form>[] steps)
 		{
 			return Ui.Run(() => Application.Run(new MainForm(new string[0])), steps);
+		}
+
+		/// <summary>RunRoboocyte2 for a first start: the folder dialog's defaults are taken before the steps.</summary>
+		internal static List<string> RunFirstStart(params Action<Form>[] steps)
+		{
+			return RunRoboocyte2(new Action<Form>[] { dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick() }.Concat(steps).ToArray());
 		}
 
 		[Fact]
@@ -55,9 +71,8 @@ namespace Roboocyte2.Tests
 			// The example scripts lie next to the program, not next to the test host.
 			Assert.Equal(new[] { "Could not find example script files" }, messages);
 			Assert.Equal("Ser No.: SIM0001|Connected|Air pressure: 3000 hPa", shown);
-			string user = Path.Combine(home, "Roboocyte2");
-			Assert.True(Directory.Exists(Path.Combine(user, "Scripts")));
-			Assert.Contains("PathPlateFiles = " + Path.Combine(user, "Plates"), File.ReadAllText(Path.Combine(home, ".config", "Roboocyte2", "Roboocyte2.ini")));
+			Assert.True(Directory.Exists(scripts));
+			Assert.Contains("PathPlateFiles = " + Path.Combine(user, "Plates"), File.ReadAllText(UserIniFile));
 
 			RunRoboocyte2(main => { Assert.IsType<MainForm>(main); main.Close(); });
 		}

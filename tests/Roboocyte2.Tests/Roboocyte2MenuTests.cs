@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Robo2DB;
 using RoboGUI;
@@ -16,15 +15,13 @@ namespace Roboocyte2.Tests
 	/// </summary>
 	public class Roboocyte2MenuTests
 	{
-		private static readonly string user = Path.Combine(Roboocyte2AppTests.home, "Roboocyte2");
-
 		/// <summary>
 		/// Runs the main window after the first start's folder dialog (defaults taken); the only message box is the
 		/// start's warning about the example scripts (they lie next to the program, not the test host).
 		/// </summary>
 		private static void Run(params Action<Form>[] steps)
 		{
-			var messages = Roboocyte2AppTests.RunRoboocyte2(new Action<Form>[] { dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick() }.Concat(steps).ToArray());
+			var messages = Roboocyte2AppTests.RunFirstStart(steps);
 			Assert.Equal(new[] { "Could not find example script files" }, messages);
 		}
 
@@ -33,58 +30,43 @@ namespace Roboocyte2.Tests
 			Roboocyte2AppTests.NewUser();
 		}
 
-		private static void Menu(Form main, string name)
-		{
-			Item(main.MainMenuStrip.Items, name).PerformClick();
-		}
-
-		private static ToolStripMenuItem Item(ToolStripItemCollection items, string name)
-		{
-			return items.OfType<ToolStripMenuItem>().Select(i => i.Name == name ? i : Item(i.DropDownItems, name)).FirstOrDefault(i => i != null);
-		}
-
-		private static T Field<T>(Type type, object o, string name)
-		{
-			return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-		}
-
 		/// <summary>Types the file name into Mono's file dialog (the form on top) and accepts it.</summary>
 		private static void ChooseFile(Form form, string file)
 		{
-			FileDialog dialog = Field<FileDialog>(form.GetType(), form, "owner");
-			Field<ComboBox>(typeof(FileDialog), dialog, "fileNameComboBox").Text = file;
-			Field<Button>(typeof(FileDialog), dialog, "openSaveButton").PerformClick();
+			FileDialog dialog = Ui.Field<FileDialog>(form.GetType(), form, "owner");
+			Ui.Field<ComboBox>(typeof(FileDialog), dialog, "fileNameComboBox").Text = file;
+			Ui.Field<Button>(typeof(FileDialog), dialog, "openSaveButton").PerformClick();
 		}
 
 		private static string UserIni()
 		{
-			return File.ReadAllText(Path.Combine(Roboocyte2AppTests.home, ".config", "Roboocyte2", "Roboocyte2.ini"));
+			return File.ReadAllText(Roboocyte2AppTests.UserIniFile);
 		}
 
 		[Fact]
 		public void NewPlateIsWrittenWellSelectionSavedOnCloseAndPlateLoadedFromFileAndDatabase()
 		{
-			string plate = Path.Combine(user, "Plates", "P1." + PlateSettings.FileExtension);
-			Func<Form, PropWell> firstWell = main => Field<PlateSettings>(typeof(MainForm), main, "plateSettings").Wells.WellList[0];
+			string plate = Path.Combine(Roboocyte2AppTests.user, "Plates", "P1." + PlateSettings.FileExtension);
+			Func<Form, PropWell> firstWell = main => Ui.Field<PlateSettings>(typeof(MainForm), main, "plateSettings").Wells.WellList[0];
 			Run(
-				main => Menu(main, "menuFileNewEmptyPlate"),
-				info => { ((DlgPlateInfo)info).textBoxPlateID.Text = "P1"; Ui.Find<Button>(info, "btnOK").PerformClick(); },
+				main => Ui.Menu(main, "menuFileNewEmptyPlate"),
+				Roboocyte2AppTests.NewPlate,
 				main =>
 				{
 					Assert.True(File.Exists(plate));
 					Ui.MouseClick(Ui.Find<PlateControl>(main, "plateControl").Controls.OfType<WellControl>().First().WellPanel);
 					Assert.True(firstWell(main).SelectedForRecording);
-					Menu(main, "menuFileClosePlate");
+					Ui.Menu(main, "menuFileClosePlate");
 					Assert.EndsWith(" - unknown", main.Text);
-					Menu(main, "menuFileLoadPlate");
+					Ui.Menu(main, "menuFileLoadPlate");
 				},
 				open => ChooseFile(open, plate),
 				main =>
 				{
 					Assert.EndsWith(" - P1", main.Text);
 					Assert.True(firstWell(main).SelectedForRecording);
-					Menu(main, "menuFileClosePlate");
-					Menu(main, "menuFileLoadPlateFromDatabase");
+					Ui.Menu(main, "menuFileClosePlate");
+					Ui.Menu(main, "menuFileLoadPlateFromDatabase");
 				},
 				db =>
 				{
@@ -99,17 +81,17 @@ namespace Roboocyte2.Tests
 		[Fact]
 		public void LoadedScriptIsShownAndSavedUnderAnotherName()
 		{
-			string script = Path.Combine(user, "Scripts", "Record.js"), copy = Path.Combine(user, "Scripts", "Copy.js");
+			string script = Path.Combine(Roboocyte2AppTests.scripts, "Record.js"), copy = Path.Combine(Roboocyte2AppTests.scripts, "Copy.js");
 			Directory.CreateDirectory(Path.GetDirectoryName(script));
 			File.Copy(ToolsTests.Shipped(Path.Combine("BRANELORExampleScripts", "RecordSelectedWells.js")), script);
 			string shown = null;
 			Run(
-				main => Menu(main, "LoadScriptMenuItem"),
+				main => Ui.Menu(main, "LoadScriptMenuItem"),
 				open => ChooseFile(open, script),
 				main =>
 				{
 					shown = Ui.Find<TextBox>(main, "textBoxScriptFileName").Text + "|" + Ui.Find<Control>(main, "syntaxEditScript").Text;
-					Menu(main, "SaveScriptAsMenuItem");
+					Ui.Menu(main, "SaveScriptAsMenuItem");
 				},
 				save => ChooseFile(save, copy),
 				main => { Assert.Equal(copy, Ui.Find<TextBox>(main, "textBoxScriptFileName").Text); main.Close(); });
@@ -120,11 +102,11 @@ namespace Roboocyte2.Tests
 		[Fact]
 		public void DirectoriesAndOptionsAreChangedAndSaved()
 		{
-			string plates = Path.Combine(user, "OtherPlates");
+			string plates = Path.Combine(Roboocyte2AppTests.user, "OtherPlates");
 			Run(
-				main => Menu(main, "menuSettingsDirectories"),
+				main => Ui.Menu(main, "menuSettingsDirectories"),
 				dirs => { ((DlgSetDirectories)dirs).textBoxPlates.Text = plates; ((DlgSetDirectories)dirs).buttonOK.PerformClick(); },
-				main => Menu(main, "menuSettingsOptions"),
+				main => Ui.Menu(main, "menuSettingsOptions"),
 				options =>
 				{
 					DlgOptions dlg = (DlgOptions)options;
@@ -143,13 +125,13 @@ namespace Roboocyte2.Tests
 		[Fact]
 		public void LiquidConfigurationIsChosenAndDatabaseSwitchedToANewOneAndBack()
 		{
-			string liquids = Path.Combine(user, "Liquids"), oldDb = Path.Combine(user, "Roboocyte2.accdb"), newDb = Path.Combine(user, "New.accdb");
+			string user = Roboocyte2AppTests.user, liquids = Path.Combine(user, "Liquids"), oldDb = Path.Combine(user, "Roboocyte2.accdb"), newDb = Path.Combine(user, "New.accdb");
 			Directory.CreateDirectory(liquids);
 			var writer = new LiquidConfigurationManager<ValveCompoundConfiguration>("R2LiquidHandling", "1.0", ValveCompoundConfiguration.DefinedFileExtension) { CompoundConfigurationFilePath = liquids };
 			writer.Save(new ValveCompoundConfiguration { Name = "Ringer" });
 			writer.Save(new ValveCompoundConfiguration { Name = "KCl series" });
 			Run(
-				main => Menu(main, "menuToolsLiquidHandling"),
+				main => Ui.Menu(main, "menuToolsLiquidHandling"),
 				select =>
 				{
 					ComboBox configs = Ui.Find<ComboBox>(select, "comboBoxLiquidConfigs");
@@ -160,14 +142,14 @@ namespace Roboocyte2.Tests
 				main =>
 				{
 					Assert.Equal("Liquid config.: Ringer", Ui.Find<Label>(main, "labelLiquidInfo").Text);
-					Menu(main, "menuToolsDatabaseTool");
+					Ui.Menu(main, "menuToolsDatabaseTool");
 				},
 				tool => { ((DlgDatabaseTool)tool).textBoxDatabase.Text = newDb; ((DlgDatabaseTool)tool).buttonNew.PerformClick(); },
 				main =>
 				{
 					Assert.Equal(newDb, Robo2DBManager.CurrentDatabase);
 					Assert.Contains("DatabaseFile = " + newDb, UserIni());
-					Menu(main, "menuToolsDatabaseTool");
+					Ui.Menu(main, "menuToolsDatabaseTool");
 				},
 				tool => { ((DlgDatabaseTool)tool).textBoxDatabase.Text = oldDb; ((DlgDatabaseTool)tool).buttonSwitch.PerformClick(); },
 				main => { Assert.Equal(oldDb, Robo2DBManager.CurrentDatabase); main.Close(); });
@@ -184,9 +166,9 @@ namespace Roboocyte2.Tests
 				main =>
 				{
 					main.Width = 1000;
-					Control display = Field<Control>(typeof(MainForm), main, "displayRecording");
+					Control display = Ui.Field<Control>(typeof(MainForm), main, "displayRecording");
 					display.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(b => b.Text == "Track Y max").PerformClick();
-					Menu(main, "aboutToolStripMenuItem");
+					Ui.Menu(main, "aboutToolStripMenuItem");
 				},
 				dlg =>
 				{
@@ -195,7 +177,7 @@ namespace Roboocyte2.Tests
 				},
 				hw => { diagnostics = ((DlgHWDiagnostics)hw).textBoxDiagnostics.Text; hw.Close(); },
 				dlg => dlg.Close(),
-				main => Menu(main, "exitMenuItem"));
+				main => Ui.Menu(main, "exitMenuItem"));
 			Assert.Equal("Roboocyte2 Version 2.0.0.0|R2 V2.0|SIM0001 Serial Number: connected Status: USB: 1.0.0.0 Firmware: 1.0.0.0", about);
 			Assert.StartsWith("Serial number: ", diagnostics);
 			Assert.Contains("WindowWidth = 1000", UserIni());

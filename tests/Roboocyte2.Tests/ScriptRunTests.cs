@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Xml;
 using System.Windows.Forms;
 using Robo2DataDisplay;
@@ -17,7 +15,6 @@ using RoboPropDll;
 using RoboScript;
 using Roboocyte2Tools.LiquidSetup;
 using YAXLib;
-using ZedGraph;
 using Xunit;
 
 namespace Roboocyte2.Tests
@@ -27,12 +24,11 @@ namespace Roboocyte2.Tests
 	/// </summary>
 	public class ScriptRunTests
 	{
-		private static readonly string user = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Roboocyte2");
-		private static readonly string scripts = Path.Combine(user, "Scripts");
+		private static readonly string user = Roboocyte2AppTests.user, scripts = Roboocyte2AppTests.scripts;
 
 		public ScriptRunTests()
 		{
-			new Roboocyte2AppTests();
+			Roboocyte2AppTests.NewUser();
 		}
 
 		/// <summary>
@@ -42,39 +38,33 @@ namespace Roboocyte2.Tests
 		/// </summary>
 		private static List<string> RunOnPlate(string script, int[] wells, Action<Form> act, params Action<Form>[] dialogs)
 		{
-			return Roboocyte2AppTests.RunRoboocyte2(new Action<Form>[] {
-				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
+			return Roboocyte2AppTests.RunFirstStart(new Action<Form>[] {
 				main =>
 				{
 					string file = Path.Combine(scripts, "Test.js");
 					File.WriteAllText(file, script);
 					Call(main, "LoadScript", file);
-					Menu(main, "menuFileNewEmptyPlate");
+					Ui.Menu(main, "menuFileNewEmptyPlate");
 				},
-				plate => { ((DlgPlateInfo)plate).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plate, "btnOK").PerformClick(); },
+				Roboocyte2AppTests.NewPlate,
 				main =>
 				{
 					PlateControl plateControl = Ui.Find<PlateControl>(main, "plateControl");
 					foreach (int w in wells)
-						Ui.MouseClick(All<WellControl>(plateControl).Single(c => c.Well.Index == w).Controls[0]);
+						Ui.MouseClick(Ui.All<WellControl>(plateControl).Single(c => c.Well.Index == w).Controls[0]);
 					act(main);
 					main.Close();
 				} }.Concat(dialogs).ToArray());
 		}
 
-		private static IEnumerable<T> All<T>(Control parent) where T : Control
-		{
-			return parent.Controls.Cast<Control>().SelectMany(c => c is T ? new[] { (T)c } : All<T>(c));
-		}
-
-		private static object Call(Form main, string method, params object[] args)
+		internal static object Call(Form main, string method, params object[] args)
 		{
 			return typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, args);
 		}
 
 		private static T Field<T>(Form main, string name)
 		{
-			return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+			return Ui.Field<T>(typeof(MainForm), main, name);
 		}
 
 		private static ApplicationSettings Settings(Form main)
@@ -82,21 +72,16 @@ namespace Roboocyte2.Tests
 			return (ApplicationSettings)typeof(MainForm).GetProperty("AppSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
 		}
 
-		private static void Menu(Form main, string name)
-		{
-			Field<ToolStripItem>(main, name).PerformClick();
-		}
-
 		/// <summary>Pumps messages until the running script or batch has finished (at most 30 s), calling poll meanwhile.</summary>
 		private static void WaitForScript(Form main, Action poll = null)
 		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while ((Field<bool>(main, "isScriptInProgress") || Field<bool>(main, "batchTestInProgress")) && watch.Elapsed < TimeSpan.FromSeconds(30))
+			Ui.Pump(30000, () =>
 			{
-				Application.DoEvents();
+				if (!Field<bool>(main, "isScriptInProgress") && !Field<bool>(main, "batchTestInProgress"))
+					return true;
 				poll?.Invoke();
-				Thread.Sleep(10);
-			}
+				return false;
+			});
 		}
 
 		private static string Log(Form main)
@@ -110,7 +95,7 @@ namespace Roboocyte2.Tests
 			string log = null;
 			RunOnPlate(File.ReadAllText(ToolsTests.Shipped("BRANELORExampleScripts/RecordSelectedWells.js")), new[] { 13 }, main =>
 			{
-				Menu(main, "menuRoboocyteStart");
+				Ui.Menu(main, "menuRoboocyteStart");
 				WaitForScript(main);
 				log = Log(main);
 			});
@@ -163,13 +148,13 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 				Settings(main).LiquidValveCompoundConfiguration = "Ringer";
 				Call(main, "LoadLiquidConfig");
 
-				Menu(main, "toolStripButtonStart");
+				Ui.Menu(main, "toolStripButtonStart");
 				QWhale.Editor.SyntaxEdit editor = Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript");
 				WaitForScript(main, () => highlighted.UnionWith(LineStyles(editor).Keys));
 				log = Log(main);
 				Assert.Equal(PanelIOCMode.enDisplayMode.Overlay, Field<PanelIOCModeRecording>(main, "displayRecording").DisplayMode);
-				Assert.Equal(2, Pane(Field<Control>(main, "displayRecording")).CurveList.Count(c => c.NPts > 1000));
-				Assert.Contains(Pane(Field<Control>(main, "displayLongTerm")).CurveList, c => c.NPts > 100);
+				Assert.Equal(2, Ui.Pane(Field<Control>(main, "displayRecording")).CurveList.Count(c => c.NPts > 1000));
+				Assert.Contains(Ui.Pane(Field<Control>(main, "displayLongTerm")).CurveList, c => c.NPts > 100);
 				Assert.True(Field<PlateSettings>(main, "plateSettings").Wells.WellList[1].Recorded);
 			});
 			Assert.True(log.Contains("Script finished: OK"), log);
@@ -199,7 +184,7 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 			Position carrier = null;
 			RunOnPlate("Robo2.MoveToWell(Robo2.SelectedWells[0]);\nRobo2.ZMoveToOocyte();\nRobo2.StartRecording();\nRobo2.Wait(20);\nRobo2.StopRecording();\nRobo2.Log('not reached');\n", new[] { 5 }, main =>
 			{
-				Menu(main, "toolStripButtonStart");
+				Ui.Menu(main, "toolStripButtonStart");
 				QWhale.Editor.SyntaxEdit editor = Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript");
 				bool stopped = false;
 				WaitForScript(main, () =>
@@ -207,7 +192,7 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 					if (!stopped && LineStyles(editor).ContainsKey(3))
 					{
 						stopped = true;
-						Menu(main, "toolStripButtonStop");
+						Ui.Menu(main, "toolStripButtonStop");
 					}
 				});
 				log = Log(main);
@@ -225,12 +210,12 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 			Dictionary<int, int> styles = null;
 			List<string> messages = RunOnPlate("Robo2.MoveToWell(Robo2.SelectedWells[0]);\nRobo2.Log('moved');\nRobo2.MoveToWell(200);\nRobo2.Log('not reached');\n", new[] { 5 }, main =>
 			{
-				Menu(main, "menuRoboocyteStart");
+				Ui.Menu(main, "menuRoboocyteStart");
 				WaitForScript(main);
 				log = Log(main);
 				styles = new Dictionary<int, int>(LineStyles(Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript")));
 				Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript").Text = "Robo2.MoveToWell(;";
-				Menu(main, "menuRoboocyteStart");
+				Ui.Menu(main, "menuRoboocyteStart");
 				Assert.False(Field<bool>(main, "isScriptInProgress"));
 			});
 			Assert.Contains("moved", log);
@@ -244,14 +229,13 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 		public void ParkAndHomeFromMenuAndToolbar()
 		{
 			List<string> positions = new List<string>();
-			Roboocyte2AppTests.RunRoboocyte2(
-				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
+			Roboocyte2AppTests.RunFirstStart(
 				main =>
 				{
 					RoboCtl.ModulPlateCarrier carrier = Field<RoboCtl.ControlR2>(main, "ctlR2").PlateCarrier;
 					foreach (string item in new[] { "menuRoboocyteMoveToParkingPosition", "menuRoboocyteMoveToHomePosition", "toolStripButtonMoveToParkPos", "toolStripButtonMoveToHomePos" })
 					{
-						Menu(main, item);
+						Ui.Menu(main, item);
 						positions.Add(carrier.CurrentPosition.X + "," + carrier.CurrentPosition.Y);
 					}
 					main.Close();
@@ -266,7 +250,7 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 			string log = null;
 			RunOnPlate("Robo2.SetDialogVariable('REPEATS', 1);\nRobo2.SetDialogVariable('DELAY', '5', 'ms');\nRobo2.ShowDialog();\nRobo2.Log('REPEATS ' + REPEATS + ' DELAY ' + DELAY);\n", new int[0], main =>
 			{
-				Menu(main, "menuRoboocyteStart");
+				Ui.Menu(main, "menuRoboocyteStart");
 				WaitForScript(main);
 				log = Log(main);
 			},
@@ -315,7 +299,7 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 				settings.GilsonCompoundConfiguration = "ACh";
 				Call(main, "LoadLiquidConfig");
 
-				Menu(main, "menuRoboocyteStart");
+				Ui.Menu(main, "menuRoboocyteStart");
 				WaitForScript(main);
 				log = Log(main);
 			});
@@ -331,6 +315,28 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 		}
 
 		[Fact]
+		public void ScriptRecordsIVProtocolOnSimulatedAmplifier()
+		{
+			string log = null, recordings = null;
+			int[] results = null;
+			RunOnPlate("Robo2.MoveToWell(Robo2.SelectedWells[0]);\nRobo2.ZMoveToOocyte();\nRobo2.SetVoltageClamp();\nRobo2.RecordIVProtocol('Old');\n", new[] { 0 }, main =>
+			{
+				File.WriteAllText(Path.Combine(scripts, "Old.r2sf"), "<VoltageStepProtocol>" + VoltageStepProtocolTests.Required.Replace("<Repeat>1", "<Repeat>2").Replace("<Enabled>False", "<Enabled>True") + "</VoltageStepProtocol>");
+				Ui.Menu(main, "menuRoboocyteStart");
+				WaitForScript(main);
+				log = Log(main);
+				var ds = Field<Robo2DB.Roboocyte2DataSet>(main, "roboocyte2DataSet");
+				recordings = string.Join(" ", ds.Tables["PlateRecordings"].Rows.Cast<DataRow>().Select(r => r["IVProtocolName"] + ":" + r["RecType"] + ":" + r["IVRecordingIndex"]));
+				results = ds.Tables["AnalysisROIs"].Rows.Cast<DataRow>().Where(r => Convert.ToInt32(r["Average"]) != 0).Select(r => Convert.ToInt32(r["RecordingID"])).ToArray();
+			});
+			Assert.Contains("Script finished: OK", log);
+			// Each repeat is one table: four leak pulses, then the sweep (analysed in the protocol's ROI).
+			string leak = string.Concat(Enumerable.Repeat("Old:LeakSubtractionOnly:{0} ", 4)) + "Old:LeakRecording:{0}";
+			Assert.Equal(string.Format(leak, 0) + " " + string.Format(leak, 1), recordings);
+			Assert.Equal(new[] { 4, 9 }, results);
+		}
+
+		[Fact]
 		public void BatchTestRunsScriptsAndStops()
 		{
 			string tests = Path.Combine(scripts, "TestScripts");
@@ -343,11 +349,11 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 					File.WriteAllText(Path.Combine(tests, name + ".js"), "Robo2.Log('ran " + name + "');\nRobo2.Wait(1);\nRobo2.Log('end " + name + "');\n");
 				foreach (string stop in new[] { null, "batchStopAfterCurrentScriptToolStripMenuItem", "batchStopToolStripMenuItem" })
 				{
-					Menu(main, "batchTestToolStripMenuItem");
+					Ui.Menu(main, "batchTestToolStripMenuItem");
 					WaitForScript(main, () =>
 					{
 						if (stop != null && Log(main).Contains("ran "))
-							Menu(main, stop);
+							Ui.Menu(main, stop);
 					});
 					string text = File.ReadAllText(plateLog);
 					counts.Add(Regex.Matches(text, "\n(ran|end) ").Count + "/" + Regex.Matches(text, "\nend ").Count);
@@ -362,14 +368,13 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 		{
 			string checkLog = null, shown = null, carrier = null;
 			Dictionary<int, int> styles = null;
-			Roboocyte2AppTests.RunRoboocyte2(
-				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
+			Roboocyte2AppTests.RunFirstStart(
 				main =>
 				{
 					string file = Path.Combine(scripts, "Edit.js");
 					File.WriteAllText(file, "Robo2.MoveToWell(3);\n");
 					Call(main, "LoadScript", file);
-					Menu(main, "editScriptToolStripMenuItem");
+					Ui.Menu(main, "editScriptToolStripMenuItem");
 					shown = Ui.Find<QWhale.Editor.SyntaxEdit>(main, "syntaxEditScript").Text;
 					RoboCtl.ModulPlateCarrier c = Field<RoboCtl.ControlR2>(main, "ctlR2").PlateCarrier;
 					carrier = c.CurrentPosition.X + "," + c.CurrentPosition.Y;
@@ -382,12 +387,10 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 					dlg.syntaxEditScript.Text += "Robo2.Log('moved');\nRobo2.MoveToWell('Z99');\nRobo2.Log('not reached');";
 					dlg.buttonSave.PerformClick();
 					dlg.buttonCheck.PerformClick();
-					Stopwatch watch = Stopwatch.StartNew();
-					while (!dlg.textBoxLog.Text.Contains("Check finished") && watch.Elapsed < TimeSpan.FromSeconds(10))
-						Application.DoEvents();
+					Ui.Pump(10000, () => dlg.textBoxLog.Text.Contains("Check finished"));
 					checkLog = dlg.textBoxLog.Text;
 					styles = new Dictionary<int, int>(LineStyles(dlg.syntaxEditScript));
-					All<Button>(dlg).Single(b => b.Text == "OK").PerformClick();
+					Ui.All<Button>(dlg).Single(b => b.Text == "OK").PerformClick();
 				});
 			Assert.True(checkLog.Contains("moved") && checkLog.Contains("Check finished: Error: ") && checkLog.Contains("(line 3)"), checkLog);
 			Assert.DoesNotContain("not reached", checkLog);
@@ -407,14 +410,9 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 			return rows.Rows.Cast<DataRow>().ToList();
 		}
 
-		internal static GraphPane Pane(Control panel)
-		{
-			return panel.Controls.OfType<ZedGraphControl>().Single().GraphPane;
-		}
-
 		private static Dictionary<int, int> LineStyles(QWhale.Editor.SyntaxEdit editor)
 		{
-			return (Dictionary<int, int>)typeof(QWhale.Editor.LineStyles).GetField("LineStyle", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor.Source.LineStyles);
+			return Ui.Field<Dictionary<int, int>>(typeof(QWhale.Editor.LineStyles), editor.Source.LineStyles, "LineStyle");
 		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ZedGraph;
 
 namespace Roboocyte2.Tests
 {
@@ -22,6 +23,63 @@ namespace Roboocyte2.Tests
 		public static void Click(Control control)
 		{
 			Invoke(control, "OnClick", EventArgs.Empty);
+		}
+
+		/// <summary>Presses and releases the left mouse button on the control (a jog button).</summary>
+		public static void Press(Control control)
+		{
+			MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+			Invoke(control, "OnMouseDown", left);
+			Invoke(control, "OnMouseUp", left);
+		}
+
+		/// <summary>Presses the left mouse button on the plot at fromMs, moves it to toMs and releases it there.</summary>
+		public static void Drag(ZedGraphControl zg, double fromMs, double toMs)
+		{
+			foreach (var step in new[] { Tuple.Create("OnMouseDown", fromMs), Tuple.Create("OnMouseMove", toMs), Tuple.Create("OnMouseUp", toMs) })
+				Invoke(zg, step.Item1, new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(zg.GraphPane.GeneralTransform(step.Item2, 0, CoordType.AxisXYScale).X), 150, 0));
+		}
+
+		/// <summary>Clicks the main window's menu or toolbar item that MainForm keeps in the field name.</summary>
+		public static void Menu(Form main, string name)
+		{
+			Field<ToolStripItem>(typeof(MainForm), main, name).PerformClick();
+		}
+
+		/// <summary>The value of o's field name, declared by type (a base class of o's type for its private fields).</summary>
+		public static T Field<T>(Type type, object o, string name)
+		{
+			return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		/// <summary>The controls of type T at any depth under parent, parents before their children.</summary>
+		public static List<T> All<T>(Control parent) where T : Control
+		{
+			List<T> found = new List<T>();
+			foreach (Control c in parent.Controls)
+			{
+				if (c is T)
+					found.Add((T)c);
+				found.AddRange(All<T>(c));
+			}
+			return found;
+		}
+
+		/// <summary>The graph pane of a plot panel.</summary>
+		public static GraphPane Pane(Control panel)
+		{
+			return panel.Controls.OfType<ZedGraphControl>().Single().GraphPane;
+		}
+
+		/// <summary>Pumps messages until done, for at most the given time (ms).</summary>
+		public static void Pump(int ms, Func<bool> done)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (watch.ElapsedMilliseconds < ms && !done())
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
 		}
 
 		private static void Invoke(Control control, string method, EventArgs e)
@@ -50,7 +108,7 @@ namespace Roboocyte2.Tests
 					open.ForEach(f => f.Close());
 				else if (top != null && top.GetType().Name.Contains("MessageBox"))
 				{
-					messages.Add((string)top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(top));
+					messages.Add(Field<string>(top.GetType(), top, "msgbox_text"));
 					top.Close();
 				}
 				// A window whose step still waits in a dialog it opened gets its next step after that one returns.

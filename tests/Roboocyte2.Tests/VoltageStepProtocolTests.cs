@@ -48,14 +48,6 @@ namespace Roboocyte2.Tests
 			typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(col, row) });
 		}
 
-		/// <summary>Presses, moves and releases the left mouse button on the plot at the given times (ms).</summary>
-		private static void Drag(ZedGraphControl zg, double fromMs, double toMs)
-		{
-			foreach (var step in new[] { Tuple.Create("Down", fromMs), Tuple.Create("Move", toMs), Tuple.Create("Up", toMs) })
-				typeof(Control).GetMethod("OnMouse" + step.Item1, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(zg, new object[] {
-					new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(zg.GraphPane.GeneralTransform(step.Item2, 0, CoordType.AxisXYScale).X), 150, 0) });
-		}
-
 		[Fact]
 		public void EditorSavesNewProtocolLoadsItBackAndAsksToSaveChanges()
 		{
@@ -89,7 +81,7 @@ namespace Roboocyte2.Tests
 				Assert.Equal(new[] { -20.0, -10, 0 }, zg.GraphPane.CurveList.Select(c => c.Points[4].Y));
 				Assert.Equal(new[] { 0.0, 0, 1000, 1000, 1000, 3000, 3000, 3000, 3500 }, Enumerable.Range(0, 9).Select(i => zg.GraphPane.CurveList[0].Points[i].X));
 				Assert.Equal(new decimal[] { 1500, 2500, 250, 750 }, new[] { "nudRoiLeft", "nudRoiRight", "nudBaselineRoiLeft", "nudBaselineRoiRight" }.Select(n => Get<NumericUpDown>(dlg, n).Value));
-				Drag(zg, 2500, 2800);
+				Ui.Drag(zg, 2500, 2800);
 				Assert.InRange(Get<NumericUpDown>(dlg, "nudRoiRight").Value, 2780, 2820);
 				Get<NumericUpDown>(dlg, "nudRoiRight").Value = 2800;
 			}, () =>
@@ -160,17 +152,16 @@ namespace Roboocyte2.Tests
 		[Fact]
 		public void ScriptEditorSavesAndInsertsProtocol()
 		{
-			new Roboocyte2AppTests();
-			string scripts = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Roboocyte2", "Scripts");
+			Roboocyte2AppTests.NewUser();
+			string scripts = Roboocyte2AppTests.scripts;
 			string text = null, accept = null;
-			Roboocyte2AppTests.RunRoboocyte2(
-				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
-				main => ((ToolStripMenuItem)main.MainMenuStrip.Items["debugToolStripMenuItem"]).DropDownItems["MenuItemDebugIVProtocol"].PerformClick(),
+			Roboocyte2AppTests.RunFirstStart(
+				main => Ui.Menu(main, "MenuItemDebugIVProtocol"),
 				iv => Ui.Find<Button>(iv, "buttonCancel").PerformClick(),
 				main =>
 				{
 					File.WriteAllText(Path.Combine(scripts, "Test.js"), "Robo2.Log('x');");
-					typeof(MainForm).GetMethod("LoadScript", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { Path.Combine(scripts, "Test.js") });
+					ScriptRunTests.Call(main, "LoadScript", Path.Combine(scripts, "Test.js"));
 					Ui.Find<Button>(main, "buttonScriptTabEditScript").PerformClick();
 				},
 				edit =>
@@ -221,47 +212,6 @@ namespace Roboocyte2.Tests
 			p.LeakSubtraction.Enabled = false;
 			Assert.Equal("Start -80000 w -20000 w Stop Start -80000 w -10000 w Stop", Entries(VoltageStepProtocolManager.CreateOneTableFromVoltageStepProtocol(p)));
 			Assert.Equal("Start -80000 w -10000 w Stop", Entries(VoltageStepProtocolManager.CreateTablesFromVoltageStepProtocol(p)[1]));
-		}
-
-		private static object Field(Form main, string name) => typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
-
-		private static IEnumerable<RoboGUI.WellControl> Wells(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => c is RoboGUI.WellControl w ? new[] { w } : Wells(c));
-
-		[Fact]
-		public void ScriptRecordsIVProtocolOnSimulatedAmplifier()
-		{
-			new Roboocyte2AppTests();
-			string scripts = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Roboocyte2", "Scripts");
-			string log = null, recordings = null;
-			int[] results = null;
-			Roboocyte2AppTests.RunRoboocyte2(
-				dirs => ((DlgSetDirectories)dirs).buttonOK.PerformClick(),
-				main =>
-				{
-					File.WriteAllText(Path.Combine(scripts, "Old.r2sf"), "<VoltageStepProtocol>" + Required.Replace("<Repeat>1", "<Repeat>2").Replace("<Enabled>False", "<Enabled>True") + "</VoltageStepProtocol>");
-					File.WriteAllText(Path.Combine(scripts, "IV.js"), "Robo2.MoveToWell(Robo2.SelectedWells[0]);\nRobo2.ZMoveToOocyte();\nRobo2.SetVoltageClamp();\nRobo2.RecordIVProtocol('Old');\n");
-					typeof(MainForm).GetMethod("LoadScript", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { Path.Combine(scripts, "IV.js") });
-					((ToolStripItem)Field(main, "menuFileNewEmptyPlate")).PerformClick();
-				},
-				plate => { ((RoboGUI.DlgPlateInfo)plate).textBoxPlateID.Text = "P1"; Ui.Find<Button>(plate, "btnOK").PerformClick(); },
-				main =>
-				{
-					Ui.MouseClick(Wells(main).Single(c => c.Well.Index == 0).Controls[0]);
-					((ToolStripItem)Field(main, "menuRoboocyteStart")).PerformClick();
-					var watch = System.Diagnostics.Stopwatch.StartNew();
-					while ((bool)Field(main, "isScriptInProgress") && watch.Elapsed < TimeSpan.FromSeconds(30))
-						Application.DoEvents();
-					log = Ui.Find<Control>(main, "syntaxEditLog").Text;
-					var ds = (Robo2DB.Roboocyte2DataSet)Field(main, "roboocyte2DataSet");
-					recordings = string.Join(" ", ds.Tables["PlateRecordings"].Rows.Cast<System.Data.DataRow>().Select(r => r["IVProtocolName"] + ":" + r["RecType"] + ":" + r["IVRecordingIndex"]));
-					results = ds.Tables["AnalysisROIs"].Rows.Cast<System.Data.DataRow>().Where(r => Convert.ToInt32(r["Average"]) != 0).Select(r => Convert.ToInt32(r["RecordingID"])).ToArray();
-					main.Close();
-				});
-			Assert.Contains("Script finished: OK", log);
-			// Each repeat is one table: four leak pulses, then the sweep (analysed in the protocol's ROI).
-			string leak = string.Concat(Enumerable.Repeat("Old:LeakSubtractionOnly:{0} ", 4)) + "Old:LeakRecording:{0}";
-			Assert.Equal(string.Format(leak, 0) + " " + string.Format(leak, 1), recordings);
-			Assert.Equal(new[] { 4, 9 }, results);
 		}
 	}
 }
