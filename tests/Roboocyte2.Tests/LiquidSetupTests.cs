@@ -67,7 +67,7 @@ namespace Roboocyte2.Tests
 		}
 
 		[Fact]
-		public void AutoFillSeriesComeOutNormalizedAndCappedAt10000M()
+		public void ConcentrationUnitsAreNamedConvertedAndNormalized()
 		{
 			Assert.Equal(new[] { "M", "mM", "µM", "nM", "pM" }, Enum.GetValues(typeof(ConcentrationUnit)).Cast<Enum>().Select(ConcentrationUnitUtilities.GetUnitName));
 			Assert.Equal(ConcentrationUnit.uM, ConcentrationUnitUtilities.GetUnitFromName("µM"));
