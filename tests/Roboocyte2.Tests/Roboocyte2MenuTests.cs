@@ -48,7 +48,9 @@ namespace Roboocyte2.Tests
 		{
 			string plate = Path.Combine(Roboocyte2AppTests.user, "Plates", "P1." + PlateSettings.FileExtension);
 			Func<Form, PropWell> firstWell = main => Ui.Field<PlateSettings>(typeof(MainForm), main, "plateSettings").Wells.WellList[0];
-			Run(
+			Action<Form, string> newPlateId = (dlg, id) => { ((DlgPlateInfo)dlg).textBoxPlateID.Text = id; Ui.Find<TextBox>(dlg, "textBoxComment").Text = "new"; Ui.Find<Button>(dlg, "btnOK").PerformClick(); };
+			string p1 = null, p2 = Path.Combine(Path.GetDirectoryName(plate), "P2." + PlateSettings.FileExtension);
+			var messages = Roboocyte2AppTests.RunFirstStart(
 				main => Ui.Menu(main, "menuFileNewEmptyPlate"),
 				Roboocyte2AppTests.NewPlate,
 				main =>
@@ -75,7 +77,15 @@ namespace Roboocyte2.Tests
 					list.Items[0].Selected = true;
 					Ui.Find<Button>(db, "buttonLoad").PerformClick();
 				},
-				main => { Assert.EndsWith(" - P1", main.Text); main.Close(); });
+				main => { Assert.EndsWith(" - P1", main.Text); p1 = File.ReadAllText(plate); Ui.Menu(main, "menuFileNewEmptyPlate"); },
+				dlg => newPlateId(dlg, "P2"),
+				main => Ui.Menu(main, "menuFileNewEmptyPlate"),
+				// P1's file exists: refused, and the open plate P2 is saved into its own file on close.
+				dlg => newPlateId(dlg, "P1"),
+				main => { Ui.Menu(main, "menuFileClosePlate"); main.Close(); });
+			Assert.StartsWith("Plate file " + plate + " already exists", messages.Last());
+			Assert.Equal(p1, File.ReadAllText(plate));
+			Assert.Contains("<PlateID>P2</PlateID>", File.ReadAllText(p2));
 		}
 
 		[Fact]
@@ -113,6 +123,7 @@ namespace Roboocyte2.Tests
 					dlg.numericLiquidPosition.Value = 2500;
 					dlg.numericOocytePosition.Value = 900;
 					dlg.checkBoxGilsonUsed.Checked = true;
+					Assert.True(dlg.checkBoxGilsonUsed.Width > TextRenderer.MeasureText(dlg.checkBoxGilsonUsed.Text, dlg.checkBoxGilsonUsed.Font).Width, "check box text cut");
 					dlg.buttonOK.PerformClick();
 				},
 				main => main.Close());
@@ -130,6 +141,7 @@ namespace Roboocyte2.Tests
 			var writer = new LiquidConfigurationManager<ValveCompoundConfiguration>("R2LiquidHandling", "1.0", ValveCompoundConfiguration.DefinedFileExtension) { CompoundConfigurationFilePath = liquids };
 			writer.Save(new ValveCompoundConfiguration { Name = "Ringer" });
 			writer.Save(new ValveCompoundConfiguration { Name = "KCl series" });
+			new LiquidConfigurationManager<GilsonCompoundConfiguration>("R2LiquidHandling", "1.0", GilsonCompoundConfiguration.DefinedFileExtension) { CompoundConfigurationFilePath = liquids }.Save(new GilsonCompoundConfiguration { Name = "ACh" });
 			Run(
 				main => Ui.Menu(main, "menuToolsLiquidHandling"),
 				select =>
@@ -142,8 +154,19 @@ namespace Roboocyte2.Tests
 				main =>
 				{
 					Assert.Equal("Liquid config.: Ringer", Ui.Find<Label>(main, "labelLiquidInfo").Text);
-					Ui.Menu(main, "menuToolsDatabaseTool");
+					Ui.Menu(main, "menuSettingsOptions");
 				},
+				options => { ((DlgOptions)options).checkBoxGilsonUsed.Checked = true; ((DlgOptions)options).buttonOK.PerformClick(); },
+				// Gilson in use, a valve configuration loaded and no Gilson one: none is preselected.
+				main => Ui.Menu(main, "menuToolsLiquidHandling"),
+				select =>
+				{
+					ComboBox configs = Ui.Find<ComboBox>(select, "comboBoxLiquidConfigs");
+					Assert.Equal(new[] { "ACh" }, configs.Items.Cast<string>());
+					Assert.Equal(-1, configs.SelectedIndex);
+					Ui.Find<Button>(select, "buttonCancel").PerformClick();
+				},
+				main => Ui.Menu(main, "menuToolsDatabaseTool"),
 				tool => { ((DlgDatabaseTool)tool).textBoxDatabase.Text = newDb; ((DlgDatabaseTool)tool).buttonNew.PerformClick(); },
 				main =>
 				{

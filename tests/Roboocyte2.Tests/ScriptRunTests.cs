@@ -121,7 +121,7 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 	Robo2.SetAnalysisROIMilliSec(400, 800);
 	Robo2.SetDriftCorrectionROIMilliSec(1000, 1100);
 	var roi = Robo2.AddROI(0, 1);
-	Robo2.SetROI(roi, 0, 1);
+	Robo2.SetROIMilliSec(roi, 400, 800);
 	Robo2.StartRecording();
 	Robo2.TransmitVoltage(-60);
 	Robo2.TransmitCompoundValve(3);
@@ -130,9 +130,10 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 	Robo2.WaitMilliSec(1200);
 	Robo2.CloseAllValves();
 	Robo2.StopRecording();
+	Robo2.Log('MIN ' + Robo2.MINIMUM + ' AVG ' + Robo2.AVERAGE + ' ROI ' + [Robo2.MINIMUM, Robo2.POS_MINIMUM, Robo2.MAXIMUM, Robo2.POS_MAXIMUM]
+		+ ' ROI1 ' + [Robo2.MINIMUM1, Robo2.POS_MINIMUM1, Robo2.MAXIMUM1, Robo2.POS_MAXIMUM1]);
 	Robo2.RemoveROI();
 	Robo2.SetWellInfo('Batch', 'B' + i);
-	Robo2.Log('MIN ' + Robo2.MINIMUM + ' AVG ' + Robo2.AVERAGE);
 	Robo2.ZMoveToLiquid();
 }
 ";
@@ -162,6 +163,8 @@ for (var i = 0; i < Robo2.SelectedWells.Count; i++) {
 			// Line 21 (0-based 20) waits 1.2 s in each well.
 			Assert.Contains(20, highlighted);
 			Assert.Contains("MIN 0 AVG 0", log);
+			// The added ROI equals the analysis ROI (400-800 ms): same values in the same units.
+			Assert.Equal(2, Regex.Matches(log, @"ROI (-?\d+,[4-7]\d\d,-?\d+,[4-7]\d\d) ROI1 \1\b").Count);
 			string plates = Path.Combine(user, "Plates");
 			Assert.Contains("Robo2.SetWellInfo('Batch', 'B' + i);", File.ReadAllText(Path.Combine(plates, "P1.log")));
 			Assert.Contains("<Recorded>true</Recorded>", File.ReadAllText(Path.Combine(plates, "P1.rpf")));
@@ -342,7 +345,7 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 			string tests = Path.Combine(scripts, "TestScripts");
 			string plateLog = Path.Combine(user, "Plates", "P1.log");
 			List<string> counts = new List<string>();
-			RunOnPlate("", new[] { 2 }, main =>
+			List<string> messages = RunOnPlate("", new[] { 2 }, main =>
 			{
 				Directory.CreateDirectory(tests);
 				foreach (string name in new[] { "A", "B", "C" })
@@ -358,9 +361,20 @@ Robo2.WashCycleGilsonPortAll(0, 1, 1);
 					string text = File.ReadAllText(plateLog);
 					counts.Add(Regex.Matches(text, "\n(ran|end) ").Count + "/" + Regex.Matches(text, "\nend ").Count);
 				}
+				foreach (string name in new[] { "A", "B", "C" })
+					File.WriteAllText(Path.Combine(tests, name + ".js"), "Robo2.Log(;");
+				Ui.Menu(main, "batchTestToolStripMenuItem");
+				string manual = Path.Combine(scripts, "Manual.js");
+				File.WriteAllText(manual, "Robo2.Log('manual');\n");
+				Call(main, "LoadScript", manual);
+				Ui.Menu(main, "menuRoboocyteStart");
+				WaitForScript(main);
 			});
 			// All three scripts; then only the running one, to its end; then the running one stopped at once.
 			Assert.Equal(new[] { "6/3", "8/4", "9/4" }, counts);
+			// A refused script ends the batch: the script run by hand afterwards runs alone.
+			Assert.Single(messages, m => m.StartsWith("Syntax error: "));
+			Assert.Contains("\nmanual", File.ReadAllText(plateLog));
 		}
 
 		[Fact]

@@ -744,13 +744,14 @@ namespace RoboScript
             Robo2.BASELINE_AVERAGE = result.BaselineAverage / (10000);
             Robo2.AREA = result.GetArea(AnalyzerResult.STD_ANALYSIS_ROI);
 
-			// Index 0 is the standard ROI, written above, so additional ROIs start at 1.
+			// Index 0 is the standard ROI, written above, so additional ROIs start at 1. Minima,
+			// maxima and their positions stay raw: the MINIMUMn to POS_MAXIMUMn getters scale them.
 			for (int i = 1; i < result.GetNumResults(); i++)
 			{
-                CurrentAdditionalROIMinimum[i] = result.GetMinimum(i) / (10000);
-                CurrentAdditionalROIPosMinimum[i] = result.GetPosMinimum(i) / 1000;
-                CurrentAdditionalROIMaximum[i] = result.GetMaximum(i) / (10000);
-                CurrentAdditionalROIPosMaximum[i] = result.GetPosMaximum(i) / 1000;
+                CurrentAdditionalROIMinimum[i] = result.GetMinimum(i);
+                CurrentAdditionalROIPosMinimum[i] = result.GetPosMinimum(i);
+                CurrentAdditionalROIMaximum[i] = result.GetMaximum(i);
+                CurrentAdditionalROIPosMaximum[i] = result.GetPosMaximum(i);
                 CurrentAdditionalROIAverage[i] = result.GetAverage(i) / (10000);
                 CurrentAdditionalROIArea[i] = result.GetArea(i);
 			}

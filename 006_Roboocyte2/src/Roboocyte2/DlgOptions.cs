@@ -11,7 +11,7 @@ namespace Roboocyte2
         private readonly ApplicationSettings appSettings;
         public NumericUpDown numericLiquidPosition = new NumericUpDown { Maximum = 100000 };
         public NumericUpDown numericOocytePosition = new NumericUpDown { Maximum = 100000 };
-        public CheckBox checkBoxGilsonUsed = new CheckBox { Text = "Gilson liquid handler used" };
+        public CheckBox checkBoxGilsonUsed = new CheckBox { Text = "Gilson liquid handler used", AutoSize = true };
         public Button buttonOK = new Button { Text = "OK", DialogResult = DialogResult.OK };
 
         public DlgOptions(ApplicationSettings appSettings)

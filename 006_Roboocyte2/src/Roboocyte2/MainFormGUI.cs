@@ -169,10 +169,10 @@ namespace Roboocyte2
         }
 
         /// <summary>
-        /// Prefills the next auto-incremented ID and refuses an ID whose file already exists. The
-        /// ID is recorded as last used only after that check. The new plate gets a fresh GUID,
-        /// wells and sample list, is saved, and is then reopened through HandleOpenPlate so it goes
-        /// through the same setup as any opened plate.
+        /// Prefills the next auto-incremented ID and refuses an ID whose file already exists,
+        /// leaving an open plate as it was. The ID is recorded as last used only after that check.
+        /// The new plate gets a fresh GUID, wells and sample list, is saved, and is then reopened
+        /// through HandleOpenPlate so it goes through the same setup as any opened plate.
         /// </summary>
         private void menuFileNewEmptyPlate_Click(object sender, EventArgs e)
         {
@@ -180,6 +180,7 @@ namespace Roboocyte2
             List<string> plateNames = PlateTools.GetPlateNames(plateIniFile);
             if (plateNames.Count > 0)
             {
+                PropPlateInfo openPlateInfo = new PropPlateInfo { PlateID = plateSettings.PlateInfo.PlateID, PlateType = plateSettings.PlateInfo.PlateType, Comment = plateSettings.PlateInfo.Comment };
                 DlgPlateInfo dlg = new DlgPlateInfo(plateSettings.PlateInfo, plateNames, AppSettings.DefaultPlateType);
                 if ((AppSettings.AutoIncrementPlateID == true) && !String.IsNullOrEmpty(AppSettings.LastUsedPlateID))
                 {
@@ -192,12 +193,17 @@ namespace Roboocyte2
                     {
                         AppSettings.DefaultPlateType = plateSettings.PlateInfo.PlateType;
                     }
-                    currentPlateFileName = PlateTools.GetFilenameInPlatesdirectoryFromPlateID(plateSettings.PlateInfo.PlateID, AppSettings.PathPlateFiles, PlateFileExtension);
-                    if (File.Exists(currentPlateFileName) == true)
+                    string newPlateFileName = PlateTools.GetFilenameInPlatesdirectoryFromPlateID(plateSettings.PlateInfo.PlateID, AppSettings.PathPlateFiles, PlateFileExtension);
+                    if (File.Exists(newPlateFileName) == true)
                     {
-                        MessageBox.Show("Plate file " + currentPlateFileName + " already exists. Please use different Plate ID");
+                        MessageBox.Show("Plate file " + newPlateFileName + " already exists. Please use different Plate ID");
+                        // The dialog wrote into the open plate's info: the open plate keeps its own.
+                        plateSettings.PlateInfo.PlateID = openPlateInfo.PlateID;
+                        plateSettings.PlateInfo.PlateType = openPlateInfo.PlateType;
+                        plateSettings.PlateInfo.Comment = openPlateInfo.Comment;
                         return;
                     }
+                    currentPlateFileName = newPlateFileName;
                     AppSettings.LastUsedPlateID = plateSettings.PlateInfo.PlateID;
                     AppSettings.SavePlateToIni();
 

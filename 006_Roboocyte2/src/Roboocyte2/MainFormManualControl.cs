@@ -173,7 +173,7 @@ namespace Roboocyte2
                 ClearDisplays();
                 SetWellsToScriptControl();
                 isScriptInProgress = StartScript();
-                batchTestInProgress = true;
+                batchTestInProgress = isScriptInProgress;
             }
             else
             {
@@ -275,7 +275,7 @@ namespace Roboocyte2
                 liquidConfigNames = configManagerValve.GetAllCompoundConfigurationNames();
 
             DlgLiquidConfigSelection dlg;
-            if (currentValveCompoundConfiguration == null)
+            if (AppSettings.GilsonUsed ? currentGilsonCompoundConfiguration == null : currentValveCompoundConfiguration == null)
                 dlg = new DlgLiquidConfigSelection(liquidConfigNames, String.Empty, AppSettings.GilsonUsed);
             else
             {
