@@ -1482,16 +1482,18 @@ namespace RoboCtl
         }
 
         /// <summary>
-        /// Waits Wait seconds before each well, including the first, and moves the plate carrier
-        /// straight to the well without raising Z to travel height first. Each well must already be
-        /// known for ZMoveToLiquid's check to pass.
+        /// Waits Wait seconds before each well, including the first, raises Z to travel height and
+        /// moves the plate carrier to the well, which then becomes the known well.
         /// </summary>
         public void WashCycle(List<int> oocytes, int Wait)
         {
             foreach (int salmanoe in oocytes)
             {
                 Thread.Sleep(Wait * 1000);
+                ZAxis.MoveToTravelHeight();
                 PlateCarrier.MoveToWell(salmanoe);
+                CurrentWellIndex = salmanoe;
+                RuntimeCheck.SetWellKnown(CurrentWellIndex);
                 ZMoveToLiquid();
             }
         }
