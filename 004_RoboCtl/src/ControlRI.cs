@@ -420,6 +420,8 @@ namespace RoboCtl
             {
                 if (EvtInjectionState != null)
                     EvtInjectionState(this, new InjectionStateEventArgs(enInjectionState.InjectionHalted));
+                while (injectionHalt && !injectionStop && !injectionCancel)
+                    System.Threading.Thread.Sleep(100);
             }
             if (injectionStop == true)
             {
@@ -614,21 +616,20 @@ namespace RoboCtl
         }
 
         /// <summary>
-        /// Unlike MoveToRinse1WhileRunning, this checks only the halt flag, directly and without
-        /// raising events. A halt therefore ends the rinse here, while stop and cancel do not.
+        /// Like MoveToRinse1WhileRunning, this runs the break check between the moves.
         /// </summary>
         public bool MoveToRinse2WhileRunning()
         {
-            if (this.injectionHalt)
+            if (!InjectionBreakSequence())
                 return false;
             this.ZAxis.Home();
-            if (this.injectionHalt)
+            if (!InjectionBreakSequence())
                 return false;
             this.PlateCarrier.MoveToRinse2();
-            if (this.injectionHalt)
+            if (!InjectionBreakSequence())
                 return false;
             this.ZAxis.MoveToRinse2Pos();
-            if (this.injectionHalt)
+            if (!InjectionBreakSequence())
                 return false;
             return true;
         }
