@@ -136,7 +136,7 @@ namespace RoboCtl
             /// Polls every 20 ms until the dispatcher has dequeued everything. This returns once
             /// the last packet is taken out of the queue, which can be before its event handler
             /// finishes. If no dispatch thread exists it returns at once. If the thread has already
-            /// exited while packets remain, this loops forever.
+            /// exited while packets remain, it returns as well.
             /// </summary>
             public void WaitForDispatchQueueEmpty()
             {
@@ -152,7 +152,7 @@ namespace RoboCtl
                         {
                             queueSize = this.dataQueue.Count;
                         }
-                        if (queueSize>0)
+                        if (queueSize>0 && this.dataDispatchThread != null && this.dataDispatchThread.IsAlive)
                         {
                             Thread.Sleep(20);
                         }
@@ -212,19 +212,10 @@ namespace RoboCtl
             private List<int> Downsample(int chID)
             {
                 List<Int32> restList = DownSampleRest[chID];
-                int factor;
-                // If fewer samples than one group are buffered, the factor drops to the buffer
-                // size. For example, with 3 samples and factor 4 the loop averages all 3 into a
-                // single value, yet the 3 are also kept as the rest. With an empty buffer the
-                // factor is 0 and the loop never runs.
-                if (restList.Count >= this.dsFactor[chID])
-                {
-                    factor = this.dsFactor[chID];
-                }
-                else
-                {
-                    factor = restList.Count;
-                }
+                // If fewer samples than one group are buffered, no value is produced. For example,
+                // with 3 samples and factor 4 the loop averages nothing and the 3 are kept as the
+                // rest. With an empty buffer the loop never runs.
+                int factor = this.dsFactor[chID];
 
                 List<Int32> outputList = new List<Int32>();
                 int srcIndex = 0;
