@@ -164,7 +164,7 @@ namespace RoboCtl {
 
 		protected void OnAmpError(string msg, int action) {
 			if (EvtAmpError != null) {
-				this.EvtAmpError(this, new AmpErrorEventArgs());
+				this.EvtAmpError(this, new AmpErrorEventArgs { Msg = msg, action = action });
 			}
 		}
 		/// <summary>
