@@ -89,6 +89,10 @@ namespace RoboCtl
             // data is laid out frame by frame, NUM_AMP_CHANNELS values per frame, and the last
             // value of each frame carries the table marker.
             int[] data = roboAmp.ChannelBlock_ReadFramesI32(queueHandle, numSamplesPerSegment, out err); 
+            if (err != 0 || data == null)
+            {
+                return;
+            }
 
             List<int>[] s = new List<int>[PropAmplifier.NUM_AMP_CHANNELS];
 
@@ -831,11 +835,14 @@ namespace RoboCtl
             DebugWrite(str); 
             
             // The values are stored so that SetVoltageClamp applies them later, and they are also
-            // written to the device immediately, even in current clamp.
+            // written to the device immediately when in voltage clamp.
             PGainForVoltageClamp = PCoeff;
             IGainForVoltageClamp = ICoeff;
-            roboAmp.SetPGain(PCoeff);
-            roboAmp.SetIGain(ICoeff);
+            if (isVoltageClamp)
+            {
+                roboAmp.SetPGain(PCoeff);
+                roboAmp.SetIGain(ICoeff);
+            }
         }
 
         internal override int GetSerialNumber()
