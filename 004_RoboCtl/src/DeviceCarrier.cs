@@ -279,7 +279,7 @@ namespace RoboCtl
                 return true;
             }
             // USB errors are swallowed step by step, so a failed read leaves that reading at 0.
-            // The method still returns true.
+            // The method then returns false.
             int pressure1 = 0, pressure2 = 0;
             bool result = true;
 
@@ -294,6 +294,7 @@ namespace RoboCtl
             }
             catch (CUsbExceptionNet)
             {
+                result = false;
             }
 
             try
@@ -311,6 +312,7 @@ namespace RoboCtl
             }
             catch (CUsbExceptionNet)
             {
+                result = false;
             }
 
             try
