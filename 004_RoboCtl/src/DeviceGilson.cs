@@ -57,10 +57,10 @@ namespace RoboCtl
       {
          string cmd = "X";
          // Positions are given in tenths and sent as decimals, e.g. 1234 becomes "123.4". ToString
-         // follows the current culture, so the decimal separator can change.
+         // uses the invariant culture, so the decimal separator is always a dot.
          double pos_x = x / 10.0;
          double pos_y = y / 10.0;
-         cmd = cmd + pos_x.ToString() + "/" + pos_y.ToString();
+         cmd = cmd + pos_x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "/" + pos_y.ToString(System.Globalization.CultureInfo.InvariantCulture);
          SendBufferedLH(cmd);
          // Blocks until the liquid handler reports that no move is running.
          WaitXYMovFinished();
@@ -70,7 +70,7 @@ namespace RoboCtl
       {
          string cmd = "Z";
          double pos_z = z / 10.0;
-         cmd = cmd + pos_z.ToString();
+         cmd = cmd + pos_z.ToString(System.Globalization.CultureInfo.InvariantCulture);
          SendBufferedLH(cmd);
          WaitZMoveFinished();
       }
