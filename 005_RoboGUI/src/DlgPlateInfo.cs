@@ -33,12 +33,11 @@ namespace RoboGUI
             foreach (string plateName in PlateNames)
                 cbPlateType.Items.Add(plateName);
 
-            // A null PlateType marks a new plate. FindString matches the first entry that starts
-            // with the text, ignoring case.
+            // A null PlateType marks a new plate. The type is looked up by its whole name.
             if (plateInfo.PlateType == null)
             {
                 // a new plate: use default plate type
-                int Index = cbPlateType.FindString(DefaultPlate);
+                int Index = cbPlateType.Items.IndexOf(DefaultPlate);
                 // plateNames must hold at least one entry, or setting index 0 throws.
                 if (Index < 0)
                     cbPlateType.SelectedIndex = 0;  // take first plate type
@@ -50,7 +49,7 @@ namespace RoboGUI
             else
             {
                 // a known plate: use corresponding set plate type
-                int Index = cbPlateType.FindString(plateInfo.PlateType);
+                int Index = cbPlateType.Items.IndexOf(plateInfo.PlateType);
                 if (Index < 0)
                     cbPlateType.SelectedIndex = 0;  // take first plate type
                 else
