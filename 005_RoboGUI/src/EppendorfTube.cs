@@ -20,7 +20,7 @@ namespace RoboGUI
             area = this.ClientRectangle;
             tubeBottom = area.Height;
             tubeWidth = ClientRectangle.Width;
-            area = new Rectangle(0, tubeBottom - 20, tubeWidth / 2, tubeBottom);
+            area = new Rectangle(0, tubeBottom - 20, tubeWidth / 2, 20);
             // GDI+ angles run clockwise from the positive x-axis. The arc starts at 30° and sweeps
             // 150°.
             e.Graphics.DrawArc(tubeBorderPen, area, 30.0f, 150.0f);
