@@ -136,7 +136,14 @@ namespace Roboocyte2
             panelAlignStep1.Visible = false;
             panelAlignStep2.Visible = true;
             panelAlignStep3.Visible = false;
-            roboControl.ZAxis.Reference(true);
+            try
+                {
+                roboControl.ZAxis.Reference(true);
+                }
+            catch (ExcRoboControl ex)
+                {
+                DisplayMovementError(ex.Message);
+                }
 
             HandleAlignmentPanelEnter();
             }
@@ -242,13 +249,13 @@ namespace Roboocyte2
         #region Electrode Resistance
         /// <summary>
         /// Toggle button: checked moves to the tube, unchecked homes Z. It is also called by the
-        /// step 3 toggle.
+        /// step 3 toggle, and reads the state of the box that was toggled.
         /// </summary>
         private void OnAlign1ResistancePosCheckedChanged(object sender, EventArgs e)
         {
             try
             {
-                if (checkBoxAlign1ResistancePos.Checked)
+                if (((CheckBox)sender).Checked)
                 {
                 roboControl.MoveToTube();
                 }
@@ -537,10 +544,10 @@ namespace Roboocyte2
                 checkBoxZAxisMoveUp.Checked = pressed;
 
             // make move and set timers
-            OnStepTimerTick(null, null);
-            // Enabled after the first step was made by the direct call, so the timer's first step
-            // comes one interval later.
+            // Enabled before the first step is made by the direct call, so a failed step leaves
+            // it stopped; the timer's first step comes about one interval later.
             StepTimer.Enabled = pressed;
+            OnStepTimerTick(null, null);
             }
 
         #region Timer callbacks
@@ -817,9 +824,16 @@ namespace Roboocyte2
 
        private void buttonAlign3Next_Click(object sender, EventArgs e)
         {
-            roboControl.ZAxis.Home();
-            roboControl.PlateCarrier.Home();
-            Close();
+            try
+            {
+                roboControl.ZAxis.Home();
+                roboControl.PlateCarrier.Home();
+                Close();
+            }
+            catch (ExcRoboControl ex)
+            {
+                DisplayMovementError(ex.Message);
+            }
             }
         #region Electrode Resistance Align_3
         private void OnAlign3ResistancePosCheckedChanged(object sender, EventArgs e)
@@ -829,10 +843,23 @@ namespace Roboocyte2
 
         private void OnButtonAlign3MeasureClick(object sender, EventArgs e)
         {
-            int nResistance_I = roboControl.GetResistance_I();
-            textBoxAlign3Resistance_I.Text = nResistance_I.ToString() + " kOhm";
-            int nResistance_U = roboControl.GetResistance_U();
-            textBoxAlign3Resistance_U.Text = nResistance_U.ToString() + " kOhm";
+            try
+            {
+                Cursor = Cursors.WaitCursor;
+                int nResistance_I = roboControl.GetResistance_I();
+                textBoxAlign3Resistance_I.Text = nResistance_I.ToString() + " kOhm";
+                int nResistance_U = roboControl.GetResistance_U();
+                textBoxAlign3Resistance_U.Text = nResistance_U.ToString() + " kOhm";
+            }
+            catch (ExcRoboControl ex)
+            {
+                MessageBox.Show("Failed to get resistance value from amplifier.\nReason: " + ex.Message, "Amplifier Error",
+                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
 
         }
         #endregion
