@@ -847,7 +847,7 @@ namespace Roboocyte2
             // recording number as the table's first recording.
             int leakRecCount = -1;
             if (rtTable.LeakSubtractionInfo.Enabled)
-                leakRecCount = scriptControl.RecordingInfos.GetRecordingCount() + count;
+                leakRecCount = (buttonVoltageStepRecord.Checked ? scriptControl.RecordingInfos.GetRecordingCount() : recordingID) + count;
             // When recording, IDs come from scriptControl's recording records and a new IV curve
             // ID is taken. Otherwise the form's own IDs are used and the IV curve ID is 0.
             if (buttonVoltageStepRecord.Checked)
