@@ -241,30 +241,38 @@ namespace Roboocyte2
                 if (row == 0)
                 {
                     int val;
-                    ValidateCellValue(dataGridViewSteps.Rows[row].Cells[col].Value.ToString(), -4000, 4000, out val, out errorMsg);
+                    if (!ValidateCellValue(dataGridViewSteps.Rows[row].Cells[col].Value.ToString(), -4000, 4000, out val, out errorMsg))
+                    {
+                        GeneralGUITools.DisplayStandardErrorMessage(errorMsg);
+                        return;
+                    }
                     Protocol.VoltageSteps[col - 1].Voltage = val;
                 }
 
                 if (row == 1)
                 {
                     int val;
-                    ValidateCellValue(dataGridViewSteps.Rows[row].Cells[col].Value.ToString(), 0, 2000000, out val, out errorMsg);
+                    if (!ValidateCellValue(dataGridViewSteps.Rows[row].Cells[col].Value.ToString(), 0, 2000000, out val, out errorMsg))
+                    {
+                        GeneralGUITools.DisplayStandardErrorMessage(errorMsg);
+                        return;
+                    }
                     Protocol.VoltageSteps[col - 1].Wait = val;
                     if (col == 1 && !(bool)this.dataGridViewSteps.Rows[3].Cells[1].Value)
                     {
                         // The baseline window is the middle half of step 1, with integer division:
                         // a wait of 1000 ms gives 250..750. It is only set while step 1 is not
                         // marked as the relevant voltage.
-                        int t = Convert.ToInt32(dataGridViewSteps.Rows[row].Cells[col].Value);
-                        nudBaselineRoiLeft.Value = t / 4;
-                        nudBaselineRoiRight.Value = 3 * t / 4;
+                        nudBaselineRoiLeft.Value = val / 4;
+                        nudBaselineRoiRight.Value = 3 * val / 4;
                     }
                     else if (col == 2)
                     {
-                        // Convert.ToInt32 returns 0 for a null cell, so an empty step 1 wait puts
+                        // An empty or unreadable step 1 wait counts as 0, so it puts
                         // the window inside step 2 measured from time 0.
-                        int t1 = Convert.ToInt32(dataGridViewSteps.Rows[row].Cells[1].Value);
-                        int t2 = Convert.ToInt32(dataGridViewSteps.Rows[row].Cells[col].Value);
+                        int t1;
+                        int.TryParse(Convert.ToString(dataGridViewSteps.Rows[row].Cells[1].Value), out t1);
+                        int t2 = val;
                         // The analysis window is the middle half of step 2, offset by step 1's
                         // wait: t1 = 1000 and t2 = 2000 give 1500..2500.
                         nudRoiLeft.Value = t1 + (t2 / 4);
@@ -275,7 +283,11 @@ namespace Roboocyte2
                 if (row == 2)
                 {
                     int val;
-                    ValidateCellValue(dataGridViewSteps.Rows[row].Cells[col].Value.ToString(), -4000, 4000, out val, out errorMsg);
+                    if (!ValidateCellValue(dataGridViewSteps.Rows[row].Cells[col].Value.ToString(), -4000, 4000, out val, out errorMsg))
+                    {
+                        GeneralGUITools.DisplayStandardErrorMessage(errorMsg);
+                        return;
+                    }
                     Protocol.VoltageSteps[col - 1].Increment = val;
                 }
             }
@@ -409,6 +421,11 @@ namespace Roboocyte2
         {
             this.documentDirty = true;
             dataGridViewSteps.Columns.RemoveAt(dataGridViewSteps.Columns.Count - 1);
+            while (Protocol.VoltageSteps.Count > dataGridViewSteps.Columns.Count - 1)
+            {
+                Protocol.VoltageSteps.RemoveAt(Protocol.VoltageSteps.Count - 1);
+            }
+            PlotStepProtocol();
             // At least the label column and one step column remain.
             if (dataGridViewSteps.Columns.Count <= 2)
             {
@@ -434,8 +451,8 @@ namespace Roboocyte2
 
         private void OnDataGridViewStepsCellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Row 3 holds the "Rel. Volt." checkboxes. Every box in the grid is unchecked, then
-            // only the clicked step's RelevantVoltage flag is flipped.
+            // Row 3 holds the "Rel. Volt." checkboxes. Every box in the grid and every step's
+            // RelevantVoltage flag are cleared, then only the clicked step's flag is flipped.
             if (e.RowIndex == 3 && e.ColumnIndex > 0)
             {
                 AddStepsAsNecessary(e.ColumnIndex);
@@ -443,7 +460,12 @@ namespace Roboocyte2
                 {
                     dataGridViewSteps.Rows[3].Cells[col].Value = false;
                 }
-                Protocol.VoltageSteps[e.ColumnIndex - 1].RelevantVoltage = !Protocol.VoltageSteps[e.ColumnIndex - 1].RelevantVoltage;
+                bool relevant = !Protocol.VoltageSteps[e.ColumnIndex - 1].RelevantVoltage;
+                for (int i = 0; i < Protocol.VoltageSteps.Count; i++)
+                {
+                    Protocol.VoltageSteps[i].RelevantVoltage = false;
+                }
+                Protocol.VoltageSteps[e.ColumnIndex - 1].RelevantVoltage = relevant;
             }
         }
 
@@ -614,7 +636,7 @@ namespace Roboocyte2
             string filename = String.Empty;
             // If several protocols share a display name, the last matching file is used. No
             // selection leaves filename empty and nothing is loaded.
-            foreach (Tuple<string, string> item in this.protocolNames)
+            foreach (Tuple<string, string> item in this.protocolNames ?? new List<Tuple<string, string>>())
             {
                 if (item.Item1 == selProt)
                 {
