@@ -733,9 +733,9 @@ namespace Roboocyte2
                 this.Width = AppSettings.WindowWidth;
                 this.Height = AppSettings.WindowHeight;
 
-                // With one monitor and a stored EditScriptWindowLeft at or beyond the working area
+                // With one monitor and a stored WindowLeft at or beyond the working area
                 // width, the window is placed at the top-left corner.
-                if ((SystemInformation.MonitorCount == 1) && (AppSettings.EditScriptWindowLeft >= SystemInformation.WorkingArea.Width))
+                if ((SystemInformation.MonitorCount == 1) && (AppSettings.WindowLeft >= SystemInformation.WorkingArea.Width))
                 {
                     this.Top = 0;
                     this.Left = 0;
