@@ -151,9 +151,16 @@ namespace Roboocyte2
             if (e.IsManualMode && currentRecHeader != null)
             {
                 //if manual mode and the current Header is != null, write header now
-                rdwriter.WriteRecordingHdr(currentRecHeader);
-                currentRecHeader = null;
-                MMHeaderWritten = true;
+                try
+                {
+                    rdwriter.WriteRecordingHdr(currentRecHeader);
+                    currentRecHeader = null;
+                    MMHeaderWritten = true;
+                }
+                catch (IOException err)
+                {
+                    if (EvtRecorderError != null) { EvtRecorderError("Error writing recording header.\n" + err.Message); }
+                }
             }
 
             try { rdwriter.WriteData(e.RawDataArgs.ChID, e.RawDataArgs.TimeStampRecording, e.RawDataArgs.Data); }
