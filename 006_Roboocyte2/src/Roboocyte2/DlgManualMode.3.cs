@@ -48,11 +48,11 @@ namespace Roboocyte2
 				checkBoxZAxisMoveUp.Checked = pressed;
 			}
 			// Take one step at once, so a short press or click moves the axis one step even if the
-			// timer never fires. This runs before the timer is enabled or disabled, so a release
-			// also leads to a tick, which does nothing because pressedMoveKey is already
-			// Keys.None.
-			OnStepTimerTick(null, null);
+			// timer never fires. This runs after the timer is enabled or disabled, so a failed step
+			// leaves it stopped, and a release also leads to a tick, which does nothing because
+			// pressedMoveKey is already Keys.None.
 			StepTimer.Enabled = pressed;
+			OnStepTimerTick(null, null);
 		}
 
 		private void OnMovementPosTimerTick(object sender, EventArgs e)
