@@ -208,6 +208,9 @@ namespace Roboocyte2.Tests
 				Press(wizard, "checkBoxZAxisMoveDown");
 				shown.Add(Text(wizard, "labelCarrierPositionX") + " " + Text(wizard, "labelCarrierPositionY") + " " + Text(wizard, "labelZAxisPosition"));
 				Click(wizard, "buttonAlign2Next");
+				// The resistance step's own box moves the electrode to the tube.
+				Ui.Find<CheckBox>(wizard, "checkBoxAlign3ResistancePos").Checked = true;
+				shown.Add(Text(wizard, "labelZAxisPosition"));
 				Click(wizard, "buttonAlign3Next");
 			};
 			// The wizard needs a plate: a new empty plate first.
@@ -216,7 +219,7 @@ namespace Roboocyte2.Tests
 			// Alignment step: the coarse position from the shipped ini; after jogging (slow: 30 µm left and 20 µm down;
 			// fast: forth to the table's end and up to 0; slow: 20 µm down) the positions set are kept in the user ini,
 			// where the next start reads them (MainForm.InitRoboControl).
-			Assert.Equal(new[] { "X = 10000 µm Y = 130000 µm Z = 22000 µm", "X = 10030 µm Y = 150000 µm Z = 20 µm" }, shown);
+			Assert.Equal(new[] { "X = 10000 µm Y = 130000 µm Z = 22000 µm", "X = 10030 µm Y = 150000 µm Z = 20 µm", "Z = 600 µm" }, shown);
 			PropRobo next = new PropRobo { IniFile = new IniConfigSource(Roboocyte2AppTests.UserIniFile) };
 			next.ReadFromIni();
 			Assert.Equal("10030 150000 20", next.PlateCarrier.AdjustmentPosition.X + " " + next.PlateCarrier.AdjustmentPosition.Y + " " + next.ZAxis.AdjustmentPosition);

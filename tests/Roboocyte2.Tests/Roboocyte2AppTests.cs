@@ -74,7 +74,11 @@ namespace Roboocyte2.Tests
 			Assert.True(Directory.Exists(scripts));
 			Assert.Contains("PathPlateFiles = " + Path.Combine(user, "Plates"), File.ReadAllText(UserIniFile));
 
-			RunRoboocyte2(main => { Assert.IsType<MainForm>(main); main.Close(); });
+			// A window stored beyond the right edge of the only screen comes back at its left edge.
+			File.WriteAllText(UserIniFile, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(UserIniFile), "(?m)^WindowLeft = .*$", "WindowLeft = 5000"));
+			int left = -1;
+			RunRoboocyte2(main => { Assert.IsType<MainForm>(main); left = main.Left; main.Close(); });
+			Assert.Equal(0, left);
 		}
 	}
 }

@@ -60,6 +60,8 @@ namespace Roboocyte2.Tests
 					Assert.True(firstWell(main).SelectedForRecording);
 					Ui.Menu(main, "menuFileClosePlate");
 					Assert.EndsWith(" - unknown", main.Text);
+					// The empty plate view follows a resized window.
+					main.Width -= 40;
 					Ui.Menu(main, "menuFileLoadPlate");
 				},
 				open => ChooseFile(open, plate),

@@ -57,6 +57,8 @@ namespace Roboocyte2.Tests
 			int boxes = Ui.ShowDialog(dlg, () =>
 			{
 				DataGridView grid = Get<DataGridView>(dlg, "dataGridViewSteps");
+				// Text in a cell is refused with a message, and the next value is taken.
+				Type(grid, 1, 0, "abc");
 				Type(grid, 1, 0, "-80");
 				Type(grid, 1, 1, "1000");
 				Type(grid, 2, 0, "-20");
@@ -64,6 +66,12 @@ namespace Roboocyte2.Tests
 				Type(grid, 2, 2, "10");
 				Type(grid, 3, 0, "-80");
 				Type(grid, 3, 1, "500");
+				// A step filled in a column that is then removed is gone; only the last step marked is relevant.
+				Get<Button>(dlg, "buttonAddColumn").PerformClick();
+				Type(grid, 4, 0, "-40");
+				Type(grid, 4, 1, "300");
+				Get<Button>(dlg, "buttonRemoveColumn").PerformClick();
+				ClickContent(grid, 1, 3);
 				ClickContent(grid, 2, 3);
 				Get<NumericUpDown>(dlg, "numericUpDownRepeat").Value = 3;
 				Get<TextBox>(dlg, "textBoxProtocolName").Text = "IV test";
@@ -89,7 +97,7 @@ namespace Roboocyte2.Tests
 				Get<Button>(dlg, "buttonSave").PerformClick();
 				Get<Button>(dlg, "buttonCancel").PerformClick();
 			});
-			Assert.Equal(0, boxes);
+			Assert.Equal(1, boxes);
 			Assert.False(dlg.Visible);
 			var found = VoltageStepProtocolManager.LoadIVProtocols(dir);
 			Assert.Equal(Tuple.Create("IV test", file), found.Item1.Single());
