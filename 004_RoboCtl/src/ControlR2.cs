@@ -1487,12 +1487,12 @@ namespace RoboCtl
         /// </summary>
         public void WashCycle(List<int> oocytes, int Wait)
         {
-            foreach (int salmanoe in oocytes)
+            foreach (int oocyte in oocytes)
             {
                 Thread.Sleep(Wait * 1000);
                 ZAxis.MoveToTravelHeight();
-                PlateCarrier.MoveToWell(salmanoe);
-                CurrentWellIndex = salmanoe;
+                PlateCarrier.MoveToWell(oocyte);
+                CurrentWellIndex = oocyte;
                 RuntimeCheck.SetWellKnown(CurrentWellIndex);
                 ZMoveToLiquid();
             }
