@@ -15,13 +15,13 @@ namespace Roboocyte2.Tests
 
 		public void Dispose() { Directory.Delete(dir, true); }
 
-		/// <summary>A data file shipped in 006_Roboocyte2, found from the test's output folder.</summary>
+		/// <summary>A data file shipped in Roboocyte2, found from the test's output folder.</summary>
 		internal static string Shipped(string name)
 		{
 			string d = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(d, "006_Roboocyte2")))
+			while (!Directory.Exists(Path.Combine(d, "Roboocyte2")))
 				d = Path.GetDirectoryName(d.TrimEnd(Path.DirectorySeparatorChar));
-			return Path.Combine(d, "006_Roboocyte2", name);
+			return Path.Combine(d, "Roboocyte2", name);
 		}
 
 		[Fact]
