@@ -9,7 +9,7 @@ namespace ScriptEngine
 	/// Derived class for JavaScript.
 	/// Class BranelorJsScript implements the JavaScript based script engine.
 	/// </summary>
-	public class BranelorJsScript : PriteNex
+	public class BranelorJsScript : BranelorScript
 	{
 		/// <summary>
 		/// The Jint script engine.
@@ -36,7 +36,7 @@ namespace ScriptEngine
 			this.jint.Step += new EventHandler<DebugInformation>(Jint_Step);
 		}
 
-		#region Implementation of abstract  PriteNex class members
+		#region Implementation of abstract  BranelorScript class members
 
 		/// <summary>
 		/// Set a variable in the script's runtime environment.
@@ -101,11 +101,11 @@ namespace ScriptEngine
 				// Only a JintException is caught. Other exceptions, such as the one OnDebugStep
 				// throws on abort, leave RunScript without raising EvtScriptFinished.
 				jint.Run(scriptSource);
-				this.OnScriptFinished(new PriteNex.ScriptFinishedEventArgs("OK", PriteNex.ScriptFinishedState.sftNoError));
+				this.OnScriptFinished(new BranelorScript.ScriptFinishedEventArgs("OK", BranelorScript.ScriptFinishedState.sftNoError));
 			}
 			catch (JintException e)
 			{
-				this.OnScriptFinished(new PriteNex.ScriptFinishedEventArgs("Error: " + e.Message, PriteNex.ScriptFinishedState.sftScriptError));
+				this.OnScriptFinished(new BranelorScript.ScriptFinishedEventArgs("Error: " + e.Message, BranelorScript.ScriptFinishedState.sftScriptError));
 			}
 		}
 

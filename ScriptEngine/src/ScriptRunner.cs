@@ -10,7 +10,7 @@ namespace ScriptEngine
 	public class ScriptRunner
 	{
 		// Script engine instance
-		private PriteNex branelorSEngine;
+		private BranelorScript branelorSEngine;
 
 		// Task executing the script
 		Task scriptTask;
@@ -25,7 +25,7 @@ namespace ScriptEngine
 		/// Constructor.
 		/// </summary>
 		/// <param name="engine">Script engine instance</param>
-		public ScriptRunner(PriteNex engine)
+		public ScriptRunner(BranelorScript engine)
 		{
 			this.branelorSEngine = engine;
 		}
@@ -45,7 +45,7 @@ namespace ScriptEngine
 		/// </summary>
 		/// <param name="reason">Reason for stopping the script</param>
 		/// <param name="message">Message</param>
-		public void Break(PriteNex.EnScriptStopReason reason, string message)
+		public void Break(BranelorScript.EnScriptStopReason reason, string message)
 		{
 			// Does nothing before the first RunScript. Afterwards it sets the abort flag and
 			// raises the event straight away, even if the task has already finished.
@@ -70,14 +70,14 @@ namespace ScriptEngine
 		// EventArg class for ScriptFinishedEventHandler
 		public class ScriptFinishedEventArgs : EventArgs
 		{
-			public ScriptFinishedEventArgs(PriteNex.EnScriptStopReason reason, string msg)
+			public ScriptFinishedEventArgs(BranelorScript.EnScriptStopReason reason, string msg)
 			{
 				this.Msg = msg;
 				this.Reason = reason;
 			}
 
 			public string Msg { get; private set; }
-			public PriteNex.EnScriptStopReason Reason { get; private set; }
+			public BranelorScript.EnScriptStopReason Reason { get; private set; }
 		}
 
 	}

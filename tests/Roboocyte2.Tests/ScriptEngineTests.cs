@@ -15,9 +15,9 @@ namespace Roboocyte2.Tests
 			public void Fail() { throw new InvalidOperationException("host failed"); }
 		}
 
-		private static PriteNex.ScriptFinishedEventArgs Run(BranelorJsScript engine, string source, List<int> lines = null)
+		private static BranelorScript.ScriptFinishedEventArgs Run(BranelorJsScript engine, string source, List<int> lines = null)
 		{
-			PriteNex.ScriptFinishedEventArgs finished = null;
+			BranelorScript.ScriptFinishedEventArgs finished = null;
 			ManualResetEvent done = new ManualResetEvent(false);
 			engine.EvtScriptFinished += e => { finished = e; done.Set(); };
 			if (lines != null)
@@ -38,10 +38,10 @@ namespace Roboocyte2.Tests
 			engine.SetFunction("Report", new Action<double>(v => got = v));
 			List<int> lines = new List<int>();
 
-			PriteNex.ScriptFinishedEventArgs result = Run(engine, "var a = Robo2.Twice(21);\nReport(a + 0.5);", lines);
+			BranelorScript.ScriptFinishedEventArgs result = Run(engine, "var a = Robo2.Twice(21);\nReport(a + 0.5);", lines);
 
 			Assert.Equal("OK", result.Msg);
-			Assert.Equal(PriteNex.ScriptFinishedState.sftNoError, result.State);
+			Assert.Equal(BranelorScript.ScriptFinishedState.sftNoError, result.State);
 			Assert.Equal(new List<int> { 21 }, host.Calls);
 			Assert.Equal(42.5, got);
 			Assert.Equal(new List<int> { 1, 2 }, lines);
@@ -52,12 +52,12 @@ namespace Roboocyte2.Tests
 		{
 			BranelorJsScript engine = new BranelorJsScript();
 			engine.SetVariable("Robo2", new Host());
-			PriteNex.ScriptFinishedEventArgs result = Run(engine, "Robo2.Fail();");
-			Assert.Equal(PriteNex.ScriptFinishedState.sftScriptError, result.State);
+			BranelorScript.ScriptFinishedEventArgs result = Run(engine, "Robo2.Fail();");
+			Assert.Equal(BranelorScript.ScriptFinishedState.sftScriptError, result.State);
 			Assert.Contains("host failed", result.Msg);
 
 			result = Run(new BranelorJsScript(), "undefinedFunction();");
-			Assert.Equal(PriteNex.ScriptFinishedState.sftScriptError, result.State);
+			Assert.Equal(BranelorScript.ScriptFinishedState.sftScriptError, result.State);
 			Assert.StartsWith("Error: ", result.Msg);
 		}
 
@@ -90,9 +90,9 @@ namespace Roboocyte2.Tests
 			runner.RunScript();
 			Assert.True(stepping.WaitOne(20000));
 
-			runner.Break(PriteNex.EnScriptStopReason.ScriptCanceled, "user");
+			runner.Break(BranelorScript.EnScriptStopReason.ScriptCanceled, "user");
 
-			Assert.Equal(PriteNex.EnScriptStopReason.ScriptCanceled, broken.Reason);
+			Assert.Equal(BranelorScript.EnScriptStopReason.ScriptCanceled, broken.Reason);
 			Assert.True(engineDone.WaitOne(20000));
 		}
 	}

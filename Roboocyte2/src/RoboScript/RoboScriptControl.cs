@@ -14,7 +14,7 @@ using PropRobo2Analyzer;
 using RoboScriptControlBase = RoboScript.RoboScriptControlBase;
 
 using ScriptEngine;
-using static ScriptEngine.PriteNex;
+using static ScriptEngine.BranelorScript;
 
 
 namespace RoboScript

@@ -115,7 +115,7 @@ namespace RoboScript
         protected RoboLogger Logger;
         protected RoiAnalyzer Analyzer;
         protected IRoboScriptAPI roboControl;
-        public PriteNex RSEngine { get; set; }
+        public BranelorScript RSEngine { get; set; }
         /// <summary>
         /// This reads through RSEngine, so it is only usable once InitScriptEngine has run.
         /// </summary>
@@ -424,7 +424,7 @@ namespace RoboScript
         public abstract void StartRtRecording(RealtimeTableManager rtTable, int sampleRate, string protocolName);
         public abstract void RecordIVProtocol(string protocolName);
 
-        public abstract void StopScript(PriteNex.EnScriptStopReason reason);
+        public abstract void StopScript(BranelorScript.EnScriptStopReason reason);
 
         #endregion recording
 

@@ -27,8 +27,8 @@ namespace RoboScript
         {
             runtimeCheck.Enabled = true;
             runtimeCheck.EvtRuntimeCheck += new RuntimeCheck.RuntimeCheckEventHandler(runtimeCheck_EvtRuntimeCheck);
-            RSEngine.EvtScriptFinished += new PriteNex.ScriptFinishedEventHandler(RSEngine_EvtScriptFinished);
-            RSEngine.EvtDebugStep += new PriteNex.DebugStepEventHandler(RSEngine_EvtDebugStep);
+            RSEngine.EvtScriptFinished += new BranelorScript.ScriptFinishedEventHandler(RSEngine_EvtScriptFinished);
+            RSEngine.EvtDebugStep += new BranelorScript.DebugStepEventHandler(RSEngine_EvtDebugStep);
             control.EvtRtRecordingFinished += new AmpRecordingEventHandler(control_EvtRtRecordingFinished);
             control.EvtRtTableFinished += new RtTableEventHandler(control_EvtRtTableFinished);
 
@@ -51,11 +51,11 @@ namespace RoboScript
             Logger.LogLine(enLogSource.RuntimeCheck, s, e.Severity);
         }
 
-        void RSEngine_EvtScriptFinished(PriteNex.ScriptFinishedEventArgs e)
+        void RSEngine_EvtScriptFinished(BranelorScript.ScriptFinishedEventArgs e)
         {   
             // Only a normal finish is checked for a recording left on; aborted or failed scripts
             // skip this report.
-            if (e.State == PriteNex.ScriptFinishedState.sftNoError)
+            if (e.State == BranelorScript.ScriptFinishedState.sftNoError)
             {
                 try
                 {
@@ -81,7 +81,7 @@ namespace RoboScript
             OnEvtSetWellID(previousWellID, currentWellID);
         }
 
-        public override void StopScript(PriteNex.EnScriptStopReason reason)
+        public override void StopScript(BranelorScript.EnScriptStopReason reason)
         {
             ScriptRun.Break(reason, "Check OK");
         }

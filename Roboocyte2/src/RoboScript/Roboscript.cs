@@ -18,11 +18,11 @@ namespace RoboScript
 	{
 		private Dictionary<string,DialogVariable> StandardDialogVariables;
 		private IniConfigSource cfgRoboScript;
-		private PriteNex scriptEngine;
+		private BranelorScript scriptEngine;
 		/// <summary>
 		///The constructor of the StandardDialogvariableHandler takes the reference of the  RoboScript.ini and the scriptEnigne as parametres.
 		/// </summary>
-		public StandardDialogVariableHandler(IniConfigSource iniCfgRoboScript, PriteNex engine)
+		public StandardDialogVariableHandler(IniConfigSource iniCfgRoboScript, BranelorScript engine)
 		{
 			cfgRoboScript = iniCfgRoboScript;
 			scriptEngine = engine;

@@ -31,7 +31,7 @@ namespace RoboScript
 
 		#region Members
 		private RoboLogger Logger;
-		private ScriptEngine.PriteNex RSEngine;  
+		private ScriptEngine.BranelorScript RSEngine;  
 		private RoboScriptControlBase ScriptControl;
 		private List<DialogVariable> StandardVariables;
 		private bool IsScriptCheck;
@@ -709,7 +709,7 @@ namespace RoboScript
 		#endregion
 
 		#region Constructor
-		public ScriptObjectRobo(RoboScriptControlBase scriptControl, RoboLogger logger, ScriptEngine.PriteNex engine, StandardDialogVariableHandler variables, bool isScriptCheck)
+		public ScriptObjectRobo(RoboScriptControlBase scriptControl, RoboLogger logger, ScriptEngine.BranelorScript engine, StandardDialogVariableHandler variables, bool isScriptCheck)
 		{
 			Logger = logger;
 			RSEngine = engine;

@@ -94,12 +94,12 @@ namespace Roboocyte2
                 LogMsg(enLogSource.Script, "Syntax error: " + errors, EnSeverity.Error);
         }
 
-        private void OnCheckFinished(PriteNex.ScriptFinishedEventArgs e)
+        private void OnCheckFinished(BranelorScript.ScriptFinishedEventArgs e)
         {
             BeginInvoke(new Action(() =>
             {
                 string line = "";
-                if (e.State != PriteNex.ScriptFinishedState.sftNoError && lastStepLine > 0)
+                if (e.State != BranelorScript.ScriptFinishedState.sftNoError && lastStepLine > 0)
                 {
                     syntaxEditScript.Source.LineStyles.SetLineStyle(lastStepLine - 1, errorLineStyle);
                     syntaxEditScript.MoveToLine(lastStepLine - 1);
@@ -118,7 +118,7 @@ namespace Roboocyte2
 
         private void OnFormClosing(object sender, FormClosingEventArgs e)
         {
-            checker.StopScript(PriteNex.EnScriptStopReason.ApplicationClosed);
+            checker.StopScript(BranelorScript.EnScriptStopReason.ApplicationClosed);
             appSettings.EditScriptWindowLeft = Left;
             appSettings.EditScriptWindowTop = Top;
             appSettings.EditScriptWindowWidth = Width;

@@ -19,7 +19,7 @@ using RoboPropDll;
 using RoboTools;
 using Robo2DB;
 using Robo2FileIO;
-using static ScriptEngine.PriteNex;
+using static ScriptEngine.BranelorScript;
 
 namespace Roboocyte2
 {

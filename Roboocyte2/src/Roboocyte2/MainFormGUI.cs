@@ -602,7 +602,7 @@ namespace Roboocyte2
                 catch (Branelor.Usb.CUsbExceptionNet exc)
                 {
                     // A USB error goes through the regular finish path and ends any batch.
-                    var synAnalResult = new ScriptEngine.PriteNex.ScriptFinishedEventArgs("USB error: " + exc.Message, ScriptEngine.PriteNex.ScriptFinishedState.sftUsbError);
+                    var synAnalResult = new ScriptEngine.BranelorScript.ScriptFinishedEventArgs("USB error: " + exc.Message, ScriptEngine.BranelorScript.ScriptFinishedState.sftUsbError);
                     batchTestInProgress = false;
                     HandleScriptFinished(synAnalResult);
                 }
@@ -690,7 +690,7 @@ namespace Roboocyte2
 
         private void OnToolStripButtonStop_Click(object sender, EventArgs e)
         {
-            ScriptControl.StopScript(ScriptEngine.PriteNex.EnScriptStopReason.ScriptCanceled);
+            ScriptControl.StopScript(ScriptEngine.BranelorScript.EnScriptStopReason.ScriptCanceled);
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)

@@ -187,7 +187,7 @@ namespace Roboocyte2
         private void BatchStop()
         {
             batchTestInProgress = false;
-            ScriptControl.StopScript(ScriptEngine.PriteNex.EnScriptStopReason.None);
+            ScriptControl.StopScript(ScriptEngine.BranelorScript.EnScriptStopReason.None);
         }
 
         /// <summary>

@@ -300,7 +300,7 @@ namespace Roboocyte2
             catch (System.Data.Common.DbException exc)
             {
                 RoboGUI.GeneralGUITools.DisplayStandardErrorMessage("Error writing recording info to database: " + exc.Message + "\n\nPlease use a new database.");
-                ScriptControl.StopScript(ScriptEngine.PriteNex.EnScriptStopReason.Error);
+                ScriptControl.StopScript(ScriptEngine.BranelorScript.EnScriptStopReason.Error);
             }
             SetWellStateRecorded(ScriptControl.GetCurrentWellID());
         }
@@ -427,7 +427,7 @@ namespace Roboocyte2
             catch (System.Data.Common.DbException exc)
             {
                 RoboGUI.GeneralGUITools.DisplayStandardErrorMessage("Error writing result to database: " + exc.Message + "\n\nPlease use a new database.");
-                ScriptControl.StopScript(ScriptEngine.PriteNex.EnScriptStopReason.Error);
+                ScriptControl.StopScript(ScriptEngine.BranelorScript.EnScriptStopReason.Error);
             }
         }
 
@@ -444,18 +444,18 @@ namespace Roboocyte2
         }
 
 
-        private void RSEngine_EvtScriptFinished(ScriptEngine.PriteNex.ScriptFinishedEventArgs e)
+        private void RSEngine_EvtScriptFinished(ScriptEngine.BranelorScript.ScriptFinishedEventArgs e)
         {
             HandleScriptFinished(e);
         }
 
-        private void HandleScriptFinished(ScriptEngine.PriteNex.ScriptFinishedEventArgs e)
+        private void HandleScriptFinished(ScriptEngine.BranelorScript.ScriptFinishedEventArgs e)
         {
             if (this.InvokeRequired)
             {
                 // Posted so the engine's finish event returns before the UI teardown, which may
                 // start the next batch script.
-                this.BeginInvoke(new Action<ScriptEngine.PriteNex.ScriptFinishedEventArgs>(OnScriptFinished), e);
+                this.BeginInvoke(new Action<ScriptEngine.BranelorScript.ScriptFinishedEventArgs>(OnScriptFinished), e);
                 return;
             }
             OnScriptFinished(e);
@@ -475,7 +475,7 @@ namespace Roboocyte2
         {
             // A recorder error runs the same finish path as a runtime error, so the file is closed
             // and the controls are re-enabled.
-            var eventArgs = new ScriptEngine.PriteNex.ScriptFinishedEventArgs("Recorder error: " + msg, ScriptEngine.PriteNex.ScriptFinishedState.sftScriptError);
+            var eventArgs = new ScriptEngine.BranelorScript.ScriptFinishedEventArgs("Recorder error: " + msg, ScriptEngine.BranelorScript.ScriptFinishedState.sftScriptError);
             OnScriptFinished(eventArgs);
         }
 
@@ -505,7 +505,7 @@ namespace Roboocyte2
         /// file, re-enable controls, mark the result, write logs, save the plate, then continue any
         /// batch.
         /// </summary>
-        private void OnScriptFinished(ScriptEngine.PriteNex.ScriptFinishedEventArgs e)
+        private void OnScriptFinished(ScriptEngine.BranelorScript.ScriptFinishedEventArgs e)
         {
             if (RecorderUsed == true)
                 recorder.CloseFile();
@@ -515,7 +515,7 @@ namespace Roboocyte2
             SetEnableLoadTab(true);
             SetEnableAlignmentWizard(true);
 
-            if (e.State == ScriptEngine.PriteNex.ScriptFinishedState.sftNoError)
+            if (e.State == ScriptEngine.BranelorScript.ScriptFinishedState.sftNoError)
             {
                 syntaxEditScript.Source.LineStyles.RemoveLineStyle(lastLine);
                 pictureBoxScriptResult.Image = Properties.Resources.LEDgreen;

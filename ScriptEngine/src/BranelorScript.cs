@@ -6,7 +6,7 @@ namespace ScriptEngine
 	/// <summary>
 	/// Base class for branelorScript.
 	/// </summary>
-	public abstract class PriteNex
+	public abstract class BranelorScript
 	{
 		/// <summary>
 		/// Event handler type for script finished.
@@ -181,7 +181,7 @@ namespace ScriptEngine
 	/// <summary>
 	/// Class branelorPyScript. This type of script is not yet implemented.
 	/// </summary>
-	public class BranelorPyScript : PriteNex
+	public class BranelorPyScript : BranelorScript
 	{
 		/// <summary>
 		/// Constructor of branelorPyScript.
@@ -191,7 +191,7 @@ namespace ScriptEngine
 			this.ScriptFileExtension = "py";
 		}
 
-		#region Implementation of abstract  PriteNex class members
+		#region Implementation of abstract  BranelorScript class members
 
 		/// <summary>
 		/// Set a variable in the script's runtime environment.
