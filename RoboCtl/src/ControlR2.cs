@@ -496,16 +496,16 @@ namespace RoboCtl
             // attach to ControlR2 instead of the amplifier device.
             Amplifier.device.EvtData += new DataEventHandler(Amplifier_EvtData);
             Amplifier.device.EvtRtRecordingStarted += new AmpRecordingEventHandler(Amplifier_EvtRtRecordingStarted);
-            Amplifier.device.EvtRtRecordingFinished += new AmpRecordingEventHandler(DataSource_EvtRtRecordingFinished);
+            Amplifier.device.EvtRtRecordingFinished += new AmpRecordingEventHandler(Amplifier_EvtRtRecordingFinished);
             Amplifier.device.EvtRtTableFinished += new RtTableEventHandler(Amplifier_EvtRtTableFinished);
             Amplifier.device.EvtAmpError += new EventHandler<AmpErrorEventArgs>(device_EvtAmpError);
-            Amplifier.device.EvtDispatchQueueFinishedAmp += new EventHandler<DispatchQueueFinishedEventArgs>(DataSource_EvtDispatchQueueFinishedAmp);
+            Amplifier.device.EvtDispatchQueueFinishedAmp += new EventHandler<DispatchQueueFinishedEventArgs>(Amplifier_EvtDispatchQueueFinishedAmp);
 
             // RuntimeCheck
             this.RuntimeCheck = new RuntimeCheck();
         }
 
-        void DataSource_EvtDispatchQueueFinishedAmp(object sender, DispatchQueueFinishedEventArgs e)
+        void Amplifier_EvtDispatchQueueFinishedAmp(object sender, DispatchQueueFinishedEventArgs e)
         {
             if (this.evtDispatchQueueFinishedControl != null)
             {
@@ -541,7 +541,7 @@ namespace RoboCtl
         /// <summary>
         /// Method which get the event from amplifier-device and call the control event.
         /// </summary>
-        private void DataSource_EvtRtRecordingFinished(object sender, AmpRecordingEventArgs e)
+        private void Amplifier_EvtRtRecordingFinished(object sender, AmpRecordingEventArgs e)
         {
             if (this.rtRecordingFinishedHandler != null)
             {

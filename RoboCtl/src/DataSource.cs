@@ -271,7 +271,7 @@ namespace RoboCtl
             private void DispatchData()
             {
                 DataPacket oneElement;
-                bool stopForTimeElapsed = false;
+                bool stopPacketReceived = false;
                 int queueCount;
 
                 while (this.runDispatch)
@@ -293,7 +293,7 @@ namespace RoboCtl
                         }
                         if (oneElement.packetType == EnDataPacketType.Stop)
                         {
-                            stopForTimeElapsed = true;
+                            stopPacketReceived = true;
                             break;
                         }
                         // Packets taken after a stop request raise no event, but the time stamp
@@ -388,7 +388,7 @@ namespace RoboCtl
                 if (this.EvtDispatchQueueFinished != null)
                 {
                     DispatchQueueFinishedReason reason;
-                    if(stopForTimeElapsed)
+                    if(stopPacketReceived)
                     {
                         reason = DispatchQueueFinishedReason.StopPacket;
                     }

@@ -140,19 +140,19 @@ namespace RoboCtl
          // Gives the device time to restart before the first reconnect attempt.
          System.Threading.Thread.Sleep(1000);
          int RESET_LIQUID_HANDLER_MAX_REC_RETRIES = 7;
-         int Ago = 0;
+         int attempts = 0;
          while (true)
          {
             try
             {
-               Ago++;
+               attempts++;
                device.ConnectSlave((byte)LiquidHandlerID);
             }
             catch (Branelor.Usb.CUsbExceptionNet)
             {
-               // Ago is counted before the attempt, so up to 8 connects run, about 1.4 s of 200 ms
+               // attempts is counted before the attempt, so up to 8 connects run, about 1.4 s of 200 ms
                // pauses, before the USB exception is passed on.
-               if (Ago > RESET_LIQUID_HANDLER_MAX_REC_RETRIES) throw;
+               if (attempts > RESET_LIQUID_HANDLER_MAX_REC_RETRIES) throw;
                else System.Threading.Thread.Sleep(200);
                continue;
             }
@@ -166,17 +166,17 @@ namespace RoboCtl
          SendImmediatePump(cmd);
          System.Threading.Thread.Sleep(1000);
          int RESET_PERISTALTIC_PUMP_MAX_REC_RETRIES = 7;
-         int Ago = 0;
+         int attempts = 0;
          while (true)
          {
             try
             {
-               Ago++;
+               attempts++;
                device.ConnectSlave((byte)PeristalticPumpID);
             }
             catch (Branelor.Usb.CUsbExceptionNet)
             {
-               if (Ago > RESET_PERISTALTIC_PUMP_MAX_REC_RETRIES) throw;
+               if (attempts > RESET_PERISTALTIC_PUMP_MAX_REC_RETRIES) throw;
                else System.Threading.Thread.Sleep(200);
                continue;
             }

@@ -129,12 +129,12 @@ namespace RoboGUI
         private void ClearLabels()
         {
             // remove and delete all child controls in the panels
-            foreach (WellLabel LabelLeft in LabelsTop)
-                panelTop.Controls.Remove(LabelLeft);
+            foreach (WellLabel LabelTop in LabelsTop)
+                panelTop.Controls.Remove(LabelTop);
             LabelsTop.Clear();
 
-            foreach (WellLabel LabelTop in LabelsLeft)
-                panelLeft.Controls.Remove(LabelTop);
+            foreach (WellLabel LabelLeft in LabelsLeft)
+                panelLeft.Controls.Remove(LabelLeft);
             LabelsLeft.Clear();
         }
 

@@ -114,14 +114,14 @@ namespace Robo2DB
 		public static AnalysisROIsTable CreateAnalysisROIData(PropRecordingInfo rec, AnalyzerResult result, PlateSettings plate, int index)
 		{
 			ROIRecordingInfo info = rec.ROIs.GetInfo(index);
-			bool tube = rec.ROIs.IsValidGilsonTube(index);
+			bool hasGilsonTube = rec.ROIs.IsValidGilsonTube(index);
 			AnalysisROIsTable t = new AnalysisROIsTable
 			{
 				RoiIndex = index,
 				ClampVoltage = info.ClampVoltage,
 				Valve = rec.ROIs.IsValidValve(index) ? info.Valve + LiquidHandlingInfos.VALVE_OFF_BY_ONE : LiquidHandlingInfos.INVALID_VALVE_ID,
-				GilsonSlot = tube ? info.GilsonSlot + LiquidHandlingInfos.VALVE_OFF_BY_ONE : LiquidHandlingInfos.INVALID_SLOT_ID,
-				GilsonTube = tube ? info.GilsonTube + LiquidHandlingInfos.VALVE_OFF_BY_ONE : LiquidHandlingInfos.INVALID_TUBE_ID
+				GilsonSlot = hasGilsonTube ? info.GilsonSlot + LiquidHandlingInfos.VALVE_OFF_BY_ONE : LiquidHandlingInfos.INVALID_SLOT_ID,
+				GilsonTube = hasGilsonTube ? info.GilsonTube + LiquidHandlingInfos.VALVE_OFF_BY_ONE : LiquidHandlingInfos.INVALID_TUBE_ID
 			};
 			if (index < result.GetNumResults())
 			{
