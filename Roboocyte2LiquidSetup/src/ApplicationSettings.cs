@@ -75,8 +75,8 @@ namespace Roboocyte2.LiquidSetup
 
         private string GetDBFileName(ConfigFileHelper cfhR2)
         {
-            string configName = cfhR2.GetIniFileName(defaultDatabase);
-            return configName;
+            string dbFileName = cfhR2.GetIniFileName(defaultDatabase);
+            return dbFileName;
         }
     }
 }

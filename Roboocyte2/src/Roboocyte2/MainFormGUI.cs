@@ -602,9 +602,9 @@ namespace Roboocyte2
                 catch (Branelor.Usb.CUsbExceptionNet exc)
                 {
                     // A USB error goes through the regular finish path and ends any batch.
-                    var synAnalResult = new ScriptEngine.BranelorScript.ScriptFinishedEventArgs("USB error: " + exc.Message, ScriptEngine.BranelorScript.ScriptFinishedState.sftUsbError);
+                    var usbErrorArgs = new ScriptEngine.BranelorScript.ScriptFinishedEventArgs("USB error: " + exc.Message, ScriptEngine.BranelorScript.ScriptFinishedState.sftUsbError);
                     batchTestInProgress = false;
-                    HandleScriptFinished(synAnalResult);
+                    HandleScriptFinished(usbErrorArgs);
                 }
                 // Set even when the script did not start, so the plate is saved on close.
                 documentDirty = true;

@@ -25,20 +25,21 @@ namespace Roboocyte2
         }
 
         /// <summary>
-        /// Holding Shift while opening selects single-channel mode. Script-driven well events are
-        /// suspended while the dialog is open. Afterwards the plate is saved with the script
-        /// control's recording infos, but only if the plate file exists.
+        /// Holding Shift while opening selects debug mode, which shows the automatic CX compensation
+        /// box. Script-driven well events are suspended while the dialog is open. Afterwards the
+        /// plate is saved with the script control's recording infos, but only if the plate file
+        /// exists.
         /// </summary>
         private void ShowManualModeDialog()
         {
-            bool singleChannel;
+            bool debugMode;
             if ((Control.ModifierKeys & Keys.Shift) != 0)
-                singleChannel = true;
+                debugMode = true;
             else
-                singleChannel = false;
+                debugMode = false;
 
             ctlR2.RecordingStartedFromScript = false;
-            DlgManualMode dlg = new DlgManualMode(ctlR2, AppSettings, currentPlateFileName, plateSettings, ScriptControl, currentValveCompoundConfiguration, currentGilsonCompoundConfiguration, dbMan, singleChannel);
+            DlgManualMode dlg = new DlgManualMode(ctlR2, AppSettings, currentPlateFileName, plateSettings, ScriptControl, currentValveCompoundConfiguration, currentGilsonCompoundConfiguration, dbMan, debugMode);
             dlg.ShowDialog();
             ctlR2.RecordingStartedFromScript = true;
 
