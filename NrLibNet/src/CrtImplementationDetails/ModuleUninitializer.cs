@@ -7,7 +7,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Threading;
 using System.Collections;
 
-namespace b
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class OpenMPWithMultipleAppdomainsException : Exception
