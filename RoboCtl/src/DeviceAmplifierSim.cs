@@ -356,7 +356,7 @@ namespace RoboCtl
                 break;
             }
             // stop rec
-            AmpRecordingEventArgs e = new AmpRecordingEventArgs(enRecordingType.IVProtocol, enRecordingMode.OnLine, enRecordingTag.Data, -1, 0, -1, -1, -1, 0, null, -1, false, -1, -1, "");
+            AmpRecordingEventArgs e = new AmpRecordingEventArgs(enRecordingType.IVProtocol, enRecordingMode.OnLine, enRecordingTag.Data, PropAmplifier.CHID_INVALID, 0, -1, -1, -1, 0, null, -1, false, -1, -1, "");
             dataSource.AddToDataQueue(e, null, EnDataPacketType.Stop);
             dataSource.WaitForDispatchQueueEmpty();
             OnEvtRtTableFinished(recTable.RecMode, !runCreate, rtRecNumer);

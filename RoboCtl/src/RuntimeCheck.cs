@@ -50,7 +50,7 @@ namespace RoboCtl
             IsInLiquid = false;
             IsInOocyte = false;
             Enabled = false;
-			currentOpenValve = -1;
+			currentOpenValve = ALL_VALVES_CLOSED;
 			pumpOn = new bool[2];
 			// False means voltage clamp is assumed until SetCurrentClamp(true) is called.
 			isCurrentClamp = false;

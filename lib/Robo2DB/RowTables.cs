@@ -186,7 +186,7 @@ namespace Robo2DB
 			}
 			if (gilson != null)
 			{
-				foreach (var e in infos.GilsonTubes.Where(e => e.RecordingID == rec.RecordingID).Select(e => new { Slot = e.Slot + 1, Tube = e.Tube + 1 }).Distinct())
+				foreach (var e in infos.GilsonTubes.Where(e => e.RecordingID == rec.RecordingID).Select(e => new { Slot = e.Slot + LiquidHandlingInfos.VALVE_OFF_BY_ONE, Tube = e.Tube + LiquidHandlingInfos.VALVE_OFF_BY_ONE }).Distinct())
 				{
 					RackCompoundInfo rack = e.Slot <= gilson.NumberOfSlots ? gilson[e.Slot] : null;
 					if (rack != null)

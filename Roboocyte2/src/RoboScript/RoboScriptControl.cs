@@ -458,7 +458,7 @@ namespace RoboScript
 			runtimeCheck.AssureRecordingOn();
 			// Tags 0 to 4 are cast to enRecordingTag. Larger values are ignored, and so is any
 			// call when no recording info is current.
-			if (tag < 5) { if (CurrentRecInfo != null) { CurrentRecInfo.RecTag = (enRecordingTag)tag; }  }			
+			if (tag < ScriptObjectRobo.NUM_REC_TAGS) { if (CurrentRecInfo != null) { CurrentRecInfo.RecTag = (enRecordingTag)tag; }  }			
 		}
 		
 		public override void TransmitVoltage(int value, int roiIndex)
@@ -570,7 +570,7 @@ namespace RoboScript
 			runtimeCheck.Reset();
 			runtimeCheck.Enabled = true;
 
-			currentWellID = -1;
+			currentWellID = NotInitialized;
 
 			NextSeries = 0;
 			NextGroup = 0;
@@ -609,11 +609,11 @@ namespace RoboScript
 		public override void StartRecording()
 		{
             // need this before AssureWellKnown
-			if (CurrentWellID == -1)
+			if (CurrentWellID == NotInitialized)
 			{
 				if (runtimeCheck.Enabled == false)
 				{
-					SetCurrentWellID(-1);
+					SetCurrentWellID(NotInitialized);
 				}
 				else
 				{
@@ -1601,9 +1601,9 @@ namespace RoboScript
 		/// </summary>
 		public override void StartRtRecording(RealtimeTableManager rtTable, int sampleRate, string protocolName)
 		{
-			if ((CurrentWellID == -1) && (runtimeCheck.Enabled == false))
+			if ((CurrentWellID == NotInitialized) && (runtimeCheck.Enabled == false))
 			{
-                this.SetCurrentWellID(-1);
+                this.SetCurrentWellID(NotInitialized);
 			}
 
 			CurrentRecordingIDForWell = RecordingInfos.GetRecordingCountForWell(CurrentWellID);
@@ -1893,7 +1893,7 @@ namespace RoboScript
 			SetCurrentClamp();		
 
 			roboControl.Home();
-            this.SetCurrentWellID(-1);
+            this.SetCurrentWellID(NotInitialized);
 		}
 
 		public override void MoveToChangePlatePos()
@@ -1903,7 +1903,7 @@ namespace RoboScript
 			SetCurrentClamp();		
 
 			roboControl.MoveToChangePlatePosition();
-            this.SetCurrentWellID(-1);
+            this.SetCurrentWellID(NotInitialized);
 		}
 
 		public override void MoveToParkPos()
@@ -1913,13 +1913,13 @@ namespace RoboScript
 			SetCurrentClamp();		
 
 			roboControl.MoveToParkPos();
-            this.SetCurrentWellID(-1);
+            this.SetCurrentWellID(NotInitialized);
 		}
 
 		public override void MoveToCoarsePos()
 		{
 			roboControl.CoarsePosition();
-            this.SetCurrentWellID(-1);
+            this.SetCurrentWellID(NotInitialized);
 		}
 
 		public override void ZMoveHome()

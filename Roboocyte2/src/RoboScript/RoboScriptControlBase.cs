@@ -646,7 +646,7 @@ namespace RoboScript
             {
                 Analyzer.SetAnalysisROI(e.Left, e.Right);
             }
-            else if (e.ID < AnalysisROIs.NUMBER_OF_STANDARD_ROIS + 8)
+            else if (e.ID < AnalysisROIs.NUMBER_OF_STANDARD_ROIS + AnalysisROIs.MAX_ADDITIONAL_ROIS)
             {
                 Analyzer.SetAdditionalAnalysisROI(e.ID - AnalysisROIs.NUMBER_OF_STANDARD_ROIS, e.Left, e.Right);
             }

@@ -109,10 +109,10 @@ namespace RoboScript
                 return;
             }
             int adjustedIndex = roiIndex;
-            runtimeCheck.AssureValueInLimits(adjustedIndex, 1, 8, "ROI index");
+            runtimeCheck.AssureValueInLimits(adjustedIndex, 1, PropRobo2Analyzer.AnalysisROIs.MAX_ADDITIONAL_ROIS, "ROI index");
             // Index 8 passes the limit check but is excluded here by the strict < 8, while the
             // valve and Gilson setters accept it with <= 8.
-            if ((adjustedIndex != PropRobo2Analyzer.AnalyzerResult.STD_ANALYSIS_ROI) && (adjustedIndex < 8))
+            if ((adjustedIndex != PropRobo2Analyzer.AnalyzerResult.STD_ANALYSIS_ROI) && (adjustedIndex < PropRobo2Analyzer.AnalysisROIs.MAX_ADDITIONAL_ROIS))
             {
                 CurrentRecInfo.ROIs.GetAdditionalROIRecordingInfo(adjustedIndex).ClampVoltage = value;
             }
@@ -129,10 +129,10 @@ namespace RoboScript
                 return;
             }
             int adjustedIndex = roiIndex;
-            runtimeCheck.AssureValueInLimits(adjustedIndex, 1, 8, "ROI index");
+            runtimeCheck.AssureValueInLimits(adjustedIndex, 1, PropRobo2Analyzer.AnalysisROIs.MAX_ADDITIONAL_ROIS, "ROI index");
             // The standard analysis ROI is set through the marker path only; passing its index
             // here falls to the warning branch.
-            if ((adjustedIndex != PropRobo2Analyzer.AnalyzerResult.STD_ANALYSIS_ROI) && (adjustedIndex <= 8))
+            if ((adjustedIndex != PropRobo2Analyzer.AnalyzerResult.STD_ANALYSIS_ROI) && (adjustedIndex <= PropRobo2Analyzer.AnalysisROIs.MAX_ADDITIONAL_ROIS))
             {
                 CurrentRecInfo.ROIs.GetAdditionalROIRecordingInfo(adjustedIndex).Valve = valve;
             }
@@ -160,7 +160,7 @@ namespace RoboScript
             int adjustedIndex = roiIndex;
             // This path has no 1..8 limit check, so only the upper bound and the standard index
             // are screened before use.
-            if ((adjustedIndex != PropRobo2Analyzer.AnalyzerResult.STD_ANALYSIS_ROI) && (adjustedIndex <= 8))
+            if ((adjustedIndex != PropRobo2Analyzer.AnalyzerResult.STD_ANALYSIS_ROI) && (adjustedIndex <= PropRobo2Analyzer.AnalysisROIs.MAX_ADDITIONAL_ROIS))
             {
                 if (CurrentRecInfo != null)
                 {
@@ -725,7 +725,7 @@ namespace RoboScript
             // into an out-of-range report for ids outside 1..8.
             if (!Analyzer.SetAdditionalAnalysisROI(id, left, right))
             {
-                runtimeCheck.AssureValueInLimits(id, 1, 8, "ROI index");
+                runtimeCheck.AssureValueInLimits(id, 1, PropRobo2Analyzer.AnalysisROIs.MAX_ADDITIONAL_ROIS, "ROI index");
             }
         }
 
@@ -809,7 +809,7 @@ namespace RoboScript
         public override void MoveToTube(int slot, int tube)
         {
             // Slots are 0-based here and 1-based in the script, hence the +1.
-            runtimeCheck.AssureValueInLimits(slot + 1, 1, 5, "slot"); // adaption of counting
+            runtimeCheck.AssureValueInLimits(slot + LiquidHandlingInfos.VALVE_OFF_BY_ONE, 1, 5, "slot"); // adaption of counting
             if (slot < 0 || slot > 4) return;
             if (GilsonCompConfig != null)
             {

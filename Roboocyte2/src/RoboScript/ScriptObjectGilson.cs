@@ -25,7 +25,7 @@ namespace RoboScript
         /// </summary>
         public void MoveToTube(int slot, int tube)
         {
-            this.scriptControl.MoveToTube(slot - 1, tube - 1);
+            this.scriptControl.MoveToTube(slot - RoboPropDll.LiquidHandlingInfos.VALVE_OFF_BY_ONE, tube - RoboPropDll.LiquidHandlingInfos.VALVE_OFF_BY_ONE);
         }
 
         public void MoveToPort(int port)

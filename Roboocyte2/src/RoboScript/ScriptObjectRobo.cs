@@ -793,21 +793,21 @@ namespace RoboScript
 		{
 			// Scripts number valves from 1 and ScriptControl takes them from 0, so valve 1 becomes
 			// 0.
-			ScriptControl.TransmitCompoundValve(valve - 1, RoboScriptControlBase.ANALYSIS_ROI_MARKER);
+			ScriptControl.TransmitCompoundValve(valve - RoboPropDll.LiquidHandlingInfos.VALVE_OFF_BY_ONE, RoboScriptControlBase.ANALYSIS_ROI_MARKER);
 		}
 		public void TransmitCompoundValve(int valve, int roiIndex)
 		{
-			ScriptControl.TransmitCompoundValve(valve - 1, roiIndex);
+			ScriptControl.TransmitCompoundValve(valve - RoboPropDll.LiquidHandlingInfos.VALVE_OFF_BY_ONE, roiIndex);
 		}
 		public void TransmitCompoundGilson(int slot, int tube)
 		{
 			// Slot and tube are both shifted from 1-based to 0-based, so slot 1, tube 1 becomes 0,
 			// 0.
-			ScriptControl.TransmitCompoundGilson(slot - 1, tube - 1, RoboScriptControlBase.ANALYSIS_ROI_MARKER);
+			ScriptControl.TransmitCompoundGilson(slot - RoboPropDll.LiquidHandlingInfos.VALVE_OFF_BY_ONE, tube - RoboPropDll.LiquidHandlingInfos.VALVE_OFF_BY_ONE, RoboScriptControlBase.ANALYSIS_ROI_MARKER);
 		}
 		public void TransmitCompoundGilson(int slot, int tube, int roiIndex)
 		{
-			ScriptControl.TransmitCompoundGilson(slot - 1, tube - 1, roiIndex);
+			ScriptControl.TransmitCompoundGilson(slot - RoboPropDll.LiquidHandlingInfos.VALVE_OFF_BY_ONE, tube - RoboPropDll.LiquidHandlingInfos.VALVE_OFF_BY_ONE, roiIndex);
 		}
 		public void SetWellInfo(string key, string value)
 		{

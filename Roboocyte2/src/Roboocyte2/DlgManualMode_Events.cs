@@ -766,9 +766,9 @@ namespace Roboocyte2
                     currentCleanedValve++;
                     numberOfCleanedValves++;
                     // Valve numbers in the UI start at 1, while FluidControl indexes start at 0.
-                    roboControl.FluidControl.OpenValve(currentCleanedValve - 1);
-                    UpdateValveLEDs(currentCleanedValve - 1, panelValves);
-                    UpdateValveLEDs(currentCleanedValve - 1, groupBoxValves);
+                    roboControl.FluidControl.OpenValve(currentCleanedValve - LiquidHandlingInfos.VALVE_OFF_BY_ONE);
+                    UpdateValveLEDs(currentCleanedValve - LiquidHandlingInfos.VALVE_OFF_BY_ONE, panelValves);
+                    UpdateValveLEDs(currentCleanedValve - LiquidHandlingInfos.VALVE_OFF_BY_ONE, groupBoxValves);
                 }
                 else
                 {
@@ -801,9 +801,9 @@ namespace Roboocyte2
                 TurnWastePumpOn((short) nudRoboflowWastePumpSpeed.Value);
 
                 roboControl.FluidControl.CloseAllValves();
-                roboControl.FluidControl.OpenValve(firstValveToClean - 1);
-                UpdateValveLEDs(firstValveToClean - 1, panelValves);
-                UpdateValveLEDs(firstValveToClean - 1, groupBoxValves);
+                roboControl.FluidControl.OpenValve(firstValveToClean - LiquidHandlingInfos.VALVE_OFF_BY_ONE);
+                UpdateValveLEDs(firstValveToClean - LiquidHandlingInfos.VALVE_OFF_BY_ONE, panelValves);
+                UpdateValveLEDs(firstValveToClean - LiquidHandlingInfos.VALVE_OFF_BY_ONE, groupBoxValves);
 
                 TurnValvePumpOn((short) nudRoboflowValvePumpSpeed.Value);
 

@@ -187,10 +187,9 @@ namespace Roboocyte2
             plotSteps.Visible = true;
             this.panelPlotSteps.Controls.Add(plotSteps);
             plotSteps.ToolStripVisible(false);
-            // Cursor IDs 0 and 1 must equal ANALYSIS_ROI0_INDEX and BASELINE_ROI_INDEX: the red
-            // cursor is the analysis window and the blue one is the baseline.
-            plotSteps.AddROICursor(0, System.Drawing.Color.Red, 0, 0, true);
-            plotSteps.AddROICursor(1, System.Drawing.Color.Blue, 0, 0, true);
+            // The red cursor is the analysis window and the blue one is the baseline.
+            plotSteps.AddROICursor(ANALYSIS_ROI0_INDEX, System.Drawing.Color.Red, 0, 0, true);
+            plotSteps.AddROICursor(BASELINE_ROI_INDEX, System.Drawing.Color.Blue, 0, 0, true);
             plotSteps.EvtROICursor += new PanelIOC.ROICursorEventHandler(PlotStepsEvtRoiCursor);
         }
 
