@@ -497,8 +497,7 @@ namespace RoboCtl
                     }
                     else if (SimDataMode == 5)
                     {
-                        double a = amp;
-                        data[s] =  -100 + rand.Next(-(int)(amp * 5.0 * SegmentCount / 20), (int)amp * 5) + (int)( 5 * a * IVTableIndex);
+                        data[s] =  -100 + rand.Next(-(int)(amp * 5.0 * SegmentCount / 20), (int)amp * 5) + (int)( 5 * amp * IVTableIndex);
                     }
                 }
 

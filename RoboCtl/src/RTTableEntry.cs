@@ -62,8 +62,7 @@ namespace RoboCtl
 
         public override string ToString()
         {
-            string s = commandType.ToString() + "\t" + value.ToString();
-            return s;
+            return commandType.ToString() + "\t" + value.ToString();
         }
 
         public RTTableEntry Copy()

@@ -596,8 +596,7 @@ namespace RoboScript
 			roboDisplayActualValuesValid = false;
 			roboDisplayTimer.Change(2000, 2000);
 
-			bool retVal = base.StartScript(fileInfo, source, out errors);
-			return retVal;
+			return base.StartScript(fileInfo, source, out errors);
 		}
 		#endregion
 

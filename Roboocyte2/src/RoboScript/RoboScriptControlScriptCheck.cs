@@ -333,8 +333,7 @@ namespace RoboScript
                 runtimeCheck.GenerateError(s);
             }
 
-            var templist = tuple.Item1;
-            string protocolFile = VoltageStepProtocolManager.GetFileNameFromProtocolName(templist, protocolName);
+            string protocolFile = VoltageStepProtocolManager.GetFileNameFromProtocolName(tuple.Item1, protocolName);
             if (protocolFile == "")
             {
                 string s = "protocol " + protocolName + " not found in path " + Path.GetDirectoryName(currentScriptFilename);

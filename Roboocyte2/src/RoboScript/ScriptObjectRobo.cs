@@ -149,15 +149,14 @@ namespace RoboScript
 		{
 			get
 			{
-				// The resistance is cast to int for scripts, so any fractional part is dropped.
-				return (int)ScriptControl.GetResistance_U();
+				return ScriptControl.GetResistance_U();
 			}
 		}
 		public int RESISTANCE_I
 		{
 			get
 			{
-				return (int)ScriptControl.GetResistance_I();
+				return ScriptControl.GetResistance_I();
 			}
 		}
 		/// <summary>
@@ -205,7 +204,7 @@ namespace RoboScript
 		{
 			get
 			{
-				return (int)ScriptControl.GetAlignmentPositionX();
+				return ScriptControl.GetAlignmentPositionX();
 			}
 		}
 
@@ -213,7 +212,7 @@ namespace RoboScript
 		{
 			get
 			{
-				return (int)ScriptControl.GetAlignmentPositionY();
+				return ScriptControl.GetAlignmentPositionY();
 			}
 		}
 
@@ -221,7 +220,7 @@ namespace RoboScript
 		{
 			get
 			{
-				return (int)ScriptControl.GetAlignmentPositionZ();
+				return ScriptControl.GetAlignmentPositionZ();
 			}
 		}
 		//
@@ -884,11 +883,11 @@ namespace RoboScript
 		}
 		public void Wait(int sec)
 		{
-			ScriptControl.Wait((int)sec);
+			ScriptControl.Wait(sec);
 		}
 		public void WaitMilliSec(int ms)
 		{
-			ScriptControl.WaitMilliSec((int)ms);
+			ScriptControl.WaitMilliSec(ms);
 		}
 		public void StartTimer()
 		{
@@ -896,7 +895,7 @@ namespace RoboScript
 		}
 		public void WaitForTimer(int seconds)
 		{
-			ScriptControl.WaitForTimer((int)seconds);
+			ScriptControl.WaitForTimer(seconds);
 		}
 		#endregion
 

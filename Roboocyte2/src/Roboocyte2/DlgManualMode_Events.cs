@@ -725,7 +725,7 @@ namespace Roboocyte2
                 {
                     if (checkBoxGilsonPumpRabbit.Checked)
                     {
-                        roboControl.Gilson.SetPumpSpeed((int) roboControl.Gilson.GilsonConfig.MaxPumpSpeed);
+                        roboControl.Gilson.SetPumpSpeed(roboControl.Gilson.GilsonConfig.MaxPumpSpeed);
                     }
                     else
                     {

@@ -657,11 +657,11 @@ namespace Roboocyte2
                 {
                     // Keeps the most recent sample of each voltage channel. An empty Data array
                     // throws here.
-                    this.latestValue_UV = e.Data[(int)(e.Data.Length - 1)];
+                    this.latestValue_UV = e.Data[e.Data.Length - 1];
                 }
                 else if (e.ChID == PropAmplifier.CHID_UC)
                 {
-                    this.latestValue_UC = e.Data[(int)(e.Data.Length - 1)];
+                    this.latestValue_UC = e.Data[e.Data.Length - 1];
                 }
             }
         }

@@ -503,8 +503,7 @@ namespace Roboocyte2
                         this.Protocol.ProtocolName = textBoxProtocolName.Text;
                         this.Protocol.Date = DateTime.Now;
                         this.Protocol.LeakSubtraction.Enabled = checkBoxLeakSubtraction.Checked;
-                        int holding = (int)numericUpDownLeakHolding.Value;
-                        this.Protocol.LeakSubtraction.HoldingVoltage = holding;
+                        this.Protocol.LeakSubtraction.HoldingVoltage = (int)numericUpDownLeakHolding.Value;
                         this.Protocol.LeakSubtraction.LeakSweeps = (int)comboBoxLeakSweeps.SelectedItem;
                         // Enum.Parse needs the exact enum name, which holds because the combo box
                         // was filled from Enum.GetNames.

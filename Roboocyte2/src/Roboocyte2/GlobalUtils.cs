@@ -33,8 +33,7 @@ namespace Roboocyte2
             // RoboPropScript CompletionRepository
             if (fileNames != null)
             {
-                string[] strFiles = fileNames;
-                foreach (string strFile in strFiles)
+                foreach (string strFile in fileNames)
                 {
                     // Each helper file gets its own parser and string buffer, so one file's syntax
                     // tree never mixes with another's.

@@ -191,7 +191,7 @@ namespace Branelor.NrLib
         }
         lastInData[0] = data[n];
         oldValue[0] = outdat;
-        resultData[n] = (Double)outdat;
+        resultData[n] = outdat;
       }
       return resultData;
     }
