@@ -273,13 +273,21 @@ namespace Roboocyte2
 
         private void OnButtonMeasureClick(object sender, EventArgs e)
         {
+            MeasureResistance(textBoxResistance_I, textBoxResistance_U);
+        }
+
+        /// <summary>
+        /// Shows both electrode resistances in the given boxes, for step 1 and step 3 alike.
+        /// </summary>
+        private void MeasureResistance(TextBox resistance_I, TextBox resistance_U)
+        {
             try
             {
                 Cursor = Cursors.WaitCursor;
                 int nResistance_I = roboControl.GetResistance_I();
-                textBoxResistance_I.Text = nResistance_I.ToString() + " kOhm";
+                resistance_I.Text = nResistance_I.ToString() + " kOhm";
                 int nResistance_U = roboControl.GetResistance_U();
-                textBoxResistance_U.Text = nResistance_U.ToString() + " kOhm";
+                resistance_U.Text = nResistance_U.ToString() + " kOhm";
                 }
             catch (ExcRoboControl ex)
                 {
@@ -843,24 +851,7 @@ namespace Roboocyte2
 
         private void OnButtonAlign3MeasureClick(object sender, EventArgs e)
         {
-            try
-            {
-                Cursor = Cursors.WaitCursor;
-                int nResistance_I = roboControl.GetResistance_I();
-                textBoxAlign3Resistance_I.Text = nResistance_I.ToString() + " kOhm";
-                int nResistance_U = roboControl.GetResistance_U();
-                textBoxAlign3Resistance_U.Text = nResistance_U.ToString() + " kOhm";
-            }
-            catch (ExcRoboControl ex)
-            {
-                MessageBox.Show("Failed to get resistance value from amplifier.\nReason: " + ex.Message, "Amplifier Error",
-                                MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            finally
-            {
-                Cursor = Cursors.Default;
-            }
-
+            MeasureResistance(textBoxAlign3Resistance_I, textBoxAlign3Resistance_U);
         }
         #endregion
 
