@@ -150,8 +150,8 @@ namespace RoboCtl
             }
             catch (Branelor.Usb.CUsbExceptionNet)
             {
-               // attempts is counted before the attempt, so up to 8 connects run, about 1.4 s of 200 ms
-               // pauses, before the USB exception is passed on.
+               // attempts is counted before the attempt, so up to 8 connects run, about 1.4 s of
+               // 200 ms pauses, before the USB exception is passed on.
                if (attempts > RESET_LIQUID_HANDLER_MAX_REC_RETRIES) throw;
                else System.Threading.Thread.Sleep(200);
                continue;

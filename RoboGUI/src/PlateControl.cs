@@ -190,7 +190,8 @@ namespace RoboGUI
             // calc well sizes according to size of control
             CalcWellSize();
 
-            // Before Initialize (plateConfig is null) and after Clear (no wells) size changes do nothing.
+            // Before Initialize (plateConfig is null) and after Clear (no wells) size changes do
+            // nothing.
             if (plateConfig != null && WellControls.Count > 0)
             {
                 int LeftOffset = panelLeft.Width;

@@ -75,8 +75,7 @@ namespace Roboocyte2.LiquidSetup
 
         private string GetDBFileName(ConfigFileHelper cfhR2)
         {
-            string dbFileName = cfhR2.GetIniFileName(defaultDatabase);
-            return dbFileName;
+            return cfhR2.GetIniFileName(defaultDatabase);
         }
     }
 }
