@@ -195,8 +195,8 @@ namespace Roboocyte2
         }
 
         /// <summary>
-        /// Builds every repeat into one table. With leak subtraction on, only leak sweeps are added
-        /// here and no IV steps.
+        /// Builds every repeat into one table. With leak subtraction on, each repeat's leak sweeps
+        /// come before its IV sweep.
         /// </summary>
         public static RealtimeTableManager CreateOneTableFromVoltageStepProtocol(VoltageStepProtocol prot)
         {
@@ -215,6 +215,7 @@ namespace Roboocyte2
                 if (prot.LeakSubtraction.Enabled)
                 {
                     AddLeakRecordings(prot, rep, table, baseVoltage);
+                    AddVoltageSteps(prot, rep, table, true);
                 }
                 else
                 {
