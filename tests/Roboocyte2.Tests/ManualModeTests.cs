@@ -296,5 +296,40 @@ namespace Roboocyte2.Tests
 			Assert.Equal(100, points);
 			Assert.Equal(new[] { "2 in raw file", "2 in plate" }, Saved());
 		}
+
+		[Fact]
+		public void ManualModeRestartsAcquisitionAfterIVProtocolOnTheWindowsThread()
+		{
+			bool restarted = false;
+			Directory.CreateDirectory(Roboocyte2AppTests.scripts);
+			File.WriteAllText(Path.Combine(Roboocyte2AppTests.scripts, "Old.r2sf"), "<VoltageStepProtocol>" + VoltageStepProtocolTests.Required + "</VoltageStepProtocol>");
+			// As under a debugger: a control touched off its thread throws.
+			Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				List<string> messages = OnPlateAtB2(dlg =>
+				{
+					Ui.Find<CheckBox>(dlg, "buttonManualModeStart").Checked = true;
+					Ui.Pump(500, () => false);
+					Click(dlg, "buttonLoadVoltageStepProtocol");
+				}, load => ((DlgLoadVoltageStepProtocol)load).buttonOK.PerformClick(), dlg =>
+				{
+					RoboCtl.ControlR2 robot = Ui.Field<RoboCtl.ControlR2>(dlg.GetType(), dlg, "roboControl");
+					Click(dlg, "buttonApplyVoltageStepProtocol");
+					Ui.Pump(20000, () => !Ui.Field<bool>(dlg.GetType(), dlg, "voltageStepProtocolRunning") && robot.RecordingStarted);
+					restarted = robot.RecordingStarted;
+					Ui.Find<CheckBox>(dlg, "buttonManualModeStop").Checked = true;
+					Ui.Pump(10000, () => !Ui.Find<CheckBox>(dlg, "buttonManualModeStart").Checked);
+					Click(dlg, "buttonClose");
+				});
+				Assert.Equal(new string[0], messages);
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = false;
+			}
+			// The long-term acquisition that the protocol interrupted runs again.
+			Assert.True(restarted);
+		}
 	}
 }

@@ -362,9 +362,9 @@ namespace Roboocyte2
             // before, it is restarted, and the file is reopened when recording is enabled.
             if (ltDataAcquisitionRunning)
             {
-                StartDataAcquisition();
-                // This event is not raised on the UI thread, so the control state is changed
-                // through Invoke.
+                // This event is not raised on the UI thread, so the restart and the control state
+                // go through Invoke.
+                Invoke((Action)StartDataAcquisition);
                 Invoke((Action<bool>)EnableRecordingControls, false);
                 if (buttonManualModeRecord.Checked)
                 {
