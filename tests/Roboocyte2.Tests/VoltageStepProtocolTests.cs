@@ -214,8 +214,8 @@ namespace Roboocyte2.Tests
 				Assert.Equal(new[] { 0, 1 }, tables.Select(t => t.GetIVRecordingIndex()));
 				Assert.Equal("StartLeakSub " + leak.Value + " StopLeakSub StartLeakMain -80000 w -10000 w StopLeakMain", Entries(tables[1]));
 				Assert.Equal(-10, tables[1].GetRtTable().RelevantVoltage);
-				// One table for all repeats holds each repeat's leak sweeps and then its steps.
-				Assert.EndsWith("StartLeakSub " + leak.Value + " StopLeakSub StartLeakMain -80000 w -10000 w StopLeakMain", Entries(VoltageStepProtocolManager.CreateOneTableFromVoltageStepProtocol(p)));
+				// One table for all repeats holds each repeat's leak sweeps and then its steps, the last repeat as its own table.
+				Assert.EndsWith(Entries(tables[1]), Entries(VoltageStepProtocolManager.CreateOneTableFromVoltageStepProtocol(p)));
 			}
 			p.LeakSubtraction.Enabled = false;
 			Assert.Equal("Start -80000 w -20000 w Stop Start -80000 w -10000 w Stop", Entries(VoltageStepProtocolManager.CreateOneTableFromVoltageStepProtocol(p)));
